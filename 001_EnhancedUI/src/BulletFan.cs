@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy bullet whose attack is copied from the enemy that fired it.
+/// </summary>
+public class BulletFan : UbhBullet
+{
+    public BaseEnemy enemy { get; set; }
+
+    public override void Init(Object character)
+    {
+        base.Init(character);
+        isEnemyBullet = true;
+        // The cast throws if the owner is not a BaseEnemy.
+        enemy = (BaseEnemy)character;
+        atk = enemy.atk;
+    }
+}

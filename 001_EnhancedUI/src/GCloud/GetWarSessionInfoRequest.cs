@@ -1,0 +1,9 @@
+namespace GCloud
+{
+	/// <summary>
+	/// Request with no fields of its own beyond those of GCloudRequest.
+	/// </summary>
+	public class GetWarSessionInfoRequest : GCloudRequest
+	{
+	}
+}

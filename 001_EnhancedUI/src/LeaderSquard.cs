@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LeaderSquard : MonoBehaviour
+{
+    /// <summary>
+    /// Empty constructor; Unity creates MonoBehaviours itself.
+    /// </summary>
+    public LeaderSquard()
+    {
+    }
+}

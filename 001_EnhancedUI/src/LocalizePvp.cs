@@ -1,0 +1,334 @@
+/// <summary>
+/// Localized texts for the player-versus-player screens. Each property looks its key up again on
+/// every read, so a language change shows up without a restart.
+/// </summary>
+public class LocalizePvp
+{
+    public static string joining_room
+    {
+        get { return Localization.Get("joining_room"); }
+    }
+
+    public static string timeout
+    {
+        get { return Localization.Get("timeout"); }
+    }
+
+    public static string cannot_join_room
+    {
+        get { return Localization.Get("cannot_join_room"); }
+    }
+
+    public static string cannot_join_room_try_again
+    {
+        get { return Localization.Get("cannot_join_room_try_again"); }
+    }
+
+    public static string leaving_room
+    {
+        get { return Localization.Get("leaving_room"); }
+    }
+
+    public static string connecting
+    {
+        get { return Localization.Get("connecting"); }
+    }
+
+    public static string cannot_connect
+    {
+        get { return Localization.Get("cannot_connect"); }
+    }
+
+    public static string cannot_connect_try_again
+    {
+        get { return Localization.Get("cannot_connect_try_again"); }
+    }
+
+    /// <summary>
+    /// The property name differs from its key, which is "lb_inroom".
+    /// </summary>
+    public static string already_in_room
+    {
+        get { return Localization.Get("lb_inroom"); }
+    }
+
+    public static string joining_other_room
+    {
+        get { return Localization.Get("joining_other_room"); }
+    }
+
+    public static string disconnected
+    {
+        get { return Localization.Get("disconnected"); }
+    }
+
+    public static string check_internet_try_again
+    {
+        get { return Localization.Get("check_internet_try_again"); }
+    }
+
+    public static string no_internet
+    {
+        get { return Localization.Get("no_internet"); }
+    }
+
+    public static string disconnected_try_again
+    {
+        get { return Localization.Get("disconnected_try_again"); }
+    }
+
+    public static string session_end
+    {
+        get { return Localization.Get("session_end"); }
+    }
+
+    public static string popup_session_end
+    {
+        get { return Localization.Get("popup_session_end"); }
+    }
+
+    public static string not_enough_resource
+    {
+        get { return Localization.Get("not_enough_resource"); }
+    }
+
+    public static string not_enough_coin_to_bet
+    {
+        get { return Localization.Get("not_enough_coin_to_bet"); }
+    }
+
+    public static string not_enough_diamond_to_bet
+    {
+        get { return Localization.Get("not_enough_diamond_to_bet"); }
+    }
+
+    public static string are_you_sure
+    {
+        get { return Localization.Get("are_you_sure"); }
+    }
+
+    public static string exit_game_and_fail
+    {
+        get { return Localization.Get("exit_game_and_fail"); }
+    }
+
+    public static string loading
+    {
+        get { return Localization.Get("loading"); }
+    }
+
+    public static string endin
+    {
+        get { return Localization.Get("endin"); }
+    }
+
+    public static string max
+    {
+        get { return Localization.Get("max"); }
+    }
+
+    public static string season
+    {
+        get { return Localization.Get("season"); }
+    }
+
+    /// <summary>
+    /// Reads the "lb_failed" key, not "failed".
+    /// </summary>
+    public static string failed
+    {
+        get { return Localization.Get("lb_failed"); }
+    }
+
+    public static string lb_coins
+    {
+        get { return Localization.Get("lb_coins"); }
+    }
+
+    public static string lb_diamonds
+    {
+        get { return Localization.Get("lb_diamonds"); }
+    }
+
+    public static string lb_addPoint
+    {
+        get { return Localization.Get("lb_addPoint"); }
+    }
+
+    public static string lb_subPoint
+    {
+        get { return Localization.Get("lb_subPoint"); }
+    }
+
+    public static string lb_points
+    {
+        get { return Localization.Get("lb_points"); }
+    }
+
+    public static string lb_rematch_otherWant
+    {
+        get { return Localization.Get("lb_rematch_otherWant"); }
+    }
+
+    public static string lb_rematch_otherExit
+    {
+        get { return Localization.Get("lb_rematch_otherExit"); }
+    }
+
+    public static string lb_rematch_waitingAccept
+    {
+        get { return Localization.Get("lb_rematch_waitingAccept"); }
+    }
+
+    public static string cannot_load_data_try_again
+    {
+        get { return Localization.Get("cannot_load_data_try_again"); }
+    }
+
+    public static string waiting
+    {
+        get { return Localization.Get("waiting"); }
+    }
+
+    public static string rank_bronze
+    {
+        get { return Localization.Get("rank_bronze"); }
+    }
+
+    public static string rank_silver
+    {
+        get { return Localization.Get("rank_silver"); }
+    }
+
+    public static string rank_gold
+    {
+        get { return Localization.Get("rank_gold"); }
+    }
+
+    public static string rank_platinum
+    {
+        get { return Localization.Get("rank_platinum"); }
+    }
+
+    public static string rank_diamond
+    {
+        get { return Localization.Get("rank_diamond"); }
+    }
+
+    /// <summary>
+    /// The three tips map to the general tip keys 9, 10 and 11, so renumbering those keys changes
+    /// the tips shown here.
+    /// </summary>
+    public static string pvpTip1
+    {
+        get { return Localization.Get("lb_tip_9"); }
+    }
+
+    public static string pvpTip2
+    {
+        get { return Localization.Get("lb_tip_10"); }
+    }
+
+    public static string pvpTip3
+    {
+        get { return Localization.Get("lb_tip_11"); }
+    }
+
+    public static string btn_war
+    {
+        get { return Localization.Get("btn_war"); }
+    }
+
+    /// <summary>
+    /// Reads the "lb_need_ship" key.
+    /// </summary>
+    public static string need_ship
+    {
+        get { return Localization.Get("lb_need_ship"); }
+    }
+
+    /// <summary>
+    /// Reads "lb_cannot_create_room", a different key from Cannot_create_room_tryagain below.
+    /// </summary>
+    public static string cannot_create_room
+    {
+        get { return Localization.Get("lb_cannot_create_room"); }
+    }
+
+    /// <summary>
+    /// Both room_name_exits and Room_name_existed exist, each reading its own key, so callers may
+    /// show different texts for the same case.
+    /// </summary>
+    public static string room_name_exits
+    {
+        get { return Localization.Get("room_name_exits"); }
+    }
+
+    /// <summary>
+    /// The key is lowercase "create_room", unlike the property name.
+    /// </summary>
+    public static string Create_room
+    {
+        get { return Localization.Get("create_room"); }
+    }
+
+    /// <summary>
+    /// This key starts with an uppercase C, and the lookup goes by the exact string.
+    /// </summary>
+    public static string Cannot_create_room_tryagain
+    {
+        get { return Localization.Get("Cannot_create_room_try_again"); }
+    }
+
+    public static string Room_name_existed
+    {
+        get { return Localization.Get("room_name_existed"); }
+    }
+
+    public static string room_name_not_existed
+    {
+        get { return Localization.Get("room_name_not_existed"); }
+    }
+
+    public static string room_name_not_open
+    {
+        get { return Localization.Get("room_name_not_open"); }
+    }
+
+    public static string room_name_is_not_valid
+    {
+        get { return Localization.Get("room_name_is_not_valid"); }
+    }
+
+    /// <summary>
+    /// The length and character rules for room names are checked elsewhere; these entries only
+    /// supply the messages.
+    /// </summary>
+    public static string must_contain_2_char
+    {
+        get { return Localization.Get("must_contain_2_char"); }
+    }
+
+    public static string must_contain_10_char
+    {
+        get { return Localization.Get("must_contain_10_char"); }
+    }
+
+    public static string must_only_letter_number
+    {
+        get { return Localization.Get("must_only_letter_number"); }
+    }
+
+    /// <summary>
+    /// Separate from timeout above: this one reads "time_out".
+    /// </summary>
+    public static string timeOut
+    {
+        get { return Localization.Get("time_out"); }
+    }
+
+    /// <summary>
+    /// A plain field, not localized, and it can be reassigned at runtime.
+    /// </summary>
+    public static string title_1vs1 = "1 vs 1";
+}

@@ -1,0 +1,116 @@
+using DG.Tweening;
+using System.Collections;
+using UnityEngine;
+
+public class MB2Z10LaserClusterAction : FSMActionBoss
+{
+    MiniBoss2Zone10Controller _controller;
+    [Header("=== Boss Inspector ===")]
+    [SerializeField] private float TIME_ACTION;
+    [Range(0, 1)]
+    public float damagePerSecond;
+    [SerializeField] private Transform[] lasers;
+    [SerializeField] private Transform[] laserGuns;
+    float damage;
+    bool isActiveLaser;
+    float timeCounter;
+    public float timeRotate;
+    public float speedRotateLaze;
+    int index = 0;
+    float randomRange1;
+    float randomRange2;
+    float randomRange3;
+    float rad;
+    public override void Init(EnemyController enemy)
+    {
+        base.Init(enemy);
+        _controller = enemy as MiniBoss2Zone10Controller;
+        // Example: 0.1 * 1000 max HP = 100.
+        damage = damagePerSecond * GameController.Instance.shipController.maxHp;
+    }
+    public override void OnEnter()
+    {
+        base.OnEnter();
+        ShowLasers(true);
+        StartCoroutine(IEChangeState());
+    }
+    public override void OnUpdate()
+    {
+        base.OnUpdate();
+        if (isActiveLaser)
+        {
+            timeCounter += Time.deltaTime;
+            // index starts at 0, so the first update sets new targets at once. After that the
+            // targets change every timeRotate seconds.
+            if (timeCounter > timeRotate * index)
+            {
+                index++;
+                // Odd index aims at 0/-6/-12 and even index aims at -15/2/10, so the fan swings
+                // back and forth.
+                randomRange1 = index % 2 == 0 ? -15 : 0;
+                randomRange2 = index % 2 == 0 ? 2 : -6;
+                randomRange3 = index % 2 == 0 ? 10 : -12;
+            }
+            RotateLasers();
+        }
+    }
+    public override void OnExit()
+    {
+        base.OnExit();
+        isActiveLaser = false;
+    }
+    IEnumerator IEChangeState()
+    {
+        // The attack state changes first, then the lasers hide and the guns return to zero
+        // rotation.
+        yield return new WaitForSeconds(TIME_ACTION);
+        _controller.ChangeAttackState();
+        ShowLasers(false);
+    }
+    void ShowLasers(bool isShow)
+    {
+        isActiveLaser = isShow;
+        for (int i = 0; i < lasers.Length; i++)
+        {
+            lasers[i].gameObject.SetActive(isShow);
+            lasers[i].DOScaleY(isShow ? 1 : 0, 0.1f);
+        }
+        if (!isShow)
+        {
+            for (int i = 0; i < laserGuns.Length; i++)
+            {
+                laserGuns[i].transform.DORotate(Vector3.zero, 0.2f);
+            }
+        }
+    }
+    private void RotateLasers()
+    {
+        for (int i = 0; i < laserGuns.Length; i++)
+        {
+            // Guns come in pairs. The even gun takes the angle and the odd gun mirrors it, e.g.
+            // -15 and 15. Guns past index 5 reuse the last angle.
+            switch (i)
+            {
+                case 0:
+                case 1:
+                    rad = i % 2 == 0 ? randomRange1 : -randomRange1;
+                    break;
+                case 2:
+                case 3:
+                    rad = i % 2 == 0 ? randomRange2 : -randomRange2;
+                    break;
+                case 4:
+                case 5:
+                    rad = i % 2 == 0 ? randomRange3 : -randomRange3;
+                    break;
+            }
+            RotateSingleLaser(rad, laserGuns[i]);
+        }
+    }
+    public void RotateSingleLaser(float rad, Transform transRotate)
+    {
+        // t = speed * deltaTime eases toward the target. Lerp clamps t, so values of 1 or more
+        // snap straight to the target.
+        transRotate.rotation = Quaternion.Lerp(transRotate.rotation, Quaternion.Euler(0, 0, rad), speedRotateLaze * Time.deltaTime);
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MoveShipAction : BaseActionTut
+{
+    public MoveShipAction()
+    {
+
+    }
+
+    public override bool IsRunActionTut()
+    {
+        // Level 1 only, until step 0 is done.
+        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial(0) != TutorialState.DONE)
+        {
+
+            return true;
+
+        }
+        return false;
+
+    }
+
+    public override void RunAction()
+    {
+        if(IsRunActionTut())
+        {
+            // Uses the hand hint rather than the circle.
+            controller.RunTutShowHand();
+
+        }
+
+
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Lobby showcase with no behaviour beyond AELobby.
+/// </summary>
+public class SixGunLobby : AELobby {
+}
