@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The game-wide state kept across scenes: the scene asked for, the sync flags, the close stack
+/// that Back runs, and the shared controllers.
+/// </summary>
+public class GameManager : Singleton<GameManager>
+{
+    public bool isNoBack;
+    public bool isSyncFirstLogin = true;
+    public bool isSyncData;
+    public bool isInitNewData;
+    public bool isClickOnlineReward;
+    public Stack<Action> m_objectCloseStack = new Stack<Action>();
+    public FacebookController facebookController;
+    public Profile profileUser = new Profile();
+    public ObjectPooler objectPooler;
+
+    private int currentScene;
+
+    public void SetCurrentScene(int level)
+    {
+        currentScene = level;
+    }
+
+    public int GetCurrentScene()
+    {
+        return currentScene;
+    }
+
+    public void PopStack()
+    {
+        if (m_objectCloseStack.Count > 0)
+        {
+            m_objectCloseStack.Pop();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The shared sprite lists.
+/// </summary>
+public class ObjectPooler : MonoBehaviour
+{
+    public List<Sprite> listAvatar = new List<Sprite>();
+}

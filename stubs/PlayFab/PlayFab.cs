@@ -1,0 +1,29 @@
+// Stand-in for the PlayFab SDK's shared models: the base request and result classes, the error,
+// and the login result's parts. PlayFab is a sign-in and game server, not to be had here.
+using System;
+
+namespace PlayFab
+{
+    public enum PlayFabErrorCode { Success = 0, ServiceUnavailable = 1123, AccountNotFound = 1001 }
+
+    public class PlayFabError
+    {
+        public PlayFabErrorCode Error;
+        public string ErrorMessage;
+        public int HttpCode;
+        public string GenerateErrorReport() { return Error + ": " + ErrorMessage; }
+    }
+}
+
+namespace PlayFab.SharedModels
+{
+    public class PlayFabRequestCommon { }
+    public class PlayFabResultCommon { }
+}
+
+namespace PlayFab.ClientModels
+{
+    [Serializable] public class UserSettings { }
+    [Serializable] public class EntityTokenResponse { public string EntityToken; }
+    [Serializable] public class GetPlayerCombinedInfoResultPayload { }
+}

@@ -1,0 +1,134 @@
+// Stand-in for the Unity engine's 2D physics, triggers only: box and circle colliders overlap in
+// world space, and OnTriggerEnter2D/Stay2D/Exit2D go to the scripts on both objects when one of
+// them has a Rigidbody2D, as in Unity.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float gravityScale = 1f;
+        public RigidbodyType2D bodyType = RigidbodyType2D.Kinematic;
+        public bool simulated = true;
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger = true;
+        public Vector2 offset;
+
+        internal Vector2 Center { get { return transform.TransformPoint(offset); } }
+
+        internal virtual bool Overlaps(Collider2D other)
+        {
+            var a = this as CircleCollider2D;
+            var b = other as CircleCollider2D;
+            if (a != null && b != null) return Vector2.Distance(a.Center, b.Center) <= a.WorldRadius + b.WorldRadius;
+            if (a == null && b == null) return ((BoxCollider2D)this).Box.Overlaps(((BoxCollider2D)other).Box);
+            var circle = a ?? b;
+            var box = ((BoxCollider2D)(a == null ? this : other)).Box;
+            var c = circle.Center;
+            var closest = new Vector2(Mathf.Clamp(c.x, box.x, box.x + box.width), Mathf.Clamp(c.y, box.y, box.y + box.height));
+            return Vector2.Distance(c, closest) <= circle.WorldRadius;
+        }
+
+        public bool OverlapPoint(Vector2 point)
+        {
+            var c = this as CircleCollider2D;
+            if (c != null) return Vector2.Distance(point, c.Center) <= c.WorldRadius;
+            return ((BoxCollider2D)this).Box.Contains(point);
+        }
+
+        internal Rigidbody2D Body { get { return GetComponentInParent<Rigidbody2D>(); } }
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = Vector2.one;
+
+        internal Rect Box
+        {
+            get
+            {
+                var s = transform.lossyScale;
+                float w = Mathf.Abs(size.x * s.x), h = Mathf.Abs(size.y * s.y);
+                var c = Center;
+                return new Rect(c.x - w / 2f, c.y - h / 2f, w, h);
+            }
+        }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius = 0.5f;
+        internal float WorldRadius { get { var s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
+    }
+
+    public static class RectOverlap
+    {
+        public static bool Overlaps(this Rect a, Rect b) { return a.x <= b.x + b.width && b.x <= a.x + a.width && a.y <= b.y + b.height && b.y <= a.y + a.height; }
+    }
+
+    public struct LayerMask
+    {
+        public int value;
+        public static implicit operator int(LayerMask m) { return m.value; }
+        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+        public static int GetMask(params string[] names) { return 0; }
+    }
+
+    public static class Physics2D
+    {
+        static HashSet<KeyValuePair<Collider2D, Collider2D>> contacts = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
+
+        static Collider2D[] Live()
+        {
+            return Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToArray();
+        }
+
+        public static Collider2D OverlapCircle(Vector2 point, float radius)
+        {
+            return Live().FirstOrDefault(c => c.Overlaps(Probe(point, radius)));
+        }
+
+        static CircleCollider2D probe;
+        static CircleCollider2D Probe(Vector2 point, float radius)
+        {
+            if (probe == null) probe = EngineHost.Asset(() => new GameObject("probe").AddComponent<CircleCollider2D>());
+            probe.transform.position = point;
+            probe.radius = radius;
+            return probe;
+        }
+
+        internal static void Step()
+        {
+            var all = Live();
+            var now = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
+            for (int i = 0; i < all.Length; i++)
+                for (int j = i + 1; j < all.Length; j++)
+                {
+                    var a = all[i];
+                    var b = all[j];
+                    if (a.gameObject == b.gameObject || (!a.isTrigger && !b.isTrigger)) continue;
+                    if (a.Body == null && b.Body == null) continue;
+                    if (!a.Overlaps(b)) continue;
+                    now.Add(new KeyValuePair<Collider2D, Collider2D>(a, b));
+                }
+            foreach (var p in now) Notify(p, contacts.Contains(p) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
+            foreach (var p in contacts.Where(p => !now.Contains(p)).ToArray()) Notify(p, "OnTriggerExit2D");
+            contacts = now;
+        }
+
+        static void Notify(KeyValuePair<Collider2D, Collider2D> p, string message)
+        {
+            if (p.Key == null || p.Value == null) return;
+            foreach (var b in p.Key.GetComponents<MonoBehaviour>()) if (b.isActiveAndEnabled) EngineHost.Send(b, message, p.Value);
+            if (p.Key == null || p.Value == null) return;
+            foreach (var b in p.Value.GetComponents<MonoBehaviour>()) if (b.isActiveAndEnabled) EngineHost.Send(b, message, p.Key);
+        }
+    }
+}
