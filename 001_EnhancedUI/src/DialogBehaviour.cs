@@ -38,6 +38,22 @@ public class DialogBehaviour : SingletonUIPopup<DialogBehaviour>
         Show(true);
     }
 
+    /// <summary>
+    /// A message with one button; closing the no-network message (id 99) raises
+    /// EventCloseNoEnternet.
+    /// </summary>
+    public void ShowDialog(TypeTitlePopup title, TypeContentPopup content, TypeButtonPopup typeButton, int id)
+    {
+        ShowDialog(title, content, () =>
+        {
+            if (id == 99)
+            {
+                EventManager.Instance.Raise(new EventCloseNoEnternet());
+            }
+        }, null, Localization.Get("btn_ok"), "", typeButton, typeButton);
+        btnNo.gameObject.SetActive(false);
+    }
+
     public void ShowDialogExit()
     {
         ShowDialog(TypeTitlePopup.Warning, TypeContentPopup.Exit, Application.Quit, null,

@@ -17,6 +17,16 @@ public class GameManager : Singleton<GameManager>
     public FacebookController facebookController;
     public Profile profileUser = new Profile();
     public ObjectPooler objectPooler;
+    public Transform tranSideLeft;
+    public Transform tranSideRight;
+    public Transform tranSideTop;
+    public Transform tranSideBottom;
+    public DataUI dataUI = new DataUI();
+    public EndlessModeController endlessModeController = new EndlessModeController();
+    /// <summary>
+    /// The level the GamePlay scene runs.
+    /// </summary>
+    public int dataLevelPlayer = 1;
 
     private int currentScene;
 

@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using DG.Tweening;
+using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
@@ -16,5 +19,54 @@ public class Helper
             Singleton<SoundManager>.Instance.PlayFxSound("button-click 1");
             action();
         });
+    }
+
+    /// <summary>
+    /// True when the stored time is of an earlier day than now, or there is none.
+    /// </summary>
+    public static bool CheckNewDay(string time)
+    {
+        DateTime last;
+        if (!DateTime.TryParse(time, out last))
+        {
+            return true;
+        }
+        return last.Date < DateTime.Now.Date;
+    }
+
+    public static void SetTimeScale(float timeScale)
+    {
+        Time.timeScale = timeScale;
+    }
+
+    /// <summary>
+    /// Runs the action after delay seconds through a tween, with no coroutine.
+    /// </summary>
+    public static void StartActionNotUseCorutines(Action action, float delay)
+    {
+        float t = 0;
+        DOTween.To(() => t, x => t = x, 1f, delay).OnComplete(() => action());
+    }
+
+    /// <summary>
+    /// Waits seconds of real time, whatever the time scale.
+    /// </summary>
+    public static IEnumerator WaitForRealSeconds(float seconds)
+    {
+        float end = Time.realtimeSinceStartup + seconds;
+        while (Time.realtimeSinceStartup < end)
+        {
+            yield return null;
+        }
+    }
+
+    /// <summary>
+    /// True when the point is inside the screen's sides.
+    /// </summary>
+    public static bool CheckPosInScreen(Vector3 pos)
+    {
+        GameManager gameManager = Singleton<GameManager>.Instance;
+        return pos.x >= gameManager.tranSideLeft.position.x && pos.x <= gameManager.tranSideRight.position.x
+            && pos.y >= gameManager.tranSideBottom.position.y && pos.y <= gameManager.tranSideTop.position.y;
     }
 }

@@ -14,4 +14,45 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         return PlayerPrefs.GetInt(KEY_LEVEL_REACHED, 1);
     }
+
+    public void SetLevelReached(int level)
+    {
+        PlayerPrefs.SetInt(KEY_LEVEL_REACHED, level);
+    }
+
+    /// <summary>
+    /// A boss level's state in the boss mode: -1 closed for today, 0 open, 1 beaten today.
+    /// </summary>
+    public int GetLevelBoss(int id)
+    {
+        return PlayerPrefs.GetInt("level_boss_" + id, -1);
+    }
+
+    public void SetLevelBoss(int id, int value)
+    {
+        PlayerPrefs.SetInt("level_boss_" + id, value);
+    }
+
+    /// <summary>
+    /// The time the boss mode last opened its bosses for a day; empty before the first.
+    /// </summary>
+    public string GetTimeLoginModeBoss()
+    {
+        return PlayerPrefs.GetString("time_login_mode_boss", "");
+    }
+
+    public void SetTimeLoginModeBoss(string time)
+    {
+        PlayerPrefs.SetString("time_login_mode_boss", time);
+    }
+
+    public void SetCoefficientHpEndless(int coefficient)
+    {
+        PlayerPrefs.SetInt("coefficient_hp_endless", coefficient);
+    }
+
+    public void SetNumberBackupEndless(int number)
+    {
+        PlayerPrefs.SetInt("number_backup_endless", number);
+    }
 }

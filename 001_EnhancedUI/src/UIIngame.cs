@@ -3,6 +3,7 @@ using SkyForce;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
+[Singleton("UIIngame", false)]
 public class UIIngame : Singleton<UIIngame>
 {
     public Button btTapToStart;

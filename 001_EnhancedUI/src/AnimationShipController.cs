@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// The ship's animation: idle until it starts attacking.
+/// </summary>
+public class AnimationShipController : MonoBehaviour
+{
+    public bool isAttack;
+
+    public void Attack()
+    {
+        isAttack = true;
+    }
+}
