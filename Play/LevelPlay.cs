@@ -42,6 +42,9 @@ namespace Play
             controller.mapController = map;
 
             var ship = Build.Add<ShipController>("Ship");
+            ship.tag = "Player";
+            ship.gameObject.AddComponent<Rigidbody2D>();
+            ship.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
             ship.shipData = Build.Add<ShipData>("ShipData", ship.transform);
             ship.shipData.animationShipController = ship.shipData.gameObject.AddComponent<AnimationShipController>();
             ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.shipData.transform, false);
@@ -120,6 +123,7 @@ namespace Play
         {
             var enemy = Build.Add<EnemyController>("Enemy");
             enemy.maxHp = 10;
+            enemy.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
             var mover = enemy.gameObject.AddComponent<SplineAnimatorChangePath>();
             mover.speed = 0.25f;
             mover.wrapMode = SplineAnimator.WrapMode.Clamp;

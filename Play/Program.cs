@@ -1,5 +1,6 @@
 // The start: runs the game as the Unity player would, reading typed commands on standard input.
-// Options: --prefs FILE (where PlayerPrefs are kept), --offline (the sign-in services refuse).
+// Options: --prefs FILE (where PlayerPrefs are kept), --offline (the sign-in services refuse),
+// --watch-ads (the player watches rewarded videos to the end; else they are closed early).
 using System;
 using AlroRex.Sdk.Helper;
 using AlroRex.Sdk.Utility;
@@ -17,6 +18,7 @@ namespace Play
             {
                 if (args[i] == "--prefs" && i + 1 < args.Length) PlayerPrefs.FilePath = args[++i];
                 else if (args[i] == "--offline") offline = true;
+                else if (args[i] == "--watch-ads") AlroRex.Sdk.Services.Manager.SdkManager.Instance.AdsManager.Watched = true;
             }
             // The local sign-in server: it knows every device, unless the machine is offline.
             PlayfabHelper.Server = id => offline ? new PlayFabError { Error = PlayFabErrorCode.ServiceUnavailable, ErrorMessage = "offline" } : null;

@@ -31,7 +31,7 @@ namespace Tests
 
         void KillShip()
         {
-            Game.shipController.TakeDamage(Game.shipController.maxHp);
+            Game.shipController.HP(Game.shipController.maxHp);
         }
 
         [Fact]
@@ -101,12 +101,12 @@ namespace Tests
             Assert.False(world.Shown("NeedBackupPanel"));
             Assert.True(InState(GameState.PrepareRevive));
             Assert.True(world.Shown("ShieldRivive"));
-            Assert.Equal(Game.shipController.maxHp, Game.shipController.HP);
+            Assert.Equal(Game.shipController.maxHp, Game.shipController.currentHp);
             world.Wait(3.1f);
             Assert.True(InState(GameState.InGame));
             Assert.InRange(Game.shipController.transform.position.y, -3.1f, -2.9f);
             KillShip();
-            Assert.True(Game.shipController.HP > 0);
+            Assert.True(Game.shipController.currentHp > 0);
         }
 
         [Fact]
@@ -135,7 +135,7 @@ namespace Tests
             KillShip();
             world.Click("BtnContinueVideo");
             Assert.True(InState(GameState.PrepareRevive));
-            Assert.Equal(Game.shipController.maxHp / 2, Game.shipController.HP);
+            Assert.Equal(Game.shipController.maxHp / 2, Game.shipController.currentHp);
 
             world.Wait(5.1f);
             Game.numberBackup = Game.numberBackupMax;

@@ -8,6 +8,8 @@ public class EnemyController : MonoBehaviour
 {
     public float maxHp = 10;
     public float hp;
+    /// <summary>The damage the ship takes when it flies into this enemy.</summary>
+    public float atk = 50;
     public bool isDie;
     private bool isInScreen;
 
@@ -28,6 +30,14 @@ public class EnemyController : MonoBehaviour
         {
             Singleton<GameController>.Instance.RemoveEnemy(this, false);
             Destroy(gameObject);
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (!isDie && other.CompareTag("Player"))
+        {
+            Singleton<GameController>.Instance.shipController.HP(atk);
         }
     }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 public class ShipController : MonoBehaviour
 {
     public float maxHp = 100;
-    public float HP;
+    public float currentHp;
     public ShipData shipData;
     public AEController aeLeftController;
     public AEController aeRightController;
@@ -18,7 +18,7 @@ public class ShipController : MonoBehaviour
     /// <summary>Back in play with the given part of its HP.</summary>
     public void Reset(float percent)
     {
-        HP = maxHp * percent;
+        currentHp = maxHp * percent;
         isDie = false;
         gameObject.SetActive(true);
     }
@@ -45,12 +45,12 @@ public class ShipController : MonoBehaviour
     }
 
     /// <summary>Hits lower HP unless the revive shield is up; at 0 the ship goes down.</summary>
-    public void TakeDamage(float damage)
+    public void HP(float damage)
     {
         if (isDie || shipData.isShieldRivive) return;
-        HP -= damage;
-        EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(HP, 0) / maxHp));
-        if (HP <= 0)
+        currentHp -= damage;
+        EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));
+        if (currentHp <= 0)
         {
             isDie = true;
             gameObject.SetActive(false);
