@@ -39,6 +39,12 @@ namespace Play
             map.moveBgStart = Build.Add<MoveBgStartGame>("CloudCover", map.transform, false);
             map.moveBgStart.Set("speed", 12f);
             map.cloundStart = EngineHost.Asset(() => Build.Object("CloudStart"));
+            var glow = Build.Add<MoveGlowClound>("GlowClouds", map.transform);
+            glow.Set("speed", 2f).Set("listGlowClound", new List<Transform>
+            {
+                Build.Object("GlowCloud1", glow.transform).transform,
+                Build.Object("GlowCloud2", glow.transform).transform,
+            });
             controller.mapController = map;
 
             var ship = Build.Add<ShipController>("Ship");
@@ -51,6 +57,7 @@ namespace Play
             controller.shipController = ship;
 
             controller.listLevel.Add(Level1());
+            controller.listLevel.Add(Level2());
 
             var ingame = Build.Canvas<UIIngame>("UIIngame");
             ingame.btTapToStart = Build.Button("BtnTapToStart", ingame.transform, "Tap to start");
@@ -98,6 +105,8 @@ namespace Play
             level.transformPath = Build.Object("Paths", level.transform).transform;
             level.transformIsLand = Build.Object("Islands", level.transform).transform;
             level.listIsLand = new List<IslandData>();
+            var house = Build.Add<MapHouseZone6>("MapHouse", level.transform);
+            house.Fx_SunSight = Build.Object("Fx_SunSight", house.transform, false);
             var enemy = EngineHost.Asset(Enemy);
             level.listPath = new List<PathData>
             {
@@ -105,6 +114,27 @@ namespace Play
                 Path(enemy, 2f, new Vector3(2f, 6f), new Vector3(1f, 2f), new Vector3(-1.5f, -1f), new Vector3(-2f, -7f)),
                 Path(enemy, 4f, new Vector3(0f, 6f), new Vector3(0f, 1f), new Vector3(2f, 0f), new Vector3(4f, 0f)),
             };
+            return level;
+        }
+
+        /// <summary>Level 2, above the clouds: level 1's waves the other way round.</summary>
+        static LevelController Level2()
+        {
+            var level = Build.Add<LevelController>("Level2");
+            level.level = 2;
+            level.typeMap = SkyForce.TypeMap.Cloud;
+            level.transformPath = Build.Object("Paths", level.transform).transform;
+            level.transformIsLand = Build.Object("Islands", level.transform).transform;
+            level.listIsLand = new List<IslandData>();
+            var enemy = EngineHost.Asset(Enemy);
+            level.listPath = new List<PathData>
+            {
+                Path(enemy, 0f, new Vector3(2f, 6f), new Vector3(1f, 2f), new Vector3(-1.5f, -1f), new Vector3(-2f, -7f)),
+                Path(enemy, 2f, new Vector3(-2f, 6f), new Vector3(-1f, 2f), new Vector3(1.5f, -1f), new Vector3(2f, -7f)),
+                Path(enemy, 4f, new Vector3(0f, 6f), new Vector3(0f, 1f), new Vector3(-2f, 0f), new Vector3(-4f, 0f)),
+            };
+            var halloween = Build.Add<MapHalloween>("MapHalloween", level.transform);
+            halloween.Set("objLight", Build.Object("Light", halloween.transform, false)).Set("timeActive", 3f);
             return level;
         }
 

@@ -127,6 +127,30 @@ namespace Tests
         }
 
         [Fact]
+        public void WithNoNetworkTheVideoOfferStopsTheTimerUntilTheMessageCloses()
+        {
+            StartLevel();
+            KillShip();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            try
+            {
+                world.Click("BtnContinueVideo");
+                Assert.True(world.Shown("DialogBehaviour"));
+                world.Wait(6f);
+                Assert.True(world.Shown("NeedBackupPanel"));
+
+                world.Click("BtnYes");
+                world.Wait(6f);
+                Assert.False(world.Shown("NeedBackupPanel"));
+                Assert.True(InState(GameState.End));
+            }
+            finally
+            {
+                Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            }
+        }
+
+        [Fact]
         public void AWatchedVideoRevivesAtHalfHpAndNoBackupsLeftEndsTheGame()
         {
             SdkManager.Instance.AdsManager.Loaded = true;
@@ -159,6 +183,7 @@ namespace Tests
             Assert.False(world.Shown("UIWin"));
 
             world.Wait(4f);
+            Assert.Equal(2, Singleton<GameManager>.Instance.dataLevelPlayer);
             Assert.True(InState(GameState.InGame));
             Assert.False(world.Shown("CloudCover"));
             world.Wait(0.5f);

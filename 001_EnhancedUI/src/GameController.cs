@@ -40,16 +40,17 @@ public class GameController : Singleton<GameController>
     {
         base.Awake();
         fsmController = new GameFSMController(this);
-    }
-
-    private void Start()
-    {
+        // The level is set up before the scene's Start messages, so the map scripts find its map.
         if (Singleton<GameManager>.Instance.profileUser.GetCurrentGameModeSelect() == GameMode.Endless)
         {
             Singleton<GameManager>.Instance.endlessModeController.GetLevelToLoad(true);
         }
-        InitPlayer(true);
         InitModeEndless();
+    }
+
+    private void Start()
+    {
+        InitPlayer(true);
         fsmController.ChangeState(GameState.Prepare);
     }
 
