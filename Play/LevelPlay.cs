@@ -9,8 +9,8 @@ namespace Play
 {
     public static class LevelPlay
     {
-        /// <summary>The screen's edges, children of the kept GameManager.</summary>
-        public static void GameManagerSides(GameManager gameManager)
+        /// <summary>The screen's edges (children of the kept GameManager) and the boss mode.</summary>
+        public static void GameManagerLevelPlay(GameManager gameManager)
         {
             var t = gameManager.transform;
             gameManager.tranSideLeft = Build.Object("SideLeft", t).transform;

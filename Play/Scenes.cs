@@ -36,7 +36,7 @@ namespace Play
             gameManager.facebookController = manager.AddComponent<FacebookController>();
             gameManager.objectPooler = manager.AddComponent<ObjectPooler>();
             for (int i = 0; i < 5; i++) gameManager.objectPooler.listAvatar.Add(Build.Sprite("avatar" + i));
-            LevelPlay.GameManagerSides(gameManager);
+            LevelPlay.GameManagerLevelPlay(gameManager);
 
             var bg = Build.Add<MoveBgStartGame>("Background");
             bg.Set("speed", 1f);
