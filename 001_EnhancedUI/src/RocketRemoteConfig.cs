@@ -15,18 +15,3 @@ public static class RocketRemoteConfig
         return new RocketConfigValue(value);
     }
 }
-
-public struct RocketConfigValue
-{
-    private readonly string value;
-
-    public RocketConfigValue(string value)
-    {
-        this.value = value;
-    }
-
-    public bool BooleanValue
-    {
-        get { return value == "true"; }
-    }
-}

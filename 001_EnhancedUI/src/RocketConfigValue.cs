@@ -1,0 +1,17 @@
+/// <summary>
+/// A remote setting's value as the remote config service gives it, a string read as its type.
+/// </summary>
+public struct RocketConfigValue
+{
+    private readonly string value;
+
+    public RocketConfigValue(string value)
+    {
+        this.value = value;
+    }
+
+    public bool BooleanValue
+    {
+        get { return value == "true"; }
+    }
+}
