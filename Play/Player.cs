@@ -93,6 +93,7 @@ namespace Play
             if (text != null) sb.Append(" \"").Append(text.text).Append('"');
             var image = t.GetComponent<Image>();
             if (image != null && image.type == Image.Type.Filled) sb.Append(" fill ").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+            if (image != null && image.sprite != null) sb.Append(" <").Append(image.sprite.name).Append(">");
             if (t.GetComponent<Button>() != null) sb.Append(" [button]");
             sb.AppendLine();
             foreach (Transform child in t) Print(child, depth + 1, sb);

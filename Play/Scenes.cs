@@ -19,6 +19,7 @@ namespace Play
             EngineHost.RegisterResource("WaitingCanvas", EngineHost.Asset(WaitingCanvasPrefab));
             EngineHost.RegisterResource("Popup/DialogBehaviour", EngineHost.Asset(DialogPrefab));
             EngineHost.RegisterResource("Popup/Popup", EngineHost.Asset(PopupPrefab));
+            EngineHost.RegisterResource("Popup/PopupInfoDetail", EngineHost.Asset(MainMenuScene.InfoDetailPrefab));
         }
 
         static void Camera()
@@ -36,6 +37,7 @@ namespace Play
             gameManager.facebookController = manager.AddComponent<FacebookController>();
             gameManager.objectPooler = manager.AddComponent<ObjectPooler>();
             for (int i = 0; i < 5; i++) gameManager.objectPooler.listAvatar.Add(Build.Sprite("avatar" + i));
+            MainMenuScene.GameData(gameManager);
 
             var bg = Build.Add<MoveBgStartGame>("Background");
             bg.Set("speed", 1f);
@@ -58,7 +60,7 @@ namespace Play
         static void BuildMainMenu()
         {
             Camera();
-            Build.Canvas<Canvas>("MainMenu");
+            MainMenuScene.Scene();
         }
 
         static void BuildGamePlay()

@@ -17,6 +17,13 @@ public class GameManager : Singleton<GameManager>
     public FacebookController facebookController;
     public Profile profileUser = new Profile();
     public ObjectPooler objectPooler;
+    public DataUI dataUI;
+    public DataPlayer dataPlayer;
+    public ListPlayerData dataLevelPlayer;
+    public ListSEData listSEData;
+    public ListSatelliteData satelliteData;
+    public Transform tranSideLeft;
+    public Transform tranSideRight;
 
     private int currentScene;
 

@@ -7,4 +7,5 @@ using UnityEngine;
 public class ObjectPooler : MonoBehaviour
 {
     public List<Sprite> listAvatar = new List<Sprite>();
+    public List<Sprite> listSpriteGift = new List<Sprite>();
 }

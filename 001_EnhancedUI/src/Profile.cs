@@ -8,6 +8,11 @@ using UnityEngine;
 public class Profile
 {
     private const string KEY_AVATAR = "avatar";
+    private const string KEY_DIAMOND = "diamond";
+    private const string KEY_ENERGY = "energy";
+    private const string KEY_SALE_EVOLVE = "info_sale_evolve";
+
+    public InfoShipEvole infoSaleEvolve = new InfoShipEvole();
 
     /// <summary>
     /// The avatar chosen from the avatar list.
@@ -16,5 +21,51 @@ public class Profile
     {
         var avatars = Singleton<GameManager>.Instance.objectPooler.listAvatar;
         callback(avatars[PlayerPrefs.GetInt(KEY_AVATAR, 0) % avatars.Count]);
+    }
+
+    public int GetDiamond()
+    {
+        return PlayerPrefs.GetInt(KEY_DIAMOND, 0);
+    }
+
+    public int GetEnergy()
+    {
+        return PlayerPrefs.GetInt(KEY_ENERGY, 0);
+    }
+
+    public void AddEnergy(int value)
+    {
+        PlayerPrefs.SetInt(KEY_ENERGY, GetEnergy() + value);
+    }
+
+    /// <summary>
+    /// The weapon's rarity as evolved; the rarity frame index.
+    /// </summary>
+    public int GetCurrentRareAE(int idAE)
+    {
+        return PlayerPrefs.GetInt("rare_ae_" + idAE, 0);
+    }
+
+    /// <summary>
+    /// The wingman's rarity: the data's until it is evolved.
+    /// </summary>
+    public SkyForce.TypeRare GetCurrentRareSE(int idSE)
+    {
+        var rare = Singleton<GameManager>.Instance.listSEData.listSEData[idSE].typeRare;
+        return (SkyForce.TypeRare)PlayerPrefs.GetInt("rare_se_" + idSE, (int)rare);
+    }
+
+    /// <summary>
+    /// The satellite's rarity as a frame index: the data's until it is evolved.
+    /// </summary>
+    public int GetCurrentRareSatellite(int idSatellite)
+    {
+        var rare = Singleton<GameManager>.Instance.satelliteData.listDataSatellite[idSatellite].typeRare;
+        return PlayerPrefs.GetInt("rare_satellite_" + idSatellite, (int)rare);
+    }
+
+    public void SaveInfoSaleEvolve()
+    {
+        PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
 }

@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// The hangar's sprite configs for the weapon, wingman and satellite lists.
+/// </summary>
+[Serializable]
+public class DataLobby
+{
+    public DataUIAELobbyConfig dataUIAELobby;
+    public DataUISELobbyConfig dataUISELobby;
+    public DataUISatelliteLobbyConfig dataUISatelliteLobbyConfig;
+}

@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// One ship's entry in the ship data asset; name is its localization key.
+/// </summary>
+[Serializable]
+public class PlayerData
+{
+    public string name;
+}

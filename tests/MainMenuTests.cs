@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class MainMenuTests : IDisposable
+    {
+        readonly World world = new World();
+
+        public void Dispose() { Time.timeScale = 1f; world.Dispose(); }
+
+        void OpenMainMenu()
+        {
+            PlayerPrefs.SetInt("level_reached", 2);
+            world.Start();
+            world.Wait(1.7f);
+            Assert.Equal("MainMenu", world.Scene);
+        }
+
+        string Sprite(string row, string image)
+        {
+            return world.Find<Transform>(row).Find(image).GetComponent<Image>().sprite.name;
+        }
+
+        [Fact]
+        public void HangarShowsTheSavedListsTheShowcasesFireAndPatrolAndTheFragShipPopupCountsDown()
+        {
+            PlayerPrefs.SetInt("level_ae_2", 1);
+            OpenMainMenu();
+            Assert.Equal("ae2", Sprite("ElementAE2", "ImgShip"));
+            Assert.Equal("ae_locked1", Sprite("ElementAE1", "ImgShip"));
+
+            var wingman = world.Find<Transform>("WingmanBee");
+            var x = wingman.position.x;
+            world.Wait(1f);
+            Assert.NotEqual(x, wingman.position.x);
+            Assert.True(UnityEngine.Object.FindObjectsOfType<UbhBullet>().Length > 0);
+
+            world.Click("BtnInfoFragShip");
+            Assert.True(world.Shown("PopupInfoFragShip"));
+            world.Wait(1.05f);
+            var left = TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text);
+            world.Wait(2f);
+            Assert.Equal(left - TimeSpan.FromSeconds(2), TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text));
+            world.Click("BtnCloseFragShip");
+            Assert.False(world.Shown("PopupInfoFragShip"));
+        }
+
+        [Fact]
+        public void RowsUnlockByLevelAndTakeTheirRarityFrame()
+        {
+            PlayerPrefs.SetInt("level_se_1", 3);
+            PlayerPrefs.SetInt("level_satellite_2", 1);
+            PlayerPrefs.SetInt("rare_satellite_2", 4);
+            OpenMainMenu();
+            Assert.Equal("se1", Sprite("ElementSE1", "ImgShip"));
+            Assert.Equal("rare_B", Sprite("ElementSE1", "ImgRare"));
+            Assert.Equal("se_locked0", Sprite("ElementSE0", "ImgShip"));
+            Assert.Equal("rare_locked", Sprite("ElementSE0", "ImgRare"));
+            Assert.Equal("satellite2", Sprite("ElementSatellite2", "ImgShip"));
+            Assert.Equal("rare_SS", Sprite("ElementSatellite2", "ImgRare"));
+        }
+
+        [Theory]
+        [InlineData(100, 4, true)]
+        [InlineData(99, 4, false)]
+        [InlineData(100, 3, false)]
+        public void SkillHintNeedsTheDiamondsAndTwiceTheNextSkillLevelOfSatellite(int diamond, int levelSatellite, bool hint)
+        {
+            PlayerPrefs.SetInt("diamond", diamond);
+            PlayerPrefs.SetInt("level_satellite_0", levelSatellite);
+            PlayerPrefs.SetInt("level_skill_satellite_1", 1);
+            OpenMainMenu();
+            Assert.Equal(hint, world.Find<Transform>("SkillFireRing").Find("Noti").gameObject.activeSelf);
+            Assert.Equal("skill1", Sprite("SkillFireRing", "ImgSkill"));
+        }
+
+        [Fact]
+        public void RewardAndEnergyCountOnScaledTimeQuestsAndSalesOnUnscaledTime()
+        {
+            OpenMainMenu();
+            world.Wait(1.02f);
+            var reward = world.Find<Text>("TxtTimeReward").text;
+            var video = world.Find<Text>("TxtTimeVideo").text;
+            var sale = world.Find<Text>("TxtTimeEvent").text;
+
+            Time.timeScale = 0f;
+            world.Wait(2f);
+            Assert.Equal(reward, world.Find<Text>("TxtTimeReward").text);
+            Assert.NotEqual(video, world.Find<Text>("TxtTimeVideo").text);
+            Assert.NotEqual(sale, world.Find<Text>("TxtTimeEvent").text);
+
+            Time.timeScale = 1f;
+            world.Wait(5f);
+            Assert.True(world.Shown("RewardReady"));
+            Assert.Equal("00:00:00", world.Find<Text>("TxtTimeReward").text);
+        }
+    }
+}
