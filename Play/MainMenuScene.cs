@@ -118,6 +118,8 @@ namespace Play
             menu.Set("listShipLobby", shipList);
             menu.Set("listSEShowcase", new[] { Wingman<BeeSELobby>("WingmanBee", hangar, -1f), Wingman<MosquitoSELobby>("WingmanMosquito", hangar, 1f) });
 
+            menu.Set("listAEShowcase", new AELobby[] { Weapon<BurstGunLobby>(hangar), Weapon<GrenadeLauncherLobby>(hangar), Weapon<LaserRodLobby>(hangar), Weapon<SixGunLobby>(hangar) });
+
             menu.Set("popupInfoFragShip", FragShipPopup());
             menu.Set("popupInfoRewardShip", RewardShipPopup());
             Build.Button("BtnInfoFragShip", t, "Frag ship").onClick.AddListener(() => menu.ShowPopupInfoFragShip(true, 10, 0));
@@ -180,6 +182,14 @@ namespace Play
             se.Set("timeShotCountdown", 0.5f);
             showcase.seLobby = se;
             return showcase;
+        }
+
+        static AELobby Weapon<T>(Transform parent) where T : AELobby
+        {
+            var weapon = Build.Add<T>("Weapon" + typeof(T).Name.Replace("Lobby", ""), parent);
+            weapon.baseBulletController = Gun(weapon.transform, "Gun");
+            weapon.Set("timeShotCountdown", 0.3f);
+            return weapon;
         }
 
         static PopupInfoFragShip FragShipPopup()

@@ -38,6 +38,8 @@ namespace Tests
             world.Wait(1f);
             Assert.NotEqual(x, wingman.position.x);
             Assert.True(UnityEngine.Object.FindObjectsOfType<UbhBullet>().Length > 0);
+            Assert.True(world.Shown("WeaponBurstGun"));
+            Assert.False(world.Shown("WeaponSixGun"));
 
             world.Click("BtnInfoFragShip");
             Assert.True(world.Shown("PopupInfoFragShip"));

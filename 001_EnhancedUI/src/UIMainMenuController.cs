@@ -28,6 +28,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     [SerializeField] private ElementSkillSatellite[] listSkillSatellite;
     [SerializeField] private ListShipLobby listShipLobby;
     [SerializeField] private ElementSEMainMenu[] listSEShowcase;
+    [SerializeField] private AELobby[] listAEShowcase;
 
     public int idAESelect;
     public int idSESelect;
@@ -51,6 +52,11 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         {
             listSEShowcase[i].SetInfo(true);
         }
+        for (int i = 0; i < listAEShowcase.Length; i++)
+        {
+            listAEShowcase[i].gameObject.SetActive(i == idAESelect);
+        }
+        listAEShowcase[idAESelect].InitInfor();
     }
 
     private void AddRows(ElementShip prefab, Transform content, int count, int idSelect)
@@ -69,6 +75,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     private void Update()
     {
         updateMainMenuController.UpdateGame();
+        listAEShowcase[idAESelect].Shoot();
     }
 
     public void ShowPopupInfoFragShip(bool isShow, int level, int type)
