@@ -26,7 +26,7 @@ namespace Tests
         }
 
         [Fact]
-        public void HangarShowsTheSavedListsTheShowcasesFireAndPatrolAndTheFragShipPopupCountsDown()
+        public void HangarShowsTheSavedListsTheShowcasesFireAndPatrolAndTheShipPopupsOpen()
         {
             PlayerPrefs.SetInt("level_ae_2", 1);
             OpenMainMenu();
@@ -49,6 +49,12 @@ namespace Tests
             Assert.Equal(left - TimeSpan.FromSeconds(2), TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text));
             world.Click("BtnCloseFragShip");
             Assert.False(world.Shown("PopupInfoFragShip"));
+
+            world.Click("BtnInfoRewardShip");
+            Assert.Equal("Lark", world.Find<Text>("TxtNameShip").text);
+            Assert.Equal("Level 5", world.Find<Text>("TxtLvl").text);
+            world.Click("BtnCloseRewardShip");
+            Assert.False(world.Shown("PopupInfoRewardShip"));
         }
 
         [Fact]
