@@ -8,7 +8,6 @@ public class ShipLobby : BaseShip
     public InfoShip infoShip;
     protected float timeShot;
     protected float tmpTimeShot;
-    protected int aoe;
 
     public override void InitInfor()
     {
@@ -18,9 +17,11 @@ public class ShipLobby : BaseShip
         infoShip.baseBulletController.InitBullet(this, true);
     }
 
+    /// <summary>
+    /// The bullets of a volley; the ships whose gun takes a count set it.
+    /// </summary>
     public virtual void SetAoe(int bulletNum)
     {
-        aoe = bulletNum;
     }
 
     public override void Shoot()

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using SkyForce;
 using UnityEngine;
 
@@ -35,8 +34,6 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     public int idSatelliteSelect;
     public TypeAircraft typeAircraftSelect;
 
-    private readonly List<ElementShip> listElement = new List<ElementShip>();
-
     private void Start()
     {
         AddRows(elementAE, contentAE, dataLobby.dataUIAELobby.imgEnableAE.Length, idAESelect);
@@ -68,7 +65,6 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
             element.gameObject.SetActive(true);
             element.SetInfo(i);
             element.SetBtnSelect(i != idSelect);
-            listElement.Add(element);
         }
     }
 
