@@ -187,6 +187,7 @@ namespace Play
         static AELobby Weapon<T>(Transform parent) where T : AELobby
         {
             var weapon = Build.Add<T>("Weapon" + typeof(T).Name.Replace("Lobby", ""), parent);
+            weapon.transform.position = new Vector3(2f, -2f, 0);
             weapon.baseBulletController = Gun(weapon.transform, "Gun");
             weapon.Set("timeShotCountdown", 0.3f);
             return weapon;

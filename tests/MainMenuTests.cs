@@ -43,7 +43,7 @@ namespace Tests
 
             world.Click("BtnInfoFragShip");
             Assert.True(world.Shown("PopupInfoFragShip"));
-            world.Wait(1.05f);
+            world.Wait(1.5f);
             var left = TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text);
             world.Wait(2f);
             Assert.Equal(left - TimeSpan.FromSeconds(2), TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text));
@@ -55,6 +55,23 @@ namespace Tests
             Assert.Equal("Level 5", world.Find<Text>("TxtLvl").text);
             world.Click("BtnCloseRewardShip");
             Assert.False(world.Shown("PopupInfoRewardShip"));
+        }
+
+        [Fact]
+        public void ParrotShowcaseFiresWavesZeroAndTwoAndDragonflyItsGun()
+        {
+            OpenMainMenu();
+            world.Find<Transform>("WingmanBee").gameObject.SetActive(false);
+            world.Find<Transform>("WingmanMosquito").gameObject.SetActive(false);
+            Func<int> shipBullets = () => UnityEngine.Object.FindObjectsOfType<UbhBullet>().Count(b => Mathf.Abs(b.transform.position.x) < 0.5f);
+            var ships = world.Find<ListShipLobby>("ListShipLobby");
+
+            ships.ActiveAirCraft(SkyForce.TypeAircraft.Parrot);
+            world.Wait(0.2f);
+            Assert.Equal(2, shipBullets());
+            ships.ActiveAirCraft(SkyForce.TypeAircraft.Dragonfly);
+            world.Wait(0.05f);
+            Assert.Equal(1, shipBullets());
         }
 
         [Fact]

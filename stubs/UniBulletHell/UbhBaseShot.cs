@@ -1,5 +1,6 @@
 // Stand-in for Uni Bullet Hell (UbhBaseShot): a shot pattern that fires m_bulletNum bullets from
-// its prefab when Shot is called. Only what the lobby showcases call.
+// its prefab when Shot is called; a shot still firing is not restarted. Only what the lobby
+// showcases call.
 using UnityEngine;
 
 public abstract class UbhBaseShot : MonoBehaviour
@@ -7,9 +8,11 @@ public abstract class UbhBaseShot : MonoBehaviour
     public GameObject m_bulletPrefab;
     public int m_bulletNum = 1;
     public float m_bulletSpeed = 10f;
+    public float m_betweenDelay = 0.1f;
 
     protected Object owner;
     protected bool isLobby;
+    protected bool shooting;
 
     public void Init(Object character, bool lobby)
     {
@@ -23,7 +26,6 @@ public abstract class UbhBaseShot : MonoBehaviour
     {
         var bullet = Instantiate(m_bulletPrefab, position, Quaternion.identity);
         bullet.SetActive(true);
-        var move = bullet.GetComponent<UbhBullet>() ?? bullet.AddComponent<UbhBullet>();
-        move.Shot(m_bulletSpeed, angle);
+        bullet.GetComponent<UbhBullet>().Shot(m_bulletSpeed, angle);
     }
 }

@@ -1,17 +1,24 @@
-// Stand-in for Uni Bullet Hell (UbhLinearShot): m_bulletNum bullets side by side, all flying
-// straight up.
+// Stand-in for Uni Bullet Hell (UbhLinearShot): m_bulletNum bullets one after another, m_betweenDelay
+// seconds apart, all flying straight up.
+using System.Collections;
 using UnityEngine;
 
 public class UbhLinearShot : UbhBaseShot
 {
-    public float m_spacing = 0.3f;
-
     public override void Shot()
+    {
+        if (shooting) return;
+        shooting = true;
+        StartCoroutine(ShotCoroutine());
+    }
+
+    private IEnumerator ShotCoroutine()
     {
         for (int i = 0; i < m_bulletNum; i++)
         {
-            var offset = (i - (m_bulletNum - 1) / 2f) * m_spacing;
-            ShotBullet(transform.position + Vector3.right * offset, 90f);
+            ShotBullet(transform.position, 90f);
+            yield return new WaitForSeconds(m_betweenDelay);
         }
+        shooting = false;
     }
 }
