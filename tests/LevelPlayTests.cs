@@ -183,7 +183,7 @@ namespace Tests
             Assert.False(world.Shown("UIWin"));
 
             world.Wait(4f);
-            Assert.Equal(2, Singleton<GameManager>.Instance.dataLevelPlayer);
+            Assert.Equal(2, Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect());
             Assert.True(InState(GameState.InGame));
             Assert.False(world.Shown("CloudCover"));
             world.Wait(0.5f);

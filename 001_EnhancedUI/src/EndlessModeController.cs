@@ -21,7 +21,7 @@ public class EndlessModeController
             return false;
         }
         levelEndless = level;
-        Singleton<GameManager>.Instance.dataLevelPlayer = level;
+        Singleton<GameManager>.Instance.profileUser.SetCurrentLevelSelect(level);
         return true;
     }
 

@@ -70,7 +70,7 @@ public class GameController : Singleton<GameController>
     /// </summary>
     public void InitModeEndless()
     {
-        levelController = GetLevel(Singleton<GameManager>.Instance.dataLevelPlayer);
+        levelController = GetLevel(Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect());
         for (int i = 0; i < listLevel.Count; i++)
         {
             listLevel[i].gameObject.SetActive(listLevel[i] == levelController);

@@ -21,12 +21,12 @@ public class GameManager : Singleton<GameManager>
     public Transform tranSideRight;
     public Transform tranSideTop;
     public Transform tranSideBottom;
-    public DataUI dataUI = new DataUI();
+    public DataUI dataUI;
+    public DataPlayer dataPlayer;
+    public ListPlayerData dataLevelPlayer;
+    public ListSEData listSEData;
+    public ListSatelliteData satelliteData;
     public EndlessModeController endlessModeController = new EndlessModeController();
-    /// <summary>
-    /// The level the GamePlay scene runs.
-    /// </summary>
-    public int dataLevelPlayer = 1;
 
     private int currentScene;
 
