@@ -63,6 +63,7 @@ namespace Play
             ingame.btTapToStart = Build.Button("BtnTapToStart", ingame.transform, "Tap to start");
             ingame.uiWinController = Build.Add<UIWinController>("UIWin", ingame.transform, false);
             ingame.uiWinController.btReplay = Build.Button("BtnReplay", ingame.uiWinController.transform, "Replay");
+            WarScene.VictoryPanel(ingame);
 
             var ui = Build.Canvas<UIController>("UIController");
             var top = Build.Add<TopUIPanel>("TopUIPanel", ui.transform);

@@ -20,6 +20,7 @@ namespace Play
             EngineHost.RegisterResource("Popup/DialogBehaviour", EngineHost.Asset(DialogPrefab));
             EngineHost.RegisterResource("Popup/Popup", EngineHost.Asset(PopupPrefab));
             EngineHost.RegisterResource("Popup/PopupInfoDetail", EngineHost.Asset(MainMenuScene.InfoDetailPrefab));
+            WarScene.Register();
         }
 
         static void Camera()
@@ -39,6 +40,7 @@ namespace Play
             for (int i = 0; i < 5; i++) gameManager.objectPooler.listAvatar.Add(Build.Sprite("avatar" + i));
             MainMenuScene.GameData(gameManager);
             LevelPlay.GameManagerLevelPlay(gameManager);
+            WarScene.GameData(gameManager);
 
             var bg = Build.Add<MoveBgStartGame>("Background");
             bg.Set("speed", 1f);

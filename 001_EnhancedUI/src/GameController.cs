@@ -204,4 +204,8 @@ public class GameController : Singleton<GameController>
         uiController.ShowNeedBackupPanel(false);
         fsmController.ChangeState(GameState.PrepareRevive);
     }
+
+    // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
+    public DataGame data = new DataGame();
+    public bool noBackHome;
 }

@@ -47,4 +47,8 @@ public class GameManager : Singleton<GameManager>
             m_objectCloseStack.Pop();
         }
     }
+
+    // Job 8 (guild war): the lobby the main menu opens on, and the rate prompt's flag
+    public SkyForce.TypeModeLobby typeModeLobby;
+    public bool isShowRateGame;
 }

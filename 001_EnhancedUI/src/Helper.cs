@@ -99,4 +99,7 @@ public class Helper
     {
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
+
+    // Job 8 (guild war): the war's configuration as the server's remote config gives it
+    public static WarConfig WarConfig = new WarConfig();
 }

@@ -7,4 +7,7 @@ using System;
 public class PlayerData
 {
     public string name;
+
+    // Job 8 (guild war): the ship's picture
+    public UnityEngine.Sprite icon;
 }

@@ -87,4 +87,15 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         return PlayerPrefs.GetInt("level_skill_satellite_" + typeSkill, 0);
     }
+
+    // Job 8 (guild war): the best score of each game mode
+    public int GetBestScore(byte gameMode)
+    {
+        return PlayerPrefs.GetInt("best_score_" + gameMode, 0);
+    }
+
+    public void SaveBestScore(byte gameMode, int score)
+    {
+        PlayerPrefs.SetInt("best_score_" + gameMode, score);
+    }
 }

@@ -103,4 +103,15 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Job 8 (guild war): coins and war medals; where tells what for
+    public void AddCoin(int number, string where)
+    {
+        PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin", 0) + number);
+    }
+
+    public void AddWarMedal(int number)
+    {
+        PlayerPrefs.SetInt("war_medal", PlayerPrefs.GetInt("war_medal", 0) + number);
+    }
 }

@@ -57,4 +57,7 @@ public class ShipController : MonoBehaviour
             Singleton<GameController>.Instance.ShipDie();
         }
     }
+
+    // Job 8 (guild war): the ship's skin; 0 is the plain ship, above 0 an owned skin
+    public int idSkin;
 }

@@ -8,6 +8,7 @@ public class UIIngame : Singleton<UIIngame>
 {
     public Button btTapToStart;
     public UIWinController uiWinController;
+    public War_VictoryPanel war_VictoryPanel;
 
     void Start()
     {
@@ -37,6 +38,11 @@ public class UIIngame : Singleton<UIIngame>
 
     public void ShowUIWin()
     {
+        if (Singleton<GameManager>.Instance.profileUser.GetCurrentGameModeSelect() == GameMode.PVP_War)
+        {
+            war_VictoryPanel.gameObject.SetActive(true);
+            return;
+        }
         uiWinController.gameObject.SetActive(true);
     }
 

@@ -1,0 +1,10 @@
+using UniRx;
+
+/// <summary>
+/// What the player has earned in the level being played: its coins and its score.
+/// </summary>
+public class DataGame
+{
+    public int coin;
+    public IntReactiveProperty score = new IntReactiveProperty();
+}
