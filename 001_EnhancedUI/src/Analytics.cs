@@ -1,5 +1,5 @@
 /// <summary>
-/// Where coins and diamonds come from or go, as told to the analytics with each change.
+/// Where a currency change comes from, as the profile's Add methods are told it.
 /// </summary>
 public static class Analytics
 {
