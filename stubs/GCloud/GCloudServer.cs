@@ -10,13 +10,14 @@ namespace GCloud
 		/// <summary>Answers the request; returns its GCloudErrorCode.</summary>
 		public static int Handle(GCloudRequest request, out GCloudResponse response)
 		{
-			if (request is GetWarSessionInfoRequest && WarSession != null)
+			// GetWarSessionInfoRequest is the only request the game sends.
+			if (WarSession == null)
 			{
-				response = new GetWarSessionInfoResponse { info = WarSession };
-				return GCloudErrorCode.SUCCESS;
+				response = new GetWarSessionInfoResponse { error = "no war session" };
+				return GCloudErrorCode.UNKNOW_ERROR;
 			}
-			response = new GetWarSessionInfoResponse { error = request is GetWarSessionInfoRequest ? "no war session" : "unknown request" };
-			return GCloudErrorCode.UNKNOW_ERROR;
+			response = new GetWarSessionInfoResponse { info = WarSession };
+			return GCloudErrorCode.SUCCESS;
 		}
 	}
 }
