@@ -119,7 +119,7 @@ namespace Tests
             Assert.NotEqual(sale, world.Find<Text>("TxtTimeEvent").text);
 
             Time.timeScale = 1f;
-            world.Wait(5f);
+            world.Wait(62f);
             Assert.True(world.Shown("RewardReady"));
             Assert.Equal("00:00:00", world.Find<Text>("TxtTimeReward").text);
         }

@@ -9,4 +9,12 @@ public class DataLobby
     public DataUIAELobbyConfig dataUIAELobby;
     public DataUISELobbyConfig dataUISELobby;
     public DataUISatelliteLobbyConfig dataUISatelliteLobbyConfig;
+
+    // Job 5 (online reward): by SkyForce.TypeItemOnlineReward, the minutes online each row needs
+    // and its icons; the row backgrounds.
+    public System.Collections.Generic.List<int> listTimeRewarded;
+    public UnityEngine.Sprite[] listSpriteItemEnableOnlineReward;
+    public UnityEngine.Sprite[] listSpriteItemDisableOnlineReward;
+    public UnityEngine.Sprite sprBgClaim;
+    public UnityEngine.Sprite sprBgClaimed;
 }

@@ -47,4 +47,8 @@ public class GameManager : Singleton<GameManager>
             m_objectCloseStack.Pop();
         }
     }
+
+    // Job 5 (gifts, online reward, game events):
+    public IapConfig iapConfig;
+    public IapController iapController;
 }

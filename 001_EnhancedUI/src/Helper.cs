@@ -99,4 +99,50 @@ public class Helper
     {
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
+
+    // Job 5 (gifts, online reward, game events):
+    /// <summary>
+    /// Runs the action, then again every interval seconds (every frame with 0), until isStop is
+    /// true; then runs onStop.
+    /// </summary>
+    public static IEnumerator StartThread(Action action, Func<bool> isStop, Action onStop = null, float interval = 0f)
+    {
+        while (!isStop())
+        {
+            action();
+            if (interval > 0f)
+            {
+                yield return new WaitForSeconds(interval);
+            }
+            else
+            {
+                yield return null;
+            }
+        }
+        if (onStop != null)
+        {
+            onStop();
+        }
+    }
+
+    /// <summary>
+    /// Runs the action once the condition is true.
+    /// </summary>
+    public static IEnumerator StartAction(Action action, Func<bool> condition)
+    {
+        yield return new WaitUntil(condition);
+        action();
+    }
+
+    /// <summary>
+    /// After delay seconds, an icon of the item flies from one point to the other in half a second.
+    /// </summary>
+    public static IEnumerator RunAniMoveItem(SkyForce.TypeMoveItem type, Vector3 from, Vector3 to, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        var item = new GameObject("MoveItem" + type);
+        item.transform.position = from;
+        DOTween.To(() => item.transform.position, x => item.transform.position = x, to, 0.5f)
+            .OnComplete(() => UnityEngine.Object.Destroy(item));
+    }
 }

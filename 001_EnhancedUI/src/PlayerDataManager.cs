@@ -87,4 +87,18 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         return PlayerPrefs.GetInt("level_skill_satellite_" + typeSkill, 0);
     }
+
+    // Job 5 (gifts, online reward, game events):
+    /// <summary>
+    /// Whether the online reward row (a SkyForce.TypeItemOnlineReward) has been claimed.
+    /// </summary>
+    public bool GetClaimedOnlineReward(byte type)
+    {
+        return PlayerPrefs.GetInt("claimed_online_reward_" + type, 0) == 1;
+    }
+
+    public void SaveClaimedOnlineReward(byte type, bool isClaimed)
+    {
+        PlayerPrefs.SetInt("claimed_online_reward_" + type, isClaimed ? 1 : 0);
+    }
 }

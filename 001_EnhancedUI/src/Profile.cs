@@ -103,4 +103,40 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Job 5 (gifts, online reward, game events):
+    public int GetCoin()
+    {
+        return PlayerPrefs.GetInt("coin", 0);
+    }
+
+    /// <summary>
+    /// Adds (or with a negative number spends) coins; where tells what for.
+    /// </summary>
+    public void AddCoin(int number, string where)
+    {
+        PlayerPrefs.SetInt("coin", GetCoin() + number);
+    }
+
+    /// <summary>
+    /// The gifts received, one entry a type with the count received so far.
+    /// </summary>
+    public System.Collections.Generic.List<DataGiftRecive> GetGifts()
+    {
+        var json = PlayerPrefs.GetString("gifts", "[]");
+        return Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<DataGiftRecive>>(json);
+    }
+
+    public void ReceiveGift(SkyForce.TypeGift type, int count)
+    {
+        var gifts = GetGifts();
+        var gift = gifts.Find(g => g.type == type);
+        if (gift == null)
+        {
+            gift = new DataGiftRecive { type = type };
+            gifts.Add(gift);
+        }
+        gift.count += count;
+        PlayerPrefs.SetString("gifts", Newtonsoft.Json.JsonConvert.SerializeObject(gifts));
+    }
 }

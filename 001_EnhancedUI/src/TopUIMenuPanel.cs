@@ -24,4 +24,34 @@ public class TopUIMenuPanel : MonoBehaviour
         var time = TimeSpan.FromSeconds(timeReward);
         txtTimeReward.text = Helper.FormatTime(time.Hours, time.Minutes, time.Seconds);
     }
+
+    // Job 5 (online reward): the rows, set each second from the seconds online in the menu. When
+    // the countdown has run out and no row is left to claim, it starts again for the next row.
+    [SerializeField] private Transform avatar;
+    [SerializeField] private ElementOnlineReward[] listOnlineReward;
+    private int timeOnline;
+
+    public Vector3 GetPosAvatar()
+    {
+        return avatar.position;
+    }
+
+    public void UpdateOnlineReward()
+    {
+        timeOnline++;
+        int next = -1;
+        foreach (var row in listOnlineReward)
+        {
+            row.SetInfo(timeOnline);
+            if (Singleton<PlayerDataManager>.Instance.GetClaimedOnlineReward((byte)row.typeItemOnlineReward)) continue;
+            int timeRow = Singleton<UIMainMenuController>.Instance.dataLobby.listTimeRewarded[(int)row.typeItemOnlineReward] * 60;
+            if (timeRow <= timeOnline) return;
+            if (next < 0 || timeRow < next) next = timeRow;
+        }
+        if (timeReward <= 0f && next > 0)
+        {
+            timeReward = next - timeOnline;
+            objRewardReady.SetActive(false);
+        }
+    }
 }

@@ -34,4 +34,18 @@ public class UITopMainMenu : MonoBehaviour
         }
         txtEnergy.text = string.Format("{0}/{1}", profile.GetEnergy(), maxEnergy);
     }
+
+    // Job 5 (online reward): where won coins and diamonds fly to.
+    [SerializeField] private Transform iconCoin;
+    [SerializeField] private Transform iconDiamond;
+
+    public Vector3 PosIconCoin()
+    {
+        return iconCoin.position;
+    }
+
+    public Vector3 PosIconDiamond()
+    {
+        return iconDiamond.position;
+    }
 }

@@ -21,6 +21,7 @@ public class UpdateMainMenuController : MonoBehaviour
         if (tmpTime_1s >= 1)
         {
             Singleton<UIMainMenuController>.Instance.uiTopMainMenu.TimeCountDownEnergy(tmpTime_1s);
+            Singleton<UIMainMenuController>.Instance.topUIMenuPanel.UpdateOnlineReward();
             Singleton<UIMainMenuController>.Instance.topUIMenuPanel.TimeCountDownReward();
             tmpTime_1s = 0;
         }

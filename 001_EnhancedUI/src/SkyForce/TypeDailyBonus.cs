@@ -1,0 +1,12 @@
+namespace SkyForce
+{
+    /// <summary>
+    /// What one day of the daily bonus gives.
+    /// </summary>
+    public enum TypeDailyBonus
+    {
+        Coin,
+        Diamond,
+        Energy
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using SkyForce;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class GiftEventTests : IDisposable
+    {
+        readonly World world = new World();
+
+        public void Dispose() { Time.timeScale = 1f; world.Dispose(); }
+
+        void OpenMainMenu()
+        {
+            PlayerPrefs.SetInt("level_reached", 2);
+            world.Start();
+            world.Wait(1.7f);
+            Assert.Equal("MainMenu", world.Scene);
+        }
+
+        string Text(string name) { return world.Find<Text>(name).text; }
+
+        string Sprite(string row, string image)
+        {
+            return world.Find<Transform>(row).Find(image).GetComponent<Image>().sprite.name;
+        }
+
+        [Fact]
+        public void OnlineRewardIsClaimedWhenDueAndCountedAsAGiftThenTheNextCountsDown()
+        {
+            OpenMainMenu();
+            world.Wait(1.1f);
+            Assert.True(world.Shown("ToClaimNut"));
+            Assert.NotEqual("", Play.Player.Click("BtnClaimNut"));
+            Assert.Equal("00:01:00", world.Find<Transform>("OnlineRewardNut").Find("TxtTime").GetComponent<Text>().text);
+
+            world.Wait(61f);
+            Assert.True(world.Shown("RewardReady"));
+            Assert.True(world.Shown("ToClaimGas"));
+            world.Click("BtnClaimNut");
+            Assert.True(world.Shown("ClaimedNut"));
+            Assert.False(world.Shown("BtnClaimNut"));
+            Assert.Equal("reward_claimed_Nut", Sprite("OnlineRewardNut", "Icon"));
+            Assert.True(PlayerPrefs.GetInt("claimed_online_reward_0") == 1);
+
+            world.Wait(1f);
+            Assert.False(world.Shown("RewardReady"));
+            Assert.StartsWith("00:00:5", Text("TxtTimeReward"));
+
+            world.Click("BtnGifts");
+            Assert.Equal("x5", world.Find<Transform>("GiftNut").Find("TxtQuantity").GetComponent<Text>().text);
+            Assert.Equal("gift" + (int)TypeGift.Nut, Sprite("GiftNut", "ImgIcon"));
+        }
+
+        [Fact]
+        public void EventBannerCountsDownAndTurnsFromIncomingToActiveToEnded()
+        {
+            OpenMainMenu();
+            Func<string> banner = () => Sprite("ElementBannerEvent(Clone)", "ImgBanner");
+            Func<TimeSpan> left = () => TimeSpan.Parse(Text("TxtTimeBanner").Split(": ")[1]);
+            Assert.StartsWith("Comming: ", Text("TxtTimeBanner"));
+            Assert.Equal("banner_Halloween", banner());
+            Assert.False(world.Shown("TxtNoEvent"));
+
+            world.Wait(Play.GiftEventScene.EventIncoming);
+            Assert.StartsWith("End In: ", Text("TxtTimeBanner"));
+            var active = left();
+            world.Wait(2f);
+            Assert.Equal(active - TimeSpan.FromSeconds(2), left());
+            Assert.Equal("banner_Halloween", banner());
+
+            world.Wait(Play.GiftEventScene.EventActive);
+            Assert.Equal("Ended", Text("TxtTimeBanner"));
+            Assert.Equal("banner_Halloween_ended", banner());
+        }
+    }
+}
