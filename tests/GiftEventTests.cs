@@ -76,5 +76,60 @@ namespace Tests
             Assert.Equal("Ended", Text("TxtTimeBanner"));
             Assert.Equal("banner_Halloween_ended", banner());
         }
+
+        [Theory]
+        [InlineData("Coin", "coin", 500)]
+        [InlineData("Diamond", "diamond", 20)]
+        [InlineData("Gear", "gifts", 3)]
+        public void ClaimGivesTheRowsItemAndFliesItToItsPlace(string type, string key, int amount)
+        {
+            PlayerPrefs.SetString("gifts", "[{\"type\":" + (int)TypeGift.Gear + ",\"count\":2}]");
+            OpenMainMenu();
+            world.Find<ElementOnlineReward>("OnlineReward" + type).SetInfo(600);
+            world.Click("BtnClaim" + type);
+            if (key == "gifts")
+            {
+                Assert.Equal(2 + amount, world.Find<Transform>("GameManager").GetComponent<GameManager>().profileUser.GetGifts()[0].count);
+            }
+            else
+            {
+                Assert.Equal(amount, PlayerPrefs.GetInt(key));
+            }
+            world.Wait(0.1f);
+            Assert.True(world.Shown("MoveItem" + type));
+            world.Wait(1f);
+            Assert.False(world.Shown("MoveItem" + type));
+        }
+
+        [Fact]
+        public void AClaimedRowStaysClaimedAndTheCountdownRunsToTheNextRow()
+        {
+            PlayerPrefs.SetInt("claimed_online_reward_0", 1);
+            OpenMainMenu();
+            world.Wait(1.1f);
+            Assert.True(world.Shown("ClaimedNut"));
+            Assert.Equal("00:01:59", Text("TxtTimeReward"));
+        }
+
+        [Fact]
+        public void CountDownTimerTicksOnRealTimeAndTimesOutOnce()
+        {
+            var timer = new GameObject("Timer").AddComponent<CountDownTimer>();
+            int ticks = 0, timeouts = 0;
+            timer.SetTickCallback(() => ticks++);
+            timer.SetTimeOutCallback(() => timeouts++);
+            timer.StartCount(3);
+            Time.timeScale = 0f;
+            world.Wait(1.5f);
+            Assert.Equal(1, ticks);
+            Assert.Equal(2, timer.getCountDownTime());
+            timer.StartCount(10);
+            world.Wait(3f);
+            Assert.Equal(3, ticks);
+            Assert.Equal(1, timeouts);
+            timer.StartCount(1);
+            world.Wait(1.1f);
+            Assert.Equal(2, timeouts);
+        }
     }
 }

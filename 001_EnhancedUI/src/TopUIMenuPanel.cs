@@ -25,8 +25,9 @@ public class TopUIMenuPanel : MonoBehaviour
         txtTimeReward.text = Helper.FormatTime(time.Hours, time.Minutes, time.Seconds);
     }
 
-    // Job 5 (online reward): the rows, set each second from the seconds online in the menu. When
-    // the countdown has run out and no row is left to claim, it starts again for the next row.
+    // Job 5 (online reward): the rows, set each second from the seconds online in the menu. The
+    // countdown runs to the first row not claimed (TimeCountDownReward takes its second off after
+    // this) and shows the reward ready while that row is due.
     [SerializeField] private Transform avatar;
     [SerializeField] private ElementOnlineReward[] listOnlineReward;
     private int timeOnline;
@@ -44,13 +45,12 @@ public class TopUIMenuPanel : MonoBehaviour
         {
             row.SetInfo(timeOnline);
             if (Singleton<PlayerDataManager>.Instance.GetClaimedOnlineReward((byte)row.typeItemOnlineReward)) continue;
-            int timeRow = Singleton<UIMainMenuController>.Instance.dataLobby.listTimeRewarded[(int)row.typeItemOnlineReward] * 60;
-            if (timeRow <= timeOnline) return;
+            int timeRow = Mathf.Max(timeOnline, Singleton<UIMainMenuController>.Instance.dataLobby.listTimeRewarded[(int)row.typeItemOnlineReward] * 60);
             if (next < 0 || timeRow < next) next = timeRow;
         }
-        if (timeReward <= 0f && next > 0)
+        if (next > 0)
         {
-            timeReward = next - timeOnline;
+            timeReward = next - timeOnline + 1;
             objRewardReady.SetActive(false);
         }
     }
