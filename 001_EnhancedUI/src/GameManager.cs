@@ -51,4 +51,8 @@ public class GameManager : Singleton<GameManager>
     // Job 8 (guild war): the lobby the main menu opens on, and the rate prompt's flag
     public SkyForce.TypeModeLobby typeModeLobby;
     public bool isShowRateGame;
+
+    // Job 5 (gifts, online reward, game events):
+    public IapConfig iapConfig;
+    public IapController iapController;
 }

@@ -104,14 +104,45 @@ public class Profile
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
 
-    // Job 8 (guild war): coins and war medals; where tells what for
-    public void AddCoin(int number, string where)
-    {
-        PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin", 0) + number);
-    }
-
+    // Job 8 (guild war): war medals
     public void AddWarMedal(int number)
     {
         PlayerPrefs.SetInt("war_medal", PlayerPrefs.GetInt("war_medal", 0) + number);
+    }
+
+    // Job 5 (gifts, online reward, game events):
+    public int GetCoin()
+    {
+        return PlayerPrefs.GetInt("coin", 0);
+    }
+
+    /// <summary>
+    /// Adds (or with a negative number spends) coins; where tells what for.
+    /// </summary>
+    public void AddCoin(int number, string where)
+    {
+        PlayerPrefs.SetInt("coin", GetCoin() + number);
+    }
+
+    /// <summary>
+    /// The gifts received, one entry a type with the count received so far.
+    /// </summary>
+    public System.Collections.Generic.List<DataGiftRecive> GetGifts()
+    {
+        var json = PlayerPrefs.GetString("gifts", "[]");
+        return Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<DataGiftRecive>>(json);
+    }
+
+    public void ReceiveGift(SkyForce.TypeGift type, int count)
+    {
+        var gifts = GetGifts();
+        var gift = gifts.Find(g => g.type == type);
+        if (gift == null)
+        {
+            gift = new DataGiftRecive { type = type };
+            gifts.Add(gift);
+        }
+        gift.count += count;
+        PlayerPrefs.SetString("gifts", Newtonsoft.Json.JsonConvert.SerializeObject(gifts));
     }
 }

@@ -24,4 +24,34 @@ public class TopUIMenuPanel : MonoBehaviour
         var time = TimeSpan.FromSeconds(timeReward);
         txtTimeReward.text = Helper.FormatTime(time.Hours, time.Minutes, time.Seconds);
     }
+
+    // Job 5 (online reward): the rows, set each second from the seconds online in the menu. The
+    // countdown runs to the first row not claimed (TimeCountDownReward takes its second off after
+    // this) and shows the reward ready while that row is due.
+    [SerializeField] private Transform avatar;
+    [SerializeField] private ElementOnlineReward[] listOnlineReward;
+    private int timeOnline;
+
+    public Vector3 GetPosAvatar()
+    {
+        return avatar.position;
+    }
+
+    public void UpdateOnlineReward()
+    {
+        timeOnline++;
+        int next = -1;
+        foreach (var row in listOnlineReward)
+        {
+            row.SetInfo(timeOnline);
+            if (Singleton<PlayerDataManager>.Instance.GetClaimedOnlineReward((byte)row.typeItemOnlineReward)) continue;
+            int timeRow = Mathf.Max(timeOnline, Singleton<UIMainMenuController>.Instance.dataLobby.listTimeRewarded[(int)row.typeItemOnlineReward] * 60);
+            if (next < 0 || timeRow < next) next = timeRow;
+        }
+        if (next > 0)
+        {
+            timeReward = next - timeOnline + 1;
+            objRewardReady.SetActive(false);
+        }
+    }
 }
