@@ -79,6 +79,7 @@ namespace Play
             ui.notEnoughDiamondsPanel = Build.Object("NotEnoughDiamondsPanel", ui.transform, false);
             ui.txtNotEnoughDiamonds = Build.Text("TxtDiamond", ui.notEnoughDiamondsPanel.transform);
             controller.uiController = ui;
+            controller.tutorialController = TutorialScene.Tutorial();
         }
 
         static NeedBackupPanel NeedBackup()

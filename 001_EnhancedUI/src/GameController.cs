@@ -204,4 +204,22 @@ public class GameController : Singleton<GameController>
         uiController.ShowNeedBackupPanel(false);
         fsmController.ChangeState(GameState.PrepareRevive);
     }
+
+    // Tutorial (job 9)
+    public TutorialController tutorialController;
+
+    /// <summary>True while the level is in play (the InGame state).</summary>
+    public bool isActionIngame
+    {
+        get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
+    }
+
+    /// <summary>Play has begun: the move-ship step shows its hand on the ship.</summary>
+    public void CheckTutorialStartGame()
+    {
+        if (tutorialController != null && tutorialController.IsRunTut(StepTut.TutMoveShip))
+        {
+            tutorialController.CheckTutorial((int)StepTut.TutMoveShip, shipController.transform.position);
+        }
+    }
 }

@@ -21,6 +21,7 @@ public class InGameAction : FSMAction
     {
         base.OnEnter();
         EventManager.Instance.Raise(new EventStartIngameState());
+        gameController.CheckTutorialStartGame();
     }
 
     public override void OnUpdate()

@@ -87,4 +87,18 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         return PlayerPrefs.GetInt("level_skill_satellite_" + typeSkill, 0);
     }
+
+    // Tutorial (job 9)
+    /// <summary>
+    /// A tutorial step's state (a StageTut); 0 until the step is started.
+    /// </summary>
+    public int GetStateTutorial(int idStep)
+    {
+        return PlayerPrefs.GetInt("state_tutorial_" + idStep, 0);
+    }
+
+    public void SaveStateTutorial(int idStep, int state)
+    {
+        PlayerPrefs.SetInt("state_tutorial_" + idStep, state);
+    }
 }

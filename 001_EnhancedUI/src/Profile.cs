@@ -103,4 +103,21 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Tutorial (job 9)
+    /// <summary>
+    /// The ship chosen to fly (a SkyForce.TypeAircraft); 0 until another is chosen.
+    /// </summary>
+    public int GetCurrentPlayerSelect()
+    {
+        return PlayerPrefs.GetInt("player_select", 0);
+    }
+
+    /// <summary>
+    /// How many weapons (AE) the player holds.
+    /// </summary>
+    public int numAE
+    {
+        get { return PlayerPrefs.GetInt("num_ae", 0); }
+    }
 }
