@@ -34,5 +34,63 @@ namespace Tests
             StartLevel();
             Assert.False(world.Shown("TutHand"));
         }
+    
+        static void SaveDone(params StepTut[] steps)
+        {
+            foreach (var step in steps) PlayerPrefs.SetInt("state_tutorial_" + (int)step, TutorialState.DONE);
+        }
+
+        static int State(StepTut step) { return Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)step); }
+
+        void OpenMainMenu()
+        {
+            PlayerPrefs.SetInt("level_reached", 2);
+            world.Start();
+            world.Wait(1.8f);
+            Assert.Equal("MainMenu", world.Scene);
+        }
+
+        void AssertCircleOn(string target)
+        {
+            Assert.True(world.Shown("TutCircle"));
+            Assert.Equal(world.Find<Transform>(target).position, world.Find<Transform>("TutCircle").position);
+        }
+
+        [Fact]
+        public void MenuStepsShowInStepOrderTheLevelTwoStepStaysInProgressUntilPlayIsClicked()
+        {
+            SaveDone(StepTut.TutMoveShip, StepTut.TutUseBomb);
+            OpenMainMenu();
+            AssertCircleOn("BtnLevel1");
+            world.Click("BtnLevel1");
+            AssertCircleOn("BtnLevel2");
+            world.Click("BtnLevel2");
+            Assert.Equal(TutorialState.IN_PROGRESS, State(StepTut.TutGoLevel2));
+            AssertCircleOn("BtnPlay");
+            world.Click("BtnPlay");
+            Assert.Equal(TutorialState.DONE, State(StepTut.TutClickPlay));
+            Assert.Equal(TutorialState.DONE, State(StepTut.TutGoLevel2));
+            world.Wait(1.5f);
+            Assert.Equal("GamePlay", world.Scene);
+            Assert.Equal(2, Singleton<GameController>.Instance.levelController.level);
+        }
+
+        [Fact]
+        public void DoneStepsAreSkippedBackIsTheMainMenuStepAndTheWeaponStepsWaitForAWeapon()
+        {
+            SaveDone(StepTut.TutMoveShip, StepTut.TutUseBomb, StepTut.TutGoMapLoaderLvl1, StepTut.TutGoLevel2, StepTut.TutClickPlay, StepTut.TutGoMapLoaderLvl2);
+            OpenMainMenu();
+            AssertCircleOn("BtnHome");
+            world.Click("BtnAircraft");
+            Assert.NotEqual(TutorialState.IN_PROGRESS, State(StepTut.TutGoMainAircraft));
+            world.Key(KeyCode.Escape);
+            Assert.Equal(TutorialState.DONE, State(StepTut.TutGoMainMenu));
+            AssertCircleOn("BtnAircraft");
+            world.Click("BtnAircraft");
+            AssertCircleOn("BtnUpgradeShip");
+            world.Click("BtnUpgradeShip");
+            Assert.Equal(TutorialState.DONE, State(StepTut.TutGoMainAircraft));
+            Assert.False(world.Shown("TutorialView"));
+        }
     }
 }

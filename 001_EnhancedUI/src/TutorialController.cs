@@ -59,7 +59,7 @@ public class TutorialController : MonoBehaviour
 
     void Update()
     {
-        if (!isDoneTutMoveShip && Singleton<GameController>.Instance != null && Singleton<GameController>.Instance.isActionIngame)
+        if (!isDoneTutMoveShip && Singleton<GameController>.Instantiated && Singleton<GameController>.Instance.isActionIngame)
         {
             // The first tap during in-game action completes the move-ship step.
             if (Input.GetMouseButtonDown(0))

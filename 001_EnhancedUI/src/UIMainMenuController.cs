@@ -54,6 +54,8 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
             listAEShowcase[i].gameObject.SetActive(i == idAESelect);
         }
         listAEShowcase[idAESelect].InitInfor();
+        // After the tutorial's own Start has set up its steps.
+        Invoke("CheckTutorial", 0f);
     }
 
     private void AddRows(ElementShip prefab, Transform content, int count, int idSelect)
@@ -72,6 +74,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     {
         updateMainMenuController.UpdateGame();
         listAEShowcase[idAESelect].Shoot();
+        CheckBackTutorial();
     }
 
     public void ShowPopupInfoFragShip(bool isShow, int level, int type)
@@ -90,5 +93,75 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
             popupInfoRewardShip.SetLayout(mode, idAircraft, lvl);
         }
         popupInfoRewardShip.Show(isShow);
+    }
+
+    // Tutorial (job 9)
+    public TutorialController tutorialController;
+    /// <summary>Where each tutorial step points in the menu, by StepTut; none for a step of GamePlay.</summary>
+    public Transform[] listTargetTut;
+
+    /// <summary>These steps open a screen and stay in progress until the step after them is done.</summary>
+    private static readonly StepTut[] listTutInProgress = { StepTut.TutGoLevel2, StepTut.TutGoMainAircraft, StepTut.TutGoMainAE };
+    private int idTutShow = -1;
+
+    /// <summary>
+    /// Shows the first step, in StepTut order, that runs and points into the menu; a step in
+    /// progress has been followed, so the step after it is shown.
+    /// </summary>
+    public void CheckTutorial()
+    {
+        tutorialController.HideTutorial();
+        idTutShow = -1;
+        for (int i = 0; i < listTargetTut.Length; i++)
+        {
+            if (listTargetTut[i] == null || Singleton<PlayerDataManager>.Instance.GetStateTutorial(i) == TutorialState.IN_PROGRESS || !tutorialController.IsRunTut((StepTut)i))
+            {
+                continue;
+            }
+            idTutShow = i;
+            tutorialController.CheckTutorial(i, listTargetTut[i].position);
+            if (!tutorialController.tutorialView.isShow)
+            {
+                tutorialController.RunTutShowCircle();
+            }
+            // Back to the main menu is the step's action while it shows.
+            tutorialController.isCheckBackMenu = (StepTut)i == StepTut.TutGoMainMenu;
+            return;
+        }
+    }
+
+    /// <summary>The player did what the shown step asks (a click on its target): it is saved and the next step shows.</summary>
+    public void OnClickTutorial(StepTut step)
+    {
+        if (idTutShow != (int)step)
+        {
+            return;
+        }
+        if (System.Array.IndexOf(listTutInProgress, step) >= 0)
+        {
+            tutorialController.SaveStageTut((int)step, StageTut.InProgress);
+        }
+        else
+        {
+            tutorialController.SaveStageTut((int)step);
+            // The step in progress before it is done with it.
+            for (int i = (int)step - 1; i >= 0; i--)
+            {
+                if (Singleton<PlayerDataManager>.Instance.GetStateTutorial(i) == TutorialState.IN_PROGRESS)
+                {
+                    tutorialController.SaveStageTut(i);
+                }
+            }
+        }
+        CheckTutorial();
+    }
+
+    private void CheckBackTutorial()
+    {
+        if (tutorialController.isCheckBackMenu && Input.GetKeyDown(KeyCode.Escape))
+        {
+            tutorialController.isCheckBackMenu = false;
+            OnClickTutorial(StepTut.TutGoMainMenu);
+        }
     }
 }
