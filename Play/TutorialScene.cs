@@ -51,7 +51,7 @@ namespace Play
             level2.onClick.AddListener(() => Singleton<GameManager>.Instance.profileUser.SetCurrentLevelSelect(2));
             var play = Target(menu, targets, "BtnPlay", t, new Vector3(0, -4f, 0), StepTut.TutClickPlay);
             play.onClick.AddListener(() => Singleton<LoadingManager>.Instance.LoadLevelAsync(Scenes.GamePlay));
-            Target(menu, targets, "BtnHome", t, new Vector3(-2f, -4.5f, 0), StepTut.TutGoMainMenu);
+            Target(menu, targets, "BtnMainMenu", t, new Vector3(-2f, -4.5f, 0), StepTut.TutGoMainMenu);
             Target(menu, targets, "BtnAircraft", t, new Vector3(-1f, -4.5f, 0), StepTut.TutGoMainAircraft);
             Target(menu, targets, "BtnUpgradeShip", t, new Vector3(1.5f, -3f, 0), StepTut.TutUpgradeShip);
             Target(menu, targets, "BtnAE", t, new Vector3(1f, -4.5f, 0), StepTut.TutGoMainAE);

@@ -80,7 +80,7 @@ namespace Tests
         {
             SaveDone(StepTut.TutMoveShip, StepTut.TutUseBomb, StepTut.TutGoMapLoaderLvl1, StepTut.TutGoLevel2, StepTut.TutClickPlay, StepTut.TutGoMapLoaderLvl2);
             OpenMainMenu();
-            AssertCircleOn("BtnHome");
+            AssertCircleOn("BtnMainMenu");
             world.Click("BtnAircraft");
             Assert.NotEqual(TutorialState.IN_PROGRESS, State(StepTut.TutGoMainAircraft));
             world.Key(KeyCode.Escape);

@@ -222,4 +222,8 @@ public class GameController : Singleton<GameController>
             tutorialController.CheckTutorial((int)StepTut.TutMoveShip, shipController.transform.position);
         }
     }
+
+    // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
+    public DataGame data = new DataGame();
+    public bool noBackHome;
 }

@@ -101,4 +101,15 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         PlayerPrefs.SetInt("state_tutorial_" + idStep, state);
     }
+
+    // Job 8 (guild war): the best score of each game mode
+    public int GetBestScore(byte gameMode)
+    {
+        return PlayerPrefs.GetInt("best_score_" + gameMode, 0);
+    }
+
+    public void SaveBestScore(byte gameMode, int score)
+    {
+        PlayerPrefs.SetInt("best_score_" + gameMode, score);
+    }
 }
