@@ -123,6 +123,8 @@ namespace Play
             Build.Button("BtnInfoRewardShip", t, "Reward ship").onClick.AddListener(() => menu.ShowPopupInfoRewardShip(true, 0, (int)TypeAircraft.Lark, 5));
             Build.Button("BtnInfoCoin", t, "Coin").gameObject.AddComponent<ElementPopupInfo>().typeItem = TypeTitleInfo.COIN;
             GiftEventScene.Scene(menu);
+
+            TutorialScene.MainMenu(menu);
         }
 
         static T Row<T>(string name, bool withButton) where T : ElementShip

@@ -205,6 +205,24 @@ public class GameController : Singleton<GameController>
         fsmController.ChangeState(GameState.PrepareRevive);
     }
 
+    // Tutorial (job 9)
+    public TutorialController tutorialController;
+
+    /// <summary>True while the level is in play (the InGame state).</summary>
+    public bool isActionIngame
+    {
+        get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
+    }
+
+    /// <summary>Play has begun: the move-ship step shows its hand on the ship.</summary>
+    public void CheckTutorialStartGame()
+    {
+        if (tutorialController != null && tutorialController.IsRunTut(StepTut.TutMoveShip))
+        {
+            tutorialController.CheckTutorial((int)StepTut.TutMoveShip, shipController.transform.position);
+        }
+    }
+
     // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
     public DataGame data = new DataGame();
     public bool noBackHome;
