@@ -9,4 +9,8 @@ public class DataLobby
     public DataUIAELobbyConfig dataUIAELobby;
     public DataUISELobbyConfig dataUISELobby;
     public DataUISatelliteLobbyConfig dataUISatelliteLobbyConfig;
+
+    // Chests (job 3)
+    public UIChestData uiChestData;
+    public GiftDatabase giftDatabase;
 }

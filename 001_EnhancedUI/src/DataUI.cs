@@ -12,4 +12,12 @@ public class DataUI : ScriptableObject
     public float timeBackup = 5;
     public float percentBackupDiamon = 1;
     public float percentBackupVideo = 0.5f;
+
+    // Chests (job 3): the button backgrounds by state (0 free, 2 diamonds, 4 locked, 5 video), the
+    // diamond icon and its locked form, the close button on and off.
+    public Sprite[] listSpriteButton;
+    public Sprite diamond;
+    public Sprite diamondLock;
+    public Sprite sprBtnCloseOn;
+    public Sprite sprBtnCloseOff;
 }

@@ -99,4 +99,68 @@ public class Helper
     {
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
+
+    // Chests (job 3)
+    /// <summary>
+    /// A chest's price in diamonds from its base price.
+    /// </summary>
+    public static int GetPriceChest(int price)
+    {
+        return price;
+    }
+
+    /// <summary>
+    /// count different numbers from min (inclusive) to max (exclusive), in random order.
+    /// </summary>
+    public static System.Collections.Generic.List<int> GenerateRandom(int count, int min, int max)
+    {
+        var list = new System.Collections.Generic.List<int>();
+        for (int i = min; i < max; i++)
+        {
+            list.Add(i);
+        }
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            int tmp = list[i];
+            list[i] = list[j];
+            list[j] = tmp;
+        }
+        return list.GetRange(0, count);
+    }
+
+    /// <summary>
+    /// Seconds from a saved time (DateTime.ToString) until now.
+    /// </summary>
+    public static float GetSeconds(string time)
+    {
+        return (float)(DateTime.Now - DateTime.Parse(time)).TotalSeconds;
+    }
+
+    public static string FormatTimeIgnorSecond(int hours, int minutes, bool isShort)
+    {
+        return string.Format("{0}h {1:00}m", hours, minutes);
+    }
+
+    public static string FormatTime(int minutes, int seconds, bool isShort)
+    {
+        return string.Format("{0:00}:{1:00}", minutes, seconds);
+    }
+
+    /// <summary>
+    /// Gives the player a reward: the profile holds quantity more of the item.
+    /// </summary>
+    public static void SaveGift(GiftCodeType type, int quantity)
+    {
+        PlayerPrefs.SetInt("gift_" + type, PlayerPrefs.GetInt("gift_" + type, 0) + quantity);
+    }
+
+    /// <summary>
+    /// The info popup's item for a reward of the same name (GEAR, NUT, GAS); NONE for the others.
+    /// </summary>
+    public static TypeTitleInfo GetTypeItem(GiftCodeType type)
+    {
+        TypeTitleInfo info;
+        return Enum.TryParse(type.ToString(), out info) ? info : TypeTitleInfo.NONE;
+    }
 }

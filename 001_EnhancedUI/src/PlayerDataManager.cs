@@ -87,4 +87,18 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         return PlayerPrefs.GetInt("level_skill_satellite_" + typeSkill, 0);
     }
+
+    // Chests (job 3)
+    /// <summary>
+    /// When the one-chest video (or VIP) opening was last used; empty before the first.
+    /// </summary>
+    public string GetTimeShowVideoOpenChestRare()
+    {
+        return PlayerPrefs.GetString("time_video_open_chest_rare", "");
+    }
+
+    public void SaveTimeShowVideoOpenChestRare(string time)
+    {
+        PlayerPrefs.SetString("time_video_open_chest_rare", time);
+    }
 }

@@ -103,4 +103,36 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Chests (job 3)
+    /// <summary>
+    /// Free openings left of a chest (a ChestType); SetQuantityFreeOpenChest adds number to them.
+    /// </summary>
+    public int GetQuantityFreeOpenChest(int typeChest)
+    {
+        return PlayerPrefs.GetInt("free_open_chest_" + typeChest, 0);
+    }
+
+    public void SetQuantityFreeOpenChest(int typeChest, int number)
+    {
+        PlayerPrefs.SetInt("free_open_chest_" + typeChest, GetQuantityFreeOpenChest(typeChest) + number);
+    }
+
+    /// <summary>
+    /// Keys gathered towards the special chest.
+    /// </summary>
+    public int GetNumKeyChest()
+    {
+        return PlayerPrefs.GetInt("key_chest", 0);
+    }
+
+    public void AddKeyChest(int number)
+    {
+        PlayerPrefs.SetInt("key_chest", GetNumKeyChest() + number);
+    }
+
+    public TypeVip GetTypeVip()
+    {
+        return (TypeVip)PlayerPrefs.GetInt("type_vip", 0);
+    }
 }

@@ -14,4 +14,10 @@ public struct RocketConfigValue
     {
         get { return value == "true"; }
     }
+
+    // Chests (job 3)
+    public long LongValue
+    {
+        get { long number; long.TryParse(value, out number); return number; }
+    }
 }

@@ -24,4 +24,17 @@ public class TopUIMenuPanel : MonoBehaviour
         var time = TimeSpan.FromSeconds(timeReward);
         txtTimeReward.text = Helper.FormatTime(time.Hours, time.Minutes, time.Seconds);
     }
+
+    // Chests (job 3)
+    [SerializeField] private GameObject objNotiChest;
+    [SerializeField] private GameObject objNotiChestVideo;
+
+    /// <summary>
+    /// The chest button's mark that a chest can be opened without diamonds, by video when isVideo.
+    /// </summary>
+    public void SetActiveNotiChest(bool isActive, bool isVideo)
+    {
+        objNotiChest.SetActive(isActive && !isVideo);
+        objNotiChestVideo.SetActive(isActive && isVideo);
+    }
 }

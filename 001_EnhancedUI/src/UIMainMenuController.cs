@@ -91,4 +91,45 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         }
         popupInfoRewardShip.Show(isShow);
     }
+
+    // Chests (job 3)
+    public UIChestController chestController;
+    [SerializeField] private UIOpenChestController uiOpenChestController;
+    [SerializeField] private GameObject panelNotEnoughDiamond;
+
+    public void ShowPanelChest()
+    {
+        chestController.Show(true);
+        Singleton<GameManager>.Instance.m_objectCloseStack.Push(ClosePanelChest);
+    }
+
+    public void ClosePanelChest()
+    {
+        Singleton<GameManager>.Instance.PopStack();
+        chestController.Show(false);
+    }
+
+    /// <summary>
+    /// Opens count chests of a kind in the opening popup: it draws the rewards and spins.
+    /// </summary>
+    public void ShowPanelGiftChestNew(int count, TypeSpin typeSpin)
+    {
+        if (!uiOpenChestController.isShow)
+        {
+            Singleton<GameManager>.Instance.m_objectCloseStack.Push(ClosePanelGiftChestNew);
+        }
+        uiOpenChestController.SetType(count, typeSpin);
+        uiOpenChestController.Show(true);
+    }
+
+    public void ClosePanelGiftChestNew()
+    {
+        Singleton<GameManager>.Instance.PopStack();
+        uiOpenChestController.Show(false);
+    }
+
+    public void ShowNotEnoughResourcesPanel(bool isShow, TypeNotEnough type)
+    {
+        panelNotEnoughDiamond.SetActive(isShow);
+    }
 }

@@ -42,7 +42,7 @@ public class UIOpenChestController : UIPopup
 		int dir = -1;
 		TypeSpin typeSpin;
 		[SerializeField] EnhancedScroller.TweenType tweenType;
-		bool isInited = false;
+		bool isInit = false;
 		public Transform transSellection;
 		IntProfile priceOneChest;
 		public bool isRotaion = false;

@@ -30,7 +30,23 @@ namespace AlroRex.Sdk.Services.Manager
             return Loaded;
         }
 
+        /// <summary>The ad at a numbered place (the chest's video is 5).</summary>
+        public bool IsInterstitialLoaded(int position)
+        {
+            return Loaded;
+        }
+
+        public void ShowInterstitial(int position, Action onOpened, Action onClosed, Action onFailed, Action<int> onRewarded)
+        {
+            Show(onOpened, onClosed, onFailed, onRewarded == null ? (Action)null : () => onRewarded(position));
+        }
+
         public void ShowInterstitial(AdPosition position, Action onOpened, Action onClosed, Action onFailed, Action onRewarded)
+        {
+            Show(onOpened, onClosed, onFailed, onRewarded);
+        }
+
+        private void Show(Action onOpened, Action onClosed, Action onFailed, Action onRewarded)
         {
             if (!Loaded)
             {

@@ -8,3 +8,7 @@ namespace Sirenix.OdinInspector
     {
     }
 }
+
+namespace Sirenix.Serialization
+{
+}
