@@ -11,7 +11,7 @@ namespace Play
 {
     public static class ChestScene
     {
-        /// <summary>The normal chest's 28 rewards (quantity, percent), the special chest's 6.</summary>
+        /// <summary>The normal chest's 28 rewards (the first 8 at 5 %, the rest at 3 %), the special chest's 6.</summary>
         public static readonly GiftCodeType[] NormalRewards =
         {
             GiftCodeType.GEAR, GiftCodeType.NUT, GiftCodeType.GAS, GiftCodeType.MATERIAL,
@@ -28,12 +28,14 @@ namespace Play
             GiftCodeType.DEVICE_YELLOW_DARK_ARMOR, GiftCodeType.DEVICE_YELLOW_DARK_WING, GiftCodeType.EVOLUTION_CARD_SHIP,
         };
 
-        static List<InfoElementChest> Rewards(GiftCodeType[] types, int quantity)
+        static readonly float[] SpecialPercents = { 30, 25, 20, 10, 10, 5 };
+
+        static List<InfoElementChest> Rewards(GiftCodeType[] types, int quantity, Func<int, float> percent)
         {
             var list = new List<InfoElementChest>();
             for (int i = 0; i < types.Length; i++)
             {
-                list.Add(new InfoElementChest { typeReward = types[i], quantity = quantity + i % 3 * 5, percent = 100f / types.Length });
+                list.Add(new InfoElementChest { typeReward = types[i], quantity = quantity + i % 3 * 5, percent = percent(i) });
             }
             return list;
         }
@@ -56,7 +58,8 @@ namespace Play
                 gifts.giftList[type] = new DataGift().Set("giftSprite", Build.Sprite("gift_" + type));
             }
             menu.dataLobby.giftDatabase = gifts;
-            menu.dataLobby.uiChestData = new UIChestData { listItemNormalChest = Rewards(NormalRewards, 5), listItemSpecialChest = Rewards(SpecialRewards, 10) };
+            menu.dataLobby.uiChestData = new UIChestData { listItemNormalChest = Rewards(NormalRewards, 5, i => i < 8 ? 5 : 3),
+                listItemSpecialChest = Rewards(SpecialRewards, 10, i => SpecialPercents[i]) };
 
             var t = menu.transform;
             menu.topUIMenuPanel.Set("objNotiChest", Build.Object("NotiChest", menu.topUIMenuPanel.transform, false))

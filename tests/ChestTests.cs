@@ -12,7 +12,12 @@ namespace Tests
     {
         readonly World world = new World();
 
-        public void Dispose() { SdkManager.Instance.AdsManager.Watched = false; world.Dispose(); }
+        public void Dispose()
+        {
+            SdkManager.Instance.AdsManager.Watched = false;
+            SdkManager.Instance.AdsManager.Loaded = true;
+            world.Dispose();
+        }
 
         void OpenChestPanel(int diamond, bool videoWaiting = true)
         {
@@ -108,6 +113,18 @@ namespace Tests
             Assert.Equal(watched, world.Shown("PopupOpenChest"));
             Assert.Equal(watched ? 1 : 0, Gifts().Length);
             Assert.Equal(watched, world.Shown("DiamondOneChest"));
+        }
+
+        [Fact]
+        public void WithNoVideoLoadedTheNetworkDialogShowsAndNoWaitStarts()
+        {
+            SdkManager.Instance.AdsManager.Loaded = false;
+            OpenChestPanel(0, false);
+            world.Click("BtnOneChest");
+            world.Wait(0.5f);
+            Assert.True(world.Shown("DialogBehaviour"));
+            Assert.False(world.Shown("PopupOpenChest"));
+            Assert.Equal("", PlayerPrefs.GetString("time_video_open_chest_rare"));
         }
 
         [Fact]
