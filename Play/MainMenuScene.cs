@@ -125,6 +125,8 @@ namespace Play
             GiftEventScene.Scene(menu);
 
             TutorialScene.MainMenu(menu);
+
+            ChestScene.Scene(menu);
         }
 
         static T Row<T>(string name, bool withButton) where T : ElementShip

@@ -6,4 +6,6 @@ public static class Analytics
     // Job 8 (guild war)
     public const string WIN = "win";
     public const string PLAY_PVP_WAR = "play_pvp_war";
+
+    public const string TREASURE = "treasure";
 }

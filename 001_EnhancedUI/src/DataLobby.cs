@@ -17,4 +17,8 @@ public class DataLobby
     public UnityEngine.Sprite[] listSpriteItemDisableOnlineReward;
     public UnityEngine.Sprite sprBgClaim;
     public UnityEngine.Sprite sprBgClaimed;
+
+    // Chests (job 3)
+    public UIChestData uiChestData;
+    public GiftDatabase giftDatabase;
 }

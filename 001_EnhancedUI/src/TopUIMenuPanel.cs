@@ -54,4 +54,17 @@ public class TopUIMenuPanel : MonoBehaviour
             objRewardReady.SetActive(false);
         }
     }
+
+    // Chests (job 3)
+    [SerializeField] private GameObject objNotiChest;
+    [SerializeField] private GameObject objNotiChestVideo;
+
+    /// <summary>
+    /// The chest button's mark that a chest can be opened without diamonds, by video when isVideo.
+    /// </summary>
+    public void SetActiveNotiChest(bool isActive, bool isVideo)
+    {
+        objNotiChest.SetActive(isActive && !isVideo);
+        objNotiChestVideo.SetActive(isActive && isVideo);
+    }
 }
