@@ -39,6 +39,7 @@ namespace Play
             for (int i = 0; i < 5; i++) gameManager.objectPooler.listAvatar.Add(Build.Sprite("avatar" + i));
             MainMenuScene.GameData(gameManager);
             LevelPlay.GameManagerLevelPlay(gameManager);
+            ShopScene.GameData(gameManager);
 
             var bg = Build.Add<MoveBgStartGame>("Background");
             bg.Set("speed", 1f);

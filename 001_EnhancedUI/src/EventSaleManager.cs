@@ -24,4 +24,23 @@ public class EventSaleManager : Singleton<EventSaleManager>
         var span = TimeSpan.FromSeconds(timeEvent);
         txtTimeEvent.text = Helper.FormatTime((int)span.TotalHours, span.Minutes, span.Seconds);
     }
+
+    // Shop, VIP and sales (job 4): the diamond sale's banner, from the remote config's
+    // "sale_diamond" (a SaleDiamondConfig as JSON), shown from the player's level minLevelShow
+    // while now is between its dates; it opens the shop
+    [SerializeField] private ElementEventSale elementSaleDiamond;
+
+    private void Start()
+    {
+        string json = RocketRemoteConfig.GetConfig("sale_diamond").StringValue;
+        SaleDiamondConfig config = json == null ? null : Newtonsoft.Json.JsonConvert.DeserializeObject<SaleDiamondConfig>(json);
+        bool isSale = config != null && Singleton<PlayerDataManager>.Instance.GetLevelReached() >= config.minLevelShow
+            && DateTime.Now >= config.GetStartDate && DateTime.Now < config.GetEndDate;
+        if (isSale)
+        {
+            elementSaleDiamond.InitDes(config.percentSaleOff, Localization.Get("lb_diamonds"));
+            elementSaleDiamond.btnEvent.onClick.AddListener(Singleton<UIMainMenuController>.Instance.OpenPanelIAP);
+        }
+        elementSaleDiamond.ActiveEvent(isSale);
+    }
 }

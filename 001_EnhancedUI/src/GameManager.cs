@@ -47,4 +47,27 @@ public class GameManager : Singleton<GameManager>
             m_objectCloseStack.Pop();
         }
     }
+
+    // Shop, VIP and sales (job 4)
+    public IapConfig iapConfig;
+    public IapController iapController = new IapController();
+    public DataVip dataVip;
+
+    /// <summary>
+    /// Gives each pack the store's metadata for its price; a pack the store does not know shows
+    /// the default price.
+    /// </summary>
+    public void SetupShopIAPNew()
+    {
+        foreach (var pack in iapConfig.dictInfoPackage)
+        {
+            InfoPrice price;
+            if (!iapController.dictInfoPricePack.TryGetValue(pack.Key, out price))
+            {
+                price = new InfoPrice();
+                iapController.dictInfoPricePack[pack.Key] = price;
+            }
+            price.metadata = AlroRex.Sdk.Services.Manager.InAppPurchaseManager.Instance.GetProductMetadata(pack.Value.product.productId);
+        }
+    }
 }

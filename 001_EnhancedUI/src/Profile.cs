@@ -103,4 +103,28 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Shop, VIP and sales (job 4)
+    public TypeVip GetTypeVip()
+    {
+        return (TypeVip)PlayerPrefs.GetInt("type_vip", 0);
+    }
+
+    public void SetTypeVip(int typeVip)
+    {
+        PlayerPrefs.SetInt("type_vip", typeVip);
+    }
+
+    /// <summary>
+    /// The diamonds bought in the shop, which the VIP level is reached by.
+    /// </summary>
+    public int GetNumberDiamondsBought()
+    {
+        return PlayerPrefs.GetInt("diamonds_bought", 0);
+    }
+
+    public void AddNumberDiamondsBought(int number)
+    {
+        PlayerPrefs.SetInt("diamonds_bought", GetNumberDiamondsBought() + number);
+    }
 }

@@ -14,4 +14,10 @@ public struct RocketConfigValue
     {
         get { return value == "true"; }
     }
+
+    // Shop, VIP and sales (job 4)
+    public string StringValue
+    {
+        get { return value; }
+    }
 }

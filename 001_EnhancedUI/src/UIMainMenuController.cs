@@ -91,4 +91,23 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         }
         popupInfoRewardShip.Show(isShow);
     }
+
+    // Shop, VIP and sales (job 4)
+    [SerializeField] private ShopIAP shopIAP;
+
+    /// <summary>
+    /// Shows the shop; Back closes it.
+    /// </summary>
+    public void OpenPanelIAP()
+    {
+        if (shopIAP.isShow) return;
+        shopIAP.Show(true);
+        Singleton<GameManager>.Instance.m_objectCloseStack.Push(ClosePanelIAP);
+    }
+
+    public void ClosePanelIAP()
+    {
+        shopIAP.Show(false);
+        Singleton<GameManager>.Instance.PopStack();
+    }
 }

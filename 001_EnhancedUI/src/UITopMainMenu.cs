@@ -34,4 +34,12 @@ public class UITopMainMenu : MonoBehaviour
         }
         txtEnergy.text = string.Format("{0}/{1}", profile.GetEnergy(), maxEnergy);
     }
+
+    // Shop, VIP and sales (job 4)
+    [SerializeField] private Transform iconDiamond;
+
+    public Vector3 PosIconDiamond()
+    {
+        return iconDiamond.position;
+    }
 }
