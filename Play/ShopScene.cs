@@ -19,23 +19,25 @@ namespace Play
 
         public static void GameData(GameManager gameManager)
         {
-            var config = ScriptableObject.CreateInstance<IapConfig>();
+            // The IAP config and controller are shared with the gifts' host content (job 5): made once.
+            if (gameManager.iapConfig == null) gameManager.iapConfig = ScriptableObject.CreateInstance<IapConfig>();
+            if (gameManager.iapController == null) gameManager.iapController = gameManager.gameObject.AddComponent<IapController>();
+            var config = gameManager.iapConfig;
             config.dictInfoPackage = new Dictionary<IdPackIap, InfoPackage>();
             foreach (IdPackIap id in Enum.GetValues(typeof(IdPackIap)))
             {
                 var product = new InAppProduct { name = id.ToString(), productId = "pack_" + id.ToString().ToLowerInvariant(), productType = UnityEngine.Purchasing.ProductType.Consumable };
                 config.dictInfoPackage[id] = new InfoPackage { name = "pack_" + id, product = product,
-                    listRewardPack = new List<RewardPack> { new RewardPack { typeItem = TypeMoveItem.Diamond, amount = Diamonds[(int)id] } } };
+                    listRewardPack = new List<RewardPack> { new RewardPack { type = TypeGift.Diamond, amount = Diamonds[(int)id] } } };
                 InAppPurchaseManager.Instance.Prices[product.productId] = Prices[(int)id];
             }
-            gameManager.iapConfig = config;
             gameManager.dataVip = ScriptableObject.CreateInstance<DataVip>();
             gameManager.dataVip.listDiamondsVip = new List<int>(DiamondsVip);
             gameManager.dataPlayer.numberItemMove = 10;
             gameManager.dataPlayer.offsetXInstanceItemMove = 1f;
             gameManager.dataPlayer.offsetYInstanceItemMove = 1f;
             RocketRemoteConfig.values["sale_diamond"] = "{\"minLevelShow\":1,\"percentSaleOff\":30,\"diamond\":100,\"startDate\":\""
-                + DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss") + "\",\"endDate\":\"" + DateTime.Now.AddDays(3).ToString("yyyy/MM/dd HH:mm:ss") + "\"}";
+                + DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\",\"endDate\":\"" + DateTime.Now.AddDays(3).ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\"}";
         }
 
         public static void Scene(UIMainMenuController menu)

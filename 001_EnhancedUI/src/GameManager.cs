@@ -50,7 +50,7 @@ public class GameManager : Singleton<GameManager>
 
     // Shop, VIP and sales (job 4)
     public IapConfig iapConfig;
-    public IapController iapController = new IapController();
+    public IapController iapController;
     public DataVip dataVip;
 
     /// <summary>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Sirenix.OdinInspector;
 
 /// <summary>
-/// The in-app packs by id.
+/// The packs the game gives: the shop's in-app packs by id.
 /// </summary>
 public class IapConfig : SerializedScriptableObject
 {

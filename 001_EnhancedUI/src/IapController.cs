@@ -1,14 +1,13 @@
-using System;
 using System.Collections.Generic;
 using AlroRex.Sdk.Services.Manager;
 using SkyForce;
+using UnityEngine;
 
 /// <summary>
 /// Buys the shop's packs through the in-app purchase service and gives their rewards; holds each
 /// pack's store price.
 /// </summary>
-[Serializable]
-public class IapController
+public class IapController : MonoBehaviour
 {
     public Dictionary<IdPackIap, InfoPrice> dictInfoPricePack = new Dictionary<IdPackIap, InfoPrice>();
 
@@ -26,7 +25,7 @@ public class IapController
                 foreach (RewardPack reward in package.listRewardPack)
                 {
                     SetRewardPurchase(reward, "iap_" + type);
-                    if (reward.typeItem == TypeMoveItem.Diamond)
+                    if (reward.type == TypeGift.Diamond)
                     {
                         Singleton<GameManager>.Instance.profileUser.AddNumberDiamondsBought(reward.amount);
                     }
@@ -42,11 +41,11 @@ public class IapController
     }
 
     /// <summary>
-    /// Gives one reward; where tells what for.
+    /// Adds the pack's item to the profile; where tells what for.
     /// </summary>
     public void SetRewardPurchase(RewardPack reward, string where)
     {
-        if (reward.typeItem == TypeMoveItem.Diamond)
+        if (reward.type == TypeGift.Diamond)
         {
             Singleton<GameManager>.Instance.profileUser.AddDiamond(reward.amount, where, true);
         }

@@ -3,12 +3,13 @@ using System.Collections.Generic;
 using AlroRex.Sdk.Services.Interfaces;
 
 /// <summary>
-/// An in-app pack: its name's localization key, the store product and the rewards it gives.
+/// A pack of rewards given together; a shop pack also has its name's localization key and its
+/// store product.
 /// </summary>
 [Serializable]
 public class InfoPackage
 {
+    public List<RewardPack> listRewardPack = new List<RewardPack>();
     public string name;
     public InAppProduct product;
-    public List<RewardPack> listRewardPack;
 }

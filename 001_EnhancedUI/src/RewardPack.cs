@@ -2,11 +2,11 @@ using System;
 using SkyForce;
 
 /// <summary>
-/// One reward of a pack: the item and how many.
+/// One item of a pack and how many it gives.
 /// </summary>
 [Serializable]
 public class RewardPack
 {
-    public TypeMoveItem typeItem;
+    public TypeGift type;
     public int amount;
 }

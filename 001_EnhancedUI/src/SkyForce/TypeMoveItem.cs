@@ -1,7 +1,7 @@
 namespace SkyForce
 {
     /// <summary>
-    /// The kinds of item icon that fly to the menu's counters when collected.
+    /// An item that flies from where it was won to its place on the menu.
     /// </summary>
     public enum TypeMoveItem
     {
