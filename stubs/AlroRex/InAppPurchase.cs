@@ -1,7 +1,8 @@
 // Stand-in for the maker's in-app purchase service (AlroRex.Sdk, over Unity Purchasing): no store
 // is to be had. The host gives the store's prices by product id (Prices). Billing answers unpaid:
 // a purchase succeeds only when a test's own call (SetPaid) has set that product paid, once.
-// Answers come a moment later, on the engine's time, as a store's answer would.
+// A new world (EngineHost.Reset) clears the marks. Answers come a moment later, on the engine's
+// time, as a store's answer would.
 using System;
 using System.Collections.Generic;
 using UniRx;
@@ -17,6 +18,12 @@ namespace AlroRex.Sdk.Services.Manager
         public readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
 
         private readonly HashSet<string> paid = new HashSet<string>();
+
+        private InAppPurchaseManager()
+        {
+            // A paid mark never outlives the world it was set in.
+            UnityEngine.EngineHost.WorldReset += () => paid.Clear();
+        }
 
         /// <summary>Test only: the next purchase of this product is paid.</summary>
         public void SetPaid(string productId)
