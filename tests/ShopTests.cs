@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SaleDatesParseInTheirOneFormatAndTheBannerHidesOutsideThemOrBelowTheLevel()
+        public void SaleDatesParseInTheirOneFormatAndTheBannerHidesOnceTheSaleHasEnded()
         {
             var sale = new SaleDiamondConfig { startDate = "2026/12/01 08:30:00", endDate = "2026-12-31 08:30:00" };
             Assert.Equal(new DateTime(2026, 12, 1, 8, 30, 0), sale.GetStartDate);
