@@ -127,6 +127,8 @@ namespace Play
             TutorialScene.MainMenu(menu);
 
             ChestScene.Scene(menu);
+
+            ShopScene.Scene(menu);
         }
 
         static T Row<T>(string name, bool withButton) where T : ElementShip

@@ -42,6 +42,8 @@ namespace Play
             LevelPlay.GameManagerLevelPlay(gameManager);
             WarScene.GameData(gameManager);
 
+            ShopScene.GameData(gameManager);
+
             var bg = Build.Add<MoveBgStartGame>("Background");
             bg.Set("speed", 1f);
 

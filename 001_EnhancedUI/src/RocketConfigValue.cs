@@ -20,4 +20,10 @@ public struct RocketConfigValue
     {
         get { long number; long.TryParse(value, out number); return number; }
     }
+
+    // Shop, VIP and sales (job 4)
+    public string StringValue
+    {
+        get { return value; }
+    }
 }
