@@ -121,6 +121,7 @@ namespace Play
             Build.Button("BtnInfoFragShip", t, "Frag ship").onClick.AddListener(() => menu.ShowPopupInfoFragShip(true, 10, 0));
             Build.Button("BtnInfoRewardShip", t, "Reward ship").onClick.AddListener(() => menu.ShowPopupInfoRewardShip(true, 0, (int)TypeAircraft.Lark, 5));
             Build.Button("BtnInfoCoin", t, "Coin").gameObject.AddComponent<ElementPopupInfo>().typeItem = TypeTitleInfo.COIN;
+            ChatScene.Build(menu);
         }
 
         static T Row<T>(string name, bool withButton) where T : ElementShip

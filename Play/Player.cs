@@ -58,7 +58,14 @@ namespace Play
         public static string Click(string name)
         {
             var button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && Shown(b.transform));
-            if (button == null) return "no button " + name;
+            if (button == null)
+            {
+                // A touch on a toggle of that name flips it.
+                var toggle = UnityEngine.Object.FindObjectsOfType<Toggle>().FirstOrDefault(b => b.name == name && Shown(b.transform));
+                if (toggle == null) return "no button " + name;
+                toggle.isOn = !toggle.isOn;
+                return "";
+            }
             if (!button.interactable || !button.enabled) return "button " + name + " is not interactable";
             button.onClick.Invoke();
             return "";
@@ -95,6 +102,8 @@ namespace Play
             if (image != null && image.type == Image.Type.Filled) sb.Append(" fill ").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
             if (image != null && image.sprite != null) sb.Append(" <").Append(image.sprite.name).Append(">");
             if (t.GetComponent<Button>() != null) sb.Append(" [button]");
+            var toggleShown = t.GetComponent<Toggle>();
+            if (toggleShown != null) sb.Append(toggleShown.isOn ? " [on]" : " [off]");
             sb.AppendLine();
             foreach (Transform child in t) Print(child, depth + 1, sb);
         }

@@ -18,11 +18,19 @@ namespace Play
             {
                 if (args[i] == "--prefs" && i + 1 < args.Length) PlayerPrefs.FilePath = args[++i];
                 else if (args[i] == "--offline") offline = true;
+                else if (args[i] == "--chat" && i + 1 < args.Length) Chat.ChatServer.Directory = args[++i];
                 else if (args[i] == "--watch-ads") AlroRex.Sdk.Services.Manager.SdkManager.Instance.AdsManager.Watched = true;
             }
             // The local sign-in server: it knows every device, unless the machine is offline.
             PlayfabHelper.Server = id => offline ? new PlayFabError { Error = PlayFabErrorCode.ServiceUnavailable, ErrorMessage = "offline" } : null;
             FacebookHelper.Server = () => !offline;
+            // The friends the player's Facebook account has on the local sign-in server.
+            FacebookHelper.Friends.AddRange(new[]
+            {
+                new FacebookHelper.FbUserInfo { Id = "fb-1001", Name = "Anna", ProfileImageURL = "avatar1" },
+                new FacebookHelper.FbUserInfo { Id = "fb-1002", Name = "Binh", ProfileImageURL = "avatar2" },
+                new FacebookHelper.FbUserInfo { Id = "fb-1003", Name = "Chen", ProfileImageURL = "avatar3" },
+            });
             var player = new Player();
             player.Start();
             Console.WriteLine("Ready. Commands: click NAME, key NAME, touch X Y, wait SECONDS, show, quit");

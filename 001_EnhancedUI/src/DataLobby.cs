@@ -9,4 +9,7 @@ public class DataLobby
     public DataUIAELobbyConfig dataUIAELobby;
     public DataUISELobbyConfig dataUISELobby;
     public DataUISatelliteLobbyConfig dataUISatelliteLobbyConfig;
+
+    // Job 6 (chat): the sticker art, in SkyForce.IconChat's order.
+    public System.Collections.Generic.List<UnityEngine.Sprite> listIconChat;
 }

@@ -15,4 +15,15 @@ public class FacebookController : MonoBehaviour
             SingletonUICanvas<WaitingCanvas>.Instance.Hide();
         });
     }
+
+    // Job 6 (friends)
+    public void GetFriends(System.Action<System.Collections.Generic.List<FacebookHelper.FbUserInfo>> callback)
+    {
+        FacebookHelper.GetFriends(callback);
+    }
+
+    public void InviteFriends(System.Collections.Generic.List<string> listIdUser)
+    {
+        FacebookHelper.AppRequest(listIdUser);
+    }
 }

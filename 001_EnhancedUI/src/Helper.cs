@@ -99,4 +99,10 @@ public class Helper
     {
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
+
+    // Job 6 (chat): the text each sticker is sent as, in SkyForce.IconChat's order.
+    public static readonly System.Collections.Generic.List<string> listIconChat = new System.Collections.Generic.List<string>
+    {
+        ":hello:", ":laugh:", ":angry:", ":cry:"
+    };
 }

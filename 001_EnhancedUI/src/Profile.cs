@@ -103,4 +103,27 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Job 6 (chat and friends)
+    private const string KEY_USERNAME = "username";
+
+    /// <summary>
+    /// The name the player chats under; a new player gets "Player" and a number, kept from then on.
+    /// </summary>
+    public string username
+    {
+        get
+        {
+            if (!PlayerPrefs.HasKey(KEY_USERNAME))
+            {
+                PlayerPrefs.SetString(KEY_USERNAME, "Player" + UnityEngine.Random.Range(1000, 10000));
+            }
+            return PlayerPrefs.GetString(KEY_USERNAME);
+        }
+    }
+
+    public int GetIdAvatar()
+    {
+        return PlayerPrefs.GetInt(KEY_AVATAR, 0);
+    }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the maker's SDK (AlroRex.Sdk): its Facebook and PlayFab sign-in helpers. Sign-in
 // services are not to be had here: whether a login succeeds is what the host (Play or a test)
-// sets in Server; with no server set, every login fails. Answers come a moment later, on the
+// sets in Server; with no server set, every login fails. The friend list is what the host gives in
+// Friends; invitations sent are recorded in Invited. Answers come a moment later, on the
 // engine's time, as a network answer would.
 using System;
 using System.Collections.Generic;
@@ -19,6 +20,31 @@ namespace AlroRex.Sdk.Helper
         public static void Login(Action<bool> callback)
         {
             Observable.Timer(TimeSpan.FromSeconds(0.5)).Subscribe(_ => callback(Server != null && Server()));
+        }
+
+        /// <summary>A Facebook user as the friend list gives it.</summary>
+        public class FbUserInfo
+        {
+            public string Id;
+            public string Name;
+            public string ProfileImageURL;
+        }
+
+        /// <summary>Host: the player's friends, as the service hands them back.</summary>
+        public static readonly List<FbUserInfo> Friends = new List<FbUserInfo>();
+
+        /// <summary>The ids each app request (invitation) was sent to, in order.</summary>
+        public static readonly List<string> Invited = new List<string>();
+
+        public static void GetFriends(Action<List<FbUserInfo>> callback)
+        {
+            Observable.Timer(TimeSpan.FromSeconds(0.5)).Subscribe(_ => callback(new List<FbUserInfo>(Friends)));
+        }
+
+        public static void AppRequest(List<string> ids)
+        {
+            Invited.AddRange(ids);
+            Debug.Log("Facebook invitation sent to: " + string.Join(", ", ids));
         }
     }
 }

@@ -58,6 +58,8 @@ namespace UnityEngine.UI
     {
         public string text = "";
         public int fontSize = 14;
+        /// <summary>The height the text needs: a line of fontSize per text line (no wrapping).</summary>
+        public float preferredHeight { get { return text.Split('\n').Length * fontSize; } }
     }
 
     public class Selectable : Behaviour

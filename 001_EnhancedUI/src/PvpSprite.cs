@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The PvP art shared by the menus: the rank badges by rank.
+/// </summary>
+public class PvpSprite : Singleton<PvpSprite>
+{
+    public Sprite[] rankSprites;
+}
