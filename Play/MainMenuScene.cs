@@ -129,6 +129,8 @@ namespace Play
             ChestScene.Scene(menu);
 
             ShopScene.Scene(menu);
+
+            ChatScene.Build(menu);
         }
 
         static T Row<T>(string name, bool withButton) where T : ElementShip

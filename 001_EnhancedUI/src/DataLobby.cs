@@ -21,4 +21,7 @@ public class DataLobby
     // Chests (job 3)
     public UIChestData uiChestData;
     public GiftDatabase giftDatabase;
+
+    // Job 6 (chat): the sticker art, in SkyForce.IconChat's order.
+    public System.Collections.Generic.List<UnityEngine.Sprite> listIconChat;
 }

@@ -212,4 +212,10 @@ public class Helper
         TypeTitleInfo info;
         return Enum.TryParse(type.ToString(), out info) ? info : TypeTitleInfo.NONE;
     }
+
+    // Job 6 (chat): the text each sticker is sent as, in SkyForce.IconChat's order.
+    public static readonly System.Collections.Generic.List<string> listIconChat = new System.Collections.Generic.List<string>
+    {
+        ":hello:", ":laugh:", ":angry:", ":cry:"
+    };
 }
