@@ -46,7 +46,8 @@ namespace Tests
             world.Wait(1.5f);
             var left = TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text);
             world.Wait(2f);
-            Assert.Equal(left - TimeSpan.FromSeconds(2), TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text));
+            // The reset time is read off the real clock, so a real second may pass between the reads.
+            Assert.InRange((left - TimeSpan.Parse(world.Find<Text>("TxtTimeReset").text)).TotalSeconds, 2, 3);
             world.Click("BtnCloseFragShip");
             Assert.False(world.Shown("PopupInfoFragShip"));
 
