@@ -124,5 +124,18 @@ namespace Tests
             Assert.True(world.Shown("RewardReady"));
             Assert.Equal("00:00:00", world.Find<Text>("TxtTimeReward").text);
         }
+
+        [Fact]
+        public void BackInTheMenuClosesTheTopPanelThenAsksToExit()
+        {
+            OpenMainMenu();
+            world.Click("BtnShop");
+            Assert.True(world.Shown("ShopIAP"));
+            world.Key(KeyCode.Escape);
+            Assert.False(world.Shown("ShopIAP"));
+            Assert.False(world.Shown("DialogBehaviour"));
+            world.Key(KeyCode.Escape);
+            Assert.Equal("Do you want to exit the game?", world.Find<Text>("TxtContent").text);
+        }
     }
 }

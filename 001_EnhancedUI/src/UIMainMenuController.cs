@@ -75,6 +75,30 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         updateMainMenuController.UpdateGame();
         listAEShowcase[idAESelect].Shoot();
         CheckBackTutorial();
+        BackAndroid();
+    }
+
+    /// <summary>
+    /// As on the start screen: Back runs the top of the close stack, which stays there, or asks to
+    /// exit when the stack is empty; it does nothing while the waiting canvas shows or isNoBack is set.
+    /// </summary>
+    private void BackAndroid()
+    {
+        if (!Input.GetKeyDown(KeyCode.Escape)
+            || (SingletonUICanvas<WaitingCanvas>.Instantiated && SingletonUICanvas<WaitingCanvas>.Instance.isShow)
+            || Singleton<GameManager>.Instance.isNoBack)
+        {
+            return;
+        }
+        var stack = Singleton<GameManager>.Instance.m_objectCloseStack;
+        if (stack.Count > 0)
+        {
+            stack.Peek()();
+        }
+        else
+        {
+            SingletonUIPopup<DialogBehaviour>.Instance.ShowDialogExit();
+        }
     }
 
     public void ShowPopupInfoFragShip(bool isShow, int level, int type)
