@@ -33,6 +33,7 @@ namespace Play
             var go = controller.gameObject;
             controller.poolController = go.AddComponent<PoolController>();
             controller.playerInput = go.AddComponent<PlayerInput>();
+            EnemyPlay.Pool(controller.poolController);
 
             var map = Build.Add<MapController>("Map");
             map.background = Build.Object("Background", map.transform).transform;
@@ -97,7 +98,7 @@ namespace Play
             return panel;
         }
 
-        /// <summary>Level 1: three waves of three regular enemies on paths across the screen.</summary>
+        /// <summary>Level 1: three waves of three R1 gunships on paths across the screen, then a rocket warning and a laser.</summary>
         static LevelController Level1()
         {
             var level = Build.Add<LevelController>("Level1");
@@ -107,13 +108,14 @@ namespace Play
             level.listIsLand = new List<IslandData>();
             var house = Build.Add<MapHouseZone6>("MapHouse", level.transform);
             house.Fx_SunSight = Build.Object("Fx_SunSight", house.transform, false);
-            var enemy = EngineHost.Asset(Enemy);
+            var enemy = EngineHost.Asset(EnemyPlay.EnemyR1);
             level.listPath = new List<PathData>
             {
                 Path(enemy, 0f, new Vector3(-2f, 6f), new Vector3(-1f, 2f), new Vector3(1.5f, -1f), new Vector3(2f, -7f)),
                 Path(enemy, 2f, new Vector3(2f, 6f), new Vector3(1f, 2f), new Vector3(-1.5f, -1f), new Vector3(-2f, -7f)),
                 Path(enemy, 4f, new Vector3(0f, 6f), new Vector3(0f, 1f), new Vector3(2f, 0f), new Vector3(4f, 0f)),
             };
+            EnemyPlay.Level1Waves(level);
             return level;
         }
 

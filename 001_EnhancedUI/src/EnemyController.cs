@@ -1,3 +1,4 @@
+using SkyForce;
 using UnityEngine;
 
 /// <summary>
@@ -21,7 +22,12 @@ public class EnemyController : MonoBehaviour
 
     protected virtual void Update()
     {
-        if (isDie) return;
+        if (isDie || !Singleton<GameController>.Instance.isActionIngame) return;
+        UpdateEnemy(Vector3.down);
+    }
+
+    public virtual void CheckEnemyOutScreen()
+    {
         if (Helper.CheckPosInScreen(transform.position))
         {
             isInScreen = true;
@@ -43,13 +49,69 @@ public class EnemyController : MonoBehaviour
 
     public void CollisionBomb(float damage)
     {
+        HP(damage);
+    }
+
+    // Job 12 (enemies): moving, firing, damage and death.
+    public float moveSpeed = 1;
+    /// <summary>The chance out of 100 that a due shot is fired.</summary>
+    public float shootPercent = 100;
+
+    /// <summary>One frame in play: move, aim, fire, then leave when out of the screen.</summary>
+    public virtual void UpdateEnemy(Vector3 dir)
+    {
+        Move(dir);
+        RotationToShip();
+        Shoot();
+        CheckEnemyOutScreen();
+    }
+
+    protected virtual void Move(Vector3 dir)
+    {
+    }
+
+    protected virtual void Shoot()
+    {
+    }
+
+    public virtual void RotationToShip()
+    {
+    }
+
+    /// <summary>Sets up the pools of the bullets this enemy fires.</summary>
+    public virtual void PoolBullet()
+    {
+    }
+
+    /// <summary>Takes a hit of atk; at 0 HP the enemy dies.</summary>
+    public virtual void HP(float atk, bool _isDamagePerSecond = false, object obj = null)
+    {
         if (isDie) return;
-        hp -= damage;
+        hp -= atk;
         if (hp <= 0)
         {
-            isDie = true;
-            Singleton<GameController>.Instance.RemoveEnemy(this);
-            Destroy(gameObject);
+            Die();
         }
+    }
+
+    /// <summary>Explodes and leaves the level.</summary>
+    protected virtual void Die()
+    {
+        if (isDie) return;
+        isDie = true;
+        FXExploision();
+        PlaySoundDestroy();
+        Singleton<GameController>.Instance.RemoveEnemy(this);
+        Destroy(gameObject);
+    }
+
+    public virtual void FXExploision()
+    {
+        Singleton<GameController>.Instance.poolController.SpawnFXExloision(transform.position, TypeEffectExploision.EffectE_xploision_Enemy_Sky1);
+    }
+
+    protected virtual void PlaySoundDestroy()
+    {
+        Singleton<SoundManager>.Instance.PlayFxSound(Helper.Sound_Enemy_Explosion);
     }
 }

@@ -204,4 +204,10 @@ public class GameController : Singleton<GameController>
         uiController.ShowNeedBackupPanel(false);
         fsmController.ChangeState(GameState.PrepareRevive);
     }
+
+    // Job 12 (enemies): whether the level is in play (enemies move and fire only then).
+    public bool isActionIngame
+    {
+        get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
+    }
 }

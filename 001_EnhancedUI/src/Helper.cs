@@ -99,4 +99,9 @@ public class Helper
     {
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
+
+    // Job 12 (enemies): the enemies' sounds and the gun's animator trigger.
+    public const string Sound_Enemy_Explosion = "enemy-explosion";
+    public const string Sound_Battle_Explosion = "battle-explosion";
+    public const string gun = "gun";
 }

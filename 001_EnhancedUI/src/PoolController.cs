@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using SkyForce;
 using UnityEngine;
 
 /// <summary>
@@ -14,5 +16,18 @@ public class PoolController : MonoBehaviour
             Destroy(listEnemy[i].gameObject);
         }
         listEnemy.Clear();
+    }
+
+    // Job 12 (enemies): the explosion effects, one prefab per TypeEffectExploision.
+    public List<GameObject> listFxExploision = new List<GameObject>();
+    public float timeFxExploision = 1f;
+
+    /// <summary>Plays an explosion effect at the position; it is gone when it has played.</summary>
+    public GameObject SpawnFXExloision(Vector3 position, TypeEffectExploision type)
+    {
+        GameObject fx = Instantiate(listFxExploision[(int)type], position, Quaternion.identity);
+        fx.SetActive(true);
+        Destroy(fx, timeFxExploision);
+        return fx;
     }
 }

@@ -57,4 +57,10 @@ public class ShipController : MonoBehaviour
             Singleton<GameController>.Instance.ShipDie();
         }
     }
+
+    // Job 12 (enemies): the enemies' bullets and rockets hit the ship this way.
+    public void HP(float damage, bool isDamagePerSecond, object obj)
+    {
+        HP(damage);
+    }
 }

@@ -1,6 +1,5 @@
 // Stand-in for Uni Bullet Hell (UbhBaseShot): a shot pattern that fires m_bulletNum bullets from
-// its prefab when Shot is called; a shot still firing is not restarted. Only what the lobby
-// showcases call.
+// its prefab (taken from UbhObjectPool) when Shot is called; a shot still firing is not restarted.
 using UnityEngine;
 
 public abstract class UbhBaseShot : MonoBehaviour
@@ -24,8 +23,6 @@ public abstract class UbhBaseShot : MonoBehaviour
 
     protected void ShotBullet(Vector3 position, float angle)
     {
-        var bullet = Instantiate(m_bulletPrefab, position, Quaternion.identity);
-        bullet.SetActive(true);
-        bullet.GetComponent<UbhBullet>().Shot(m_bulletSpeed, angle);
+        UbhObjectPool.instance.GetBullet(m_bulletPrefab, position, Quaternion.identity).Shot(m_bulletSpeed, angle);
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Uni Bullet Hell (UbhBullet): a bullet flying at its angle and speed, removed when it
-// has flown past the screen (after m_lifeTime seconds).
+// Stand-in for Uni Bullet Hell (UbhBullet): a bullet flying at its angle and speed, back in the
+// pool when it has flown past the screen (after m_lifeTime seconds).
 using UnityEngine;
 
 public class UbhBullet : MonoBehaviour
@@ -22,7 +22,12 @@ public class UbhBullet : MonoBehaviour
         time += Time.deltaTime;
         if (time >= m_lifeTime)
         {
-            Destroy(gameObject);
+            UbhObjectPool.instance.ReleaseBullet(this);
         }
+    }
+
+    protected virtual void OnDisable()
+    {
+        velocity = Vector3.zero;
     }
 }
