@@ -48,6 +48,7 @@ namespace Play
         {
             var enemy = Mover<EnemyR1>("EnemyR1", false);
             enemy.maxHp = 10;
+            enemy.atk = 10;
             enemy.shootPercent = 100;
             enemy.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
             enemy.Set("animatorRotation", enemy.gameObject.AddComponent<Animator>());

@@ -1,0 +1,71 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class EnemyTests : IDisposable
+    {
+        readonly World world = new World();
+
+        public void Dispose() { world.Dispose(); }
+
+        GameController Game { get { return Singleton<GameController>.Instance; } }
+
+        static EnemyBullet[] Flying() { return UnityEngine.Object.FindObjectsOfType<EnemyBullet>(); }
+
+        void StartLevel()
+        {
+            world.Start();
+            world.Click("BtnPlayNow");
+            world.Wait(1.5f);
+            world.Click("BtnTapToStart");
+        }
+
+        [Fact]
+        public void Level1GunshipsFireFromThePoolTakeHitsAndExplodeThenTheRocketStrikesItsMark()
+        {
+            StartLevel();
+            world.Wait(2.6f);
+            Assert.True(Flying().Length > 0);
+            var r1 = Game.listEnemy.OfType<EnemyR1>().First();
+            r1.HP(4);
+            Assert.Contains(r1, Game.listEnemy);
+            r1.HP(6);
+            Assert.True(r1.isDie);
+            Assert.DoesNotContain(r1, Game.listEnemy);
+            Assert.True(world.Shown("Fx_EffectE_xploision_Enemy_Sky3(Clone)"));
+
+            world.Wait(2.5f);
+            var rocket = Game.listEnemy.OfType<RocketWarning>().Single();
+            var mark = rocket.transform.Find("Warning");
+            Assert.True(mark.gameObject.activeSelf);
+            Game.shipController.transform.position = mark.position;
+            float hp = Game.shipController.currentHp = 1000;
+            world.Wait(3f);
+            Assert.DoesNotContain(rocket, Game.listEnemy);
+            Assert.True(hp - Game.shipController.currentHp >= rocket.atk);
+        }
+
+        [Fact]
+        public void EnemyBulletsHurtTheShipAndGoBackToThePoolToBeShotAgain()
+        {
+            world.Start();
+            world.Click("BtnPlayNow");
+            world.Wait(1.5f);
+            var prefab = Game.levelController.listPath[0].infoWave.enemy.GetComponent<EnemyR1>().bulletController;
+            var shot = ((MultiBulletController)prefab).listWave[0];
+            var bullet = UbhObjectPool.instance.GetBullet(shot.m_bulletPrefab, Game.shipController.transform.position + Vector3.up, Quaternion.identity);
+            bullet.Shot(60f, 270f);
+            float hp = Game.shipController.currentHp;
+            world.Wait(0.1f);
+            Assert.Equal(hp - ((EnemyBullet)bullet).atk, Game.shipController.currentHp);
+            Assert.False(bullet.gameObject.activeSelf);
+            Assert.Same(bullet, UbhObjectPool.instance.GetBullet(shot.m_bulletPrefab, Vector3.zero, Quaternion.identity));
+            bullet.Shot(1f, 0f);
+            world.Wait(bullet.m_lifeTime + 0.1f);
+            Assert.False(bullet.gameObject.activeSelf);
+        }
+    }
+}
