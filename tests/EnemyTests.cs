@@ -57,6 +57,7 @@ namespace Tests
             var prefab = Game.levelController.listPath[0].infoWave.enemy.GetComponent<EnemyR1>().bulletController;
             var shot = ((MultiBulletController)prefab).listWave[0];
             var bullet = UbhObjectPool.instance.GetBullet(shot.m_bulletPrefab, Game.shipController.transform.position + Vector3.up, Quaternion.identity);
+            bullet.Init(null);
             bullet.Shot(60f, 270f);
             float hp = Game.shipController.currentHp;
             world.Wait(0.1f);

@@ -6,14 +6,9 @@ using UnityEngine;
 /// </summary>
 public class EnemyBullet : UbhBullet
 {
-    public float atk = 10;
-
-    protected virtual void OnTriggerEnter2D(Collider2D other)
+    public override void Init(Object character)
     {
-        if (other.CompareTag("Player"))
-        {
-            Singleton<GameController>.Instance.shipController.HP(atk, false, null);
-            UbhObjectPool.instance.ReleaseBullet(this);
-        }
+        base.Init(character);
+        isEnemyBullet = true;
     }
 }

@@ -8,10 +8,16 @@ public abstract class UbhBaseShot : MonoBehaviour
     public int m_bulletNum = 1;
     public float m_bulletSpeed = 10f;
     public float m_betweenDelay = 0.1f;
+    public float m_accelerationSpeed;
+    public float m_accelerationTurn;
+    public bool m_usePauseAndResume;
+    public float m_pauseTime;
+    public float m_resumeTime;
+    public UbhShotCtrl shotCtrl;
 
     protected Object owner;
     protected bool isLobby;
-    protected bool shooting;
+    protected bool m_shooting;
 
     public void Init(Object character, bool lobby)
     {
@@ -21,8 +27,33 @@ public abstract class UbhBaseShot : MonoBehaviour
 
     public abstract void Shot();
 
+    /// <summary>A bullet of the prefab from the pool, set up for the shot's owner.</summary>
+    protected UbhBullet GetBullet(Vector3 position, Quaternion rotation, bool forceInstantiate = false)
+    {
+        UbhBullet bullet = UbhObjectPool.instance.GetBullet(m_bulletPrefab, position, rotation, forceInstantiate);
+        bullet.Init(owner);
+        return bullet;
+    }
+
+    protected void ShotBullet(UbhBullet bullet, float speed, float angle)
+    {
+        bullet.Shot(speed, angle, m_accelerationSpeed, m_accelerationTurn, false, null, 0f, false, 0f, 0f,
+            m_usePauseAndResume, m_pauseTime, m_resumeTime, shotCtrl != null ? shotCtrl.m_axisMove : UbhUtil.AXIS.X_AND_Y);
+    }
+
     protected void ShotBullet(Vector3 position, float angle)
     {
-        UbhObjectPool.instance.GetBullet(m_bulletPrefab, position, Quaternion.identity).Shot(m_bulletSpeed, angle);
+        ShotBullet(GetBullet(position, Quaternion.identity), m_bulletSpeed, angle);
+    }
+
+    /// <summary>A bullet of the volley is out.</summary>
+    protected void FiredShot()
+    {
+    }
+
+    /// <summary>The volley is over: the shot can be fired again.</summary>
+    protected void FinishedShot()
+    {
+        m_shooting = false;
     }
 }

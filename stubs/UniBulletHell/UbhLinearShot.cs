@@ -7,8 +7,8 @@ public class UbhLinearShot : UbhBaseShot
 {
     public override void Shot()
     {
-        if (shooting) return;
-        shooting = true;
+        if (m_shooting) return;
+        m_shooting = true;
         StartCoroutine(ShotCoroutine());
     }
 
@@ -19,6 +19,6 @@ public class UbhLinearShot : UbhBaseShot
             ShotBullet(transform.position, 90f);
             yield return new WaitForSeconds(m_betweenDelay);
         }
-        shooting = false;
+        FinishedShot();
     }
 }

@@ -13,8 +13,8 @@ public class UbhNwayShot : UbhBaseShot
 
     public override void Shot()
     {
-        if (shooting) return;
-        shooting = true;
+        if (m_shooting) return;
+        m_shooting = true;
         StartCoroutine(ShotCoroutine());
     }
 
@@ -36,6 +36,6 @@ public class UbhNwayShot : UbhBaseShot
             ShotBullet(transform.position, angle);
             wayIndex++;
         }
-        shooting = false;
+        FinishedShot();
     }
 }
