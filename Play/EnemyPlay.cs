@@ -14,6 +14,7 @@ namespace Play
             {
                 pool.listFxExploision.Add(EngineHost.Asset(() => Build.Object("Fx_" + type)));
             }
+            pool.listBattleBreak.Add(EngineHost.Asset(() => Build.Add<BattleBreakeMove>("BattleBreak_MiniBoss")));
         }
 
         /// <summary>Level 1's waves after its gunships: a rocket warning, then a laser.</summary>
@@ -21,6 +22,12 @@ namespace Play
         {
             level.listPath.Add(Wave(EngineHost.Asset(Rocket), 5f, new Vector3(0f, 0f)));
             level.listPath.Add(Wave(EngineHost.Asset(Laser), 6f, new Vector3(1.5f, 0f)));
+        }
+
+        /// <summary>Level 2's last wave: the B2 mini boss.</summary>
+        public static void Level2Waves(LevelController level)
+        {
+            level.listPath.Add(Wave(EngineHost.Asset(MiniBossB2), 6f, new Vector3(0f, 6.5f)));
         }
 
         static PathData Wave(GameObject enemy, float timeStart, Vector3 pos)
@@ -103,6 +110,29 @@ namespace Play
             };
             laser.Set("_animator", animator).Set("_collider", collider).Set("TIME_ATTACK", 2f);
             return laser.gameObject;
+        }
+    
+        /// <summary>The B2 mini boss: two guns aiming at the ship, silent until it has come down.</summary>
+        public static GameObject MiniBossB2()
+        {
+            var boss = Mover<MiniBossB2>("MiniBossB2", true);
+            boss.maxHp = 60;
+            boss.moveSpeed = 2;
+            boss.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1f);
+            var bullet = EngineHost.Asset(Bullet);
+            for (int i = 0; i < 2; i++)
+            {
+                var gun = Build.Add<PartEnemyC1>("Gun" + (i + 1), boss.transform);
+                gun.transform.localPosition = new Vector3(i == 0 ? -0.8f : 0.8f, -0.3f, 0f);
+                gun.maxHp = 20;
+                gun.timeShoot = 1f;
+                gun.boxCollider = gun.gameObject.AddComponent<CircleCollider2D>();
+                var guns = Build.Add<MultiBulletController>("Bullets", gun.transform);
+                guns.listWave = new List<UbhBaseShot> { Shot(guns.transform, bullet, 3, 3, 10f) };
+                gun.bulletController = guns;
+                boss.listGuns.Add(gun);
+            }
+            return boss.gameObject;
         }
     }
 }

@@ -135,6 +135,7 @@ namespace Play
                 Path(enemy, 2f, new Vector3(-2f, 6f), new Vector3(-1f, 2f), new Vector3(1.5f, -1f), new Vector3(2f, -7f)),
                 Path(enemy, 4f, new Vector3(0f, 6f), new Vector3(0f, 1f), new Vector3(-2f, 0f), new Vector3(-4f, 0f)),
             };
+            EnemyPlay.Level2Waves(level);
             var halloween = Build.Add<MapHalloween>("MapHalloween", level.transform);
             halloween.Set("objLight", Build.Object("Light", halloween.transform, false)).Set("timeActive", 3f);
             return level;

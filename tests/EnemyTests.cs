@@ -68,5 +68,34 @@ namespace Tests
             world.Wait(bullet.m_lifeTime + 0.1f);
             Assert.False(bullet.gameObject.activeSelf);
         }
+    
+        [Fact]
+        public void TheMiniBossArmsItsGunsOnceDownAFallenGunHidesAndItsDeathLeavesAWreckAndClearsTheBullets()
+        {
+            StartLevel();
+            var boss = UnityEngine.Object.Instantiate(Game.GetLevel(2).listPath.Last().infoWave.enemy.GetComponent<MiniBossB2>());
+            boss.transform.position = new Vector3(0f, 6.5f, 0f);
+            boss.gameObject.SetActive(true);
+            boss.InitInfor(null);
+            boss.hp = boss.maxHp;
+            Game.listEnemy.Add(boss);
+            world.Wait(0.5f);
+            Assert.True(boss.transform.position.y > 4f);
+            Assert.False(boss.listGuns[0].GetComponent<Collider2D>().enabled);
+
+            world.Wait(3f);
+            Assert.True(boss.listGuns[0].GetComponent<Collider2D>().enabled);
+            var gun = boss.listGuns[0];
+            gun.HP(gun.maxHp);
+            Assert.True(gun.isDie);
+            Assert.False(gun.gameObject.activeSelf);
+            Assert.Contains(boss, Game.listEnemy);
+            Assert.True(Flying().Length > 0);
+
+            boss.HP(boss.maxHp);
+            Assert.DoesNotContain(boss, Game.listEnemy);
+            Assert.Empty(Flying());
+            Assert.Single(Game.listBattleBreakMove);
+        }
     }
 }

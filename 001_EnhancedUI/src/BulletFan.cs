@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class BulletFan : UbhBullet
 {
-    public BaseEnemy enemy { get; set; }
+    public EnemyController enemy { get; set; }
 
     public override void Init(Object character)
     {
         base.Init(character);
         isEnemyBullet = true;
-        // The cast throws if the owner is not a BaseEnemy.
-        enemy = (BaseEnemy)character;
+        // The cast throws if the owner is not a EnemyController.
+        enemy = (EnemyController)character;
         atk = enemy.atk;
     }
 }

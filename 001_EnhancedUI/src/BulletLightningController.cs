@@ -6,10 +6,10 @@ public class BulletLightningController : MonoBehaviour
     /// Exactly three anchors are required: index 0 centre, 1 and 2 the sides.
     /// </summary>
     public Transform[] posBullet;//0 là cth -1 -2 là 2 bên
-    public LightningBullet prefabBulletLightning;
-    public LightningBullet bullet1;
-    public LightningBullet bullet2;
-    public LightningBullet bullet3;
+    public BulletLighting prefabBulletLightning;
+    public BulletLighting bullet1;
+    public BulletLighting bullet2;
+    public BulletLighting bullet3;
     Vector2 dir1 = Vector2.up;
     Vector2 dir2 = Vector2.up;
     Vector2 dir3 = Vector2.up;

@@ -210,4 +210,12 @@ public class GameController : Singleton<GameController>
     {
         get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
     }
+
+    public List<BattleBreakeMove> listBattleBreakMove = new List<BattleBreakeMove>();
+
+    /// <summary>A battleship's wreck falls with the map until it has left the screen.</summary>
+    public void AddBattleBreakMove(BattleBreakeMove battleBreakMove)
+    {
+        listBattleBreakMove.Add(battleBreakMove);
+    }
 }

@@ -47,4 +47,7 @@ public class GameManager : Singleton<GameManager>
             m_objectCloseStack.Pop();
         }
     }
+
+    // Job 12 (enemies): the enemies' shared tuning.
+    public EnemyConfig enemyConfig = new EnemyConfig();
 }

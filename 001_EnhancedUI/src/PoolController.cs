@@ -30,4 +30,36 @@ public class PoolController : MonoBehaviour
         Destroy(fx, timeFxExploision);
         return fx;
     }
+
+    private readonly List<RocketWarningZ9> listRocketWarning = new List<RocketWarningZ9>();
+
+    /// <summary>A rocket warning from the pool (a new one if none is free), at the position.</summary>
+    public RocketWarningZ9 GetPoolRocketWarning(Vector3 position, RocketWarningZ9 prefab)
+    {
+        RocketWarningZ9 rocket = listRocketWarning.Find(r => r != null && !r.gameObject.activeSelf);
+        if (rocket == null)
+        {
+            rocket = Instantiate(prefab);
+            listRocketWarning.Add(rocket);
+        }
+        rocket.transform.position = position;
+        rocket.gameObject.SetActive(true);
+        return rocket;
+    }
+
+    /// <summary>The rocket warning goes back to the pool.</summary>
+    public void DestroyRocketWarning(RocketWarningZ9 rocket)
+    {
+        rocket.gameObject.SetActive(false);
+    }
+
+    /// <summary>The wreck of a battleship of the type, at its place and angle.</summary>
+    public BattleBreakeMove SpawnBattleBreak(TypeBattleBreak type, Vector3 position, Vector3 eulerAngles)
+    {
+        BattleBreakeMove battleBreak = Instantiate(listBattleBreak[(int)type], position, Quaternion.Euler(eulerAngles));
+        battleBreak.gameObject.SetActive(true);
+        return battleBreak;
+    }
+
+    public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
 }

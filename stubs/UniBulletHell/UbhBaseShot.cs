@@ -19,10 +19,10 @@ public abstract class UbhBaseShot : MonoBehaviour
     protected bool isLobby;
     protected bool m_shooting;
 
-    public void Init(Object character, bool lobby)
+    public virtual void Init(Object character, bool isLobby = false)
     {
         owner = character;
-        isLobby = lobby;
+        this.isLobby = isLobby;
     }
 
     public abstract void Shot();

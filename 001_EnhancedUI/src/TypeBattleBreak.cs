@@ -1,0 +1,5 @@
+/// <summary>The wrecks a battleship leaves when it dies.</summary>
+public enum TypeBattleBreak
+{
+    Battle_MiniBoss
+}
