@@ -97,5 +97,23 @@ namespace Tests
             Assert.Empty(Flying());
             Assert.Single(Game.listBattleBreakMove);
         }
+    
+        [Fact]
+        public void TheGunshipsWaveFansOutAroundStraightDown()
+        {
+            StartLevel();
+            var r1 = UnityEngine.Object.Instantiate(Game.levelController.listPath[0].infoWave.enemy.GetComponent<EnemyR1>());
+            r1.GetComponent<SplineAnimatorChangePath>().isStop = true;
+            r1.gameObject.SetActive(true);
+            r1.InitInfor(null);
+            var guns = (MultiBulletController)r1.bulletController;
+            int before = Flying().Length;
+            guns.Shoot(1);
+            var fired = Flying().Where(b => (b.transform.position - r1.transform.position).magnitude < 0.01f).ToArray();
+            Assert.Equal(5, Flying().Length - before);
+            Assert.Equal(new[] { 230f, 250f, 270f, 290f, 310f }, fired.Select(b => b.m_angle).OrderBy(a => a));
+            world.Wait(0.5f);
+            Assert.All(fired, b => Assert.True(b.transform.position.y < r1.transform.position.y - 0.5f));
+        }
     }
 }

@@ -31,11 +31,16 @@ public class UbhNwayShot : UbhBaseShot
                     yield return new WaitForSeconds(m_nextLineDelay);
                 }
             }
-            float baseAngle = m_wayNum % 2 == 0 ? m_centerAngle - m_betweenAngle / 2f : m_centerAngle;
-            float angle = baseAngle + m_betweenAngle * ((wayIndex + 1) / 2) * (wayIndex % 2 == 0 ? -1 : 1);
-            ShotBullet(transform.position, angle);
+            ShotBullet(transform.position, WayAngle(wayIndex));
             wayIndex++;
         }
         FinishedShot();
+    }
+
+    /// <summary>The angle of a way: the ways alternate either side of the center angle.</summary>
+    protected float WayAngle(int wayIndex)
+    {
+        float baseAngle = m_wayNum % 2 == 0 ? m_centerAngle - m_betweenAngle / 2f : m_centerAngle;
+        return baseAngle + m_betweenAngle * ((wayIndex + 1) / 2) * (wayIndex % 2 == 0 ? -1 : 1);
     }
 }
