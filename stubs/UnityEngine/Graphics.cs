@@ -63,6 +63,8 @@ namespace UnityEngine
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public int sortingOrder;
+        // Job 12 (enemies): the renderer's own material.
+        public Material material = new Material();
     }
 
     public class SpriteRenderer : Renderer
@@ -76,6 +78,7 @@ namespace UnityEngine
     {
         public int positionCount;
         public float startWidth = 1f, endWidth = 1f;
+        public float widthMultiplier = 1f;
         public bool useWorldSpace = true;
         [SerializeField] Vector3[] positions = new Vector3[0];
         public void SetPosition(int index, Vector3 p) { if (index >= positions.Length) System.Array.Resize(ref positions, System.Math.Max(index + 1, positionCount)); positions[index] = p; }
