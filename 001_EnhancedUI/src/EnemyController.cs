@@ -5,7 +5,7 @@ using UnityEngine;
 /// An enemy of a wave: it flies its path and leaves the level's enemy list when it dies or,
 /// having come on screen, leaves it.
 /// </summary>
-public class EnemyController : MonoBehaviour
+public class EnemyController : MonoBehaviour, IHealth
 {
     public float maxHp = 10;
     public float hp;
