@@ -36,6 +36,7 @@ namespace Tests
             Assert.True(r1.isDie);
             Assert.DoesNotContain(r1, Game.listEnemy);
             Assert.True(world.Shown("Fx_EffectE_xploision_Enemy_Sky3(Clone)"));
+            Assert.Equal(r1.transform.position, world.Find<Transform>("ItemCoin(Clone)").position);
 
             world.Wait(2.5f);
             var rocket = Game.listEnemy.OfType<RocketWarning>().Single();

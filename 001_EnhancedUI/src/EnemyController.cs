@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SkyForce;
 using UnityEngine;
 
@@ -101,6 +102,7 @@ public class EnemyController : MonoBehaviour, IHealth
         isDie = true;
         FXExploision();
         PlaySoundDestroy();
+        DropItem();
         Singleton<GameController>.Instance.RemoveEnemy(this);
         Destroy(gameObject);
     }
@@ -113,5 +115,17 @@ public class EnemyController : MonoBehaviour, IHealth
     protected virtual void PlaySoundDestroy()
     {
         Singleton<SoundManager>.Instance.PlayFxSound(Helper.Sound_Enemy_Explosion);
+    }
+
+    /// <summary>The items a dead enemy leaves where it fell.</summary>
+    public List<GameObject> listItem = new List<GameObject>();
+
+    protected void DropItem()
+    {
+        if (!isDie) return;
+        for (int i = 0; i < listItem.Count; i++)
+        {
+            Instantiate(listItem[i], transform.position, Quaternion.identity).SetActive(true);
+        }
     }
 }
