@@ -116,5 +116,33 @@ namespace Tests
             world.Wait(0.5f);
             Assert.All(fired, b => Assert.True(b.transform.position.y < r1.transform.position.y - 0.5f));
         }
+    
+        [Fact]
+        public void AFanBulletHitsWithItsEnemysAttackAndATankRocketHomesOnTheShipThenKeepsItsHeading()
+        {
+            StartLevel();
+            world.Wait(1f);
+            var r1 = Game.listEnemy[0];
+            var fan = new GameObject("Fan").AddComponent<BulletFan>();
+            fan.Init(r1);
+            Assert.Equal(r1.atk, fan.atk);
+            Assert.True(fan.isEnemyBullet);
+
+            var ship = Game.shipController.transform;
+            var rocket = new GameObject("Rocket").AddComponent<BulletRocketTank>();
+            rocket.m_lifeTime = 10f;
+            rocket.transform.position = ship.position + new Vector3(3f, 4f, 0f);
+            rocket.Init(r1);
+            rocket.Shot(2f, 90f);
+            world.Wait(1f);
+            Vector3 toShip = (ship.position - rocket.transform.position).normalized;
+            Assert.True(Vector3.Dot(rocket.transform.up, toShip) > 0.8f);
+
+            world.Wait(Singleton<GameManager>.Instance.enemyConfig.timeFollowRocketTank);
+            Vector3 heading = rocket.transform.up;
+            ship.position += new Vector3(-2f, 0f, 0f);
+            world.Wait(0.5f);
+            Assert.True(Vector3.Dot(rocket.transform.up, heading) > 0.99f);
+        }
     }
 }
