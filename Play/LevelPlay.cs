@@ -64,6 +64,7 @@ namespace Play
             ingame.btTapToStart = Build.Button("BtnTapToStart", ingame.transform, "Tap to start");
             ingame.uiWinController = Build.Add<UIWinController>("UIWin", ingame.transform, false);
             ingame.uiWinController.btReplay = Build.Button("BtnReplay", ingame.uiWinController.transform, "Replay");
+            WarScene.VictoryPanel(ingame);
 
             var ui = Build.Canvas<UIController>("UIController");
             var top = Build.Add<TopUIPanel>("TopUIPanel", ui.transform);
@@ -80,6 +81,7 @@ namespace Play
             ui.notEnoughDiamondsPanel = Build.Object("NotEnoughDiamondsPanel", ui.transform, false);
             ui.txtNotEnoughDiamonds = Build.Text("TxtDiamond", ui.notEnoughDiamondsPanel.transform);
             controller.uiController = ui;
+            controller.tutorialController = TutorialScene.Tutorial();
         }
 
         static NeedBackupPanel NeedBackup()

@@ -205,12 +205,16 @@ public class GameController : Singleton<GameController>
         fsmController.ChangeState(GameState.PrepareRevive);
     }
 
-    // Job 12 (enemies): whether the level is in play (enemies move and fire only then).
+    // Tutorial (job 9)
+    public TutorialController tutorialController;
+
+    /// <summary>True while the level is in play (the InGame state).</summary>
     public bool isActionIngame
     {
         get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
     }
 
+    // Job 12 (enemies): the wrecks of battleships falling off the screen.
     public List<BattleBreakeMove> listBattleBreakMove = new List<BattleBreakeMove>();
 
     /// <summary>A battleship's wreck falls with the map until it has left the screen.</summary>
@@ -218,4 +222,17 @@ public class GameController : Singleton<GameController>
     {
         listBattleBreakMove.Add(battleBreakMove);
     }
+
+    /// <summary>Play has begun: the move-ship step shows its hand on the ship.</summary>
+    public void CheckTutorialStartGame()
+    {
+        if (tutorialController != null && tutorialController.IsRunTut(StepTut.TutMoveShip))
+        {
+            tutorialController.CheckTutorial((int)StepTut.TutMoveShip, shipController.transform.position);
+        }
+    }
+
+    // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
+    public DataGame data = new DataGame();
+    public bool noBackHome;
 }

@@ -50,4 +50,31 @@ public class GameManager : Singleton<GameManager>
 
     // Job 12 (enemies): the enemies' shared tuning.
     public EnemyConfig enemyConfig = new EnemyConfig();
+
+    // Job 8 (guild war): the lobby the main menu opens on, and the rate prompt's flag
+    public SkyForce.TypeModeLobby typeModeLobby;
+    public bool isShowRateGame;
+
+    // Shop, VIP and sales (job 4)
+    public IapConfig iapConfig;
+    public IapController iapController;
+    public DataVip dataVip;
+
+    /// <summary>
+    /// Gives each pack the store's metadata for its price; a pack the store does not know shows
+    /// the default price.
+    /// </summary>
+    public void SetupShopIAPNew()
+    {
+        foreach (var pack in iapConfig.dictInfoPackage)
+        {
+            InfoPrice price;
+            if (!iapController.dictInfoPricePack.TryGetValue(pack.Key, out price))
+            {
+                price = new InfoPrice();
+                iapController.dictInfoPricePack[pack.Key] = price;
+            }
+            price.metadata = AlroRex.Sdk.Services.Manager.InAppPurchaseManager.Instance.GetProductMetadata(pack.Value.product.productId);
+        }
+    }
 }

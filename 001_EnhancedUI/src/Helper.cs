@@ -104,4 +104,123 @@ public class Helper
     public const string Sound_Enemy_Explosion = "enemy-explosion";
     public const string Sound_Battle_Explosion = "battle-explosion";
     public const string gun = "gun";
+
+    // Job 8 (guild war): the war's configuration as the server's remote config gives it
+    public static WarConfig WarConfig = new WarConfig();
+
+    // Job 5 (gifts, online reward, game events):
+    /// <summary>
+    /// Runs the action, then again every interval seconds (every frame with 0), until isStop is
+    /// true; then runs onStop.
+    /// </summary>
+    public static IEnumerator StartThread(Action action, Func<bool> isStop, Action onStop = null, float interval = 0f)
+    {
+        while (!isStop())
+        {
+            action();
+            if (interval > 0f)
+            {
+                yield return new WaitForSeconds(interval);
+            }
+            else
+            {
+                yield return null;
+            }
+        }
+        if (onStop != null)
+        {
+            onStop();
+        }
+    }
+
+    /// <summary>
+    /// Runs the action once the condition is true.
+    /// </summary>
+    public static IEnumerator StartAction(Action action, Func<bool> condition)
+    {
+        yield return new WaitUntil(condition);
+        action();
+    }
+
+    /// <summary>
+    /// After delay seconds, an icon of the item flies from one point to the other in half a second.
+    /// </summary>
+    public static IEnumerator RunAniMoveItem(SkyForce.TypeMoveItem type, Vector3 from, Vector3 to, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        var item = new GameObject("MoveItem" + type);
+        item.transform.position = from;
+        DOTween.To(() => item.transform.position, x => item.transform.position = x, to, 0.5f)
+            .OnComplete(() => UnityEngine.Object.Destroy(item));
+    }
+
+    // Chests (job 3)
+    /// <summary>
+    /// A chest's price in diamonds from its base price.
+    /// </summary>
+    public static int GetPriceChest(int price)
+    {
+        return price;
+    }
+
+    /// <summary>
+    /// count different numbers from min (inclusive) to max (exclusive), in random order.
+    /// </summary>
+    public static System.Collections.Generic.List<int> GenerateRandom(int count, int min, int max)
+    {
+        var list = new System.Collections.Generic.List<int>();
+        for (int i = min; i < max; i++)
+        {
+            list.Add(i);
+        }
+        for (int i = list.Count - 1; i > 0; i--)
+        {
+            int j = UnityEngine.Random.Range(0, i + 1);
+            int tmp = list[i];
+            list[i] = list[j];
+            list[j] = tmp;
+        }
+        return list.GetRange(0, count);
+    }
+
+    /// <summary>
+    /// Seconds from a saved time (DateTime.ToString) until now.
+    /// </summary>
+    public static float GetSeconds(string time)
+    {
+        return (float)(DateTime.Now - DateTime.Parse(time)).TotalSeconds;
+    }
+
+    public static string FormatTimeIgnorSecond(int hours, int minutes, bool isShort)
+    {
+        return string.Format("{0}h {1:00}m", hours, minutes);
+    }
+
+    public static string FormatTime(int minutes, int seconds, bool isShort)
+    {
+        return string.Format("{0:00}:{1:00}", minutes, seconds);
+    }
+
+    /// <summary>
+    /// Gives the player a reward: the profile holds quantity more of the item.
+    /// </summary>
+    public static void SaveGift(GiftCodeType type, int quantity)
+    {
+        PlayerPrefs.SetInt("gift_" + type, PlayerPrefs.GetInt("gift_" + type, 0) + quantity);
+    }
+
+    /// <summary>
+    /// The info popup's item for a reward of the same name (GEAR, NUT, GAS); NONE for the others.
+    /// </summary>
+    public static TypeTitleInfo GetTypeItem(GiftCodeType type)
+    {
+        TypeTitleInfo info;
+        return Enum.TryParse(type.ToString(), out info) ? info : TypeTitleInfo.NONE;
+    }
+
+    // Job 6 (chat): the text each sticker is sent as, in SkyForce.IconChat's order.
+    public static readonly System.Collections.Generic.List<string> listIconChat = new System.Collections.Generic.List<string>
+    {
+        ":hello:", ":laugh:", ":angry:", ":cry:"
+    };
 }

@@ -87,4 +87,57 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         return PlayerPrefs.GetInt("level_skill_satellite_" + typeSkill, 0);
     }
+
+    // Tutorial (job 9)
+    /// <summary>
+    /// A tutorial step's state (a StageTut); 0 until the step is started.
+    /// </summary>
+    public int GetStateTutorial(int idStep)
+    {
+        return PlayerPrefs.GetInt("state_tutorial_" + idStep, 0);
+    }
+
+    public void SaveStateTutorial(int idStep, int state)
+    {
+        PlayerPrefs.SetInt("state_tutorial_" + idStep, state);
+    }
+
+    // Job 8 (guild war): the best score of each game mode
+    public int GetBestScore(byte gameMode)
+    {
+        return PlayerPrefs.GetInt("best_score_" + gameMode, 0);
+    }
+
+    public void SaveBestScore(byte gameMode, int score)
+    {
+        PlayerPrefs.SetInt("best_score_" + gameMode, score);
+    }
+
+    // Job 5 (gifts, online reward, game events):
+    /// <summary>
+    /// Whether the online reward row (a SkyForce.TypeItemOnlineReward) has been claimed.
+    /// </summary>
+    public bool GetClaimedOnlineReward(byte type)
+    {
+        return PlayerPrefs.GetInt("claimed_online_reward_" + type, 0) == 1;
+    }
+
+    public void SaveClaimedOnlineReward(byte type, bool isClaimed)
+    {
+        PlayerPrefs.SetInt("claimed_online_reward_" + type, isClaimed ? 1 : 0);
+    }
+
+    // Chests (job 3)
+    /// <summary>
+    /// When the one-chest video (or VIP) opening was last used; empty before the first.
+    /// </summary>
+    public string GetTimeShowVideoOpenChestRare()
+    {
+        return PlayerPrefs.GetString("time_video_open_chest_rare", "");
+    }
+
+    public void SaveTimeShowVideoOpenChestRare(string time)
+    {
+        PlayerPrefs.SetString("time_video_open_chest_rare", time);
+    }
 }

@@ -103,4 +103,137 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Tutorial (job 9)
+    /// <summary>
+    /// The ship chosen to fly (a SkyForce.TypeAircraft); 0 until another is chosen.
+    /// </summary>
+    public int GetCurrentPlayerSelect()
+    {
+        return PlayerPrefs.GetInt("player_select", 0);
+    }
+
+    /// <summary>
+    /// How many weapons (AE) the player holds.
+    /// </summary>
+    public int numAE
+    {
+        get { return PlayerPrefs.GetInt("num_ae", 0); }
+    }
+
+    // Job 8 (guild war): war medals
+    public void AddWarMedal(int number)
+    {
+        PlayerPrefs.SetInt("war_medal", PlayerPrefs.GetInt("war_medal", 0) + number);
+    }
+
+    // Job 5 (gifts, online reward, game events):
+    public int GetCoin()
+    {
+        return PlayerPrefs.GetInt("coin", 0);
+    }
+
+    /// <summary>
+    /// Adds (or with a negative number spends) coins; where tells what for.
+    /// </summary>
+    public void AddCoin(int number, string where)
+    {
+        PlayerPrefs.SetInt("coin", GetCoin() + number);
+    }
+
+    /// <summary>
+    /// The gifts received, one entry a type with the count received so far.
+    /// </summary>
+    public System.Collections.Generic.List<DataGiftRecive> GetGifts()
+    {
+        var json = PlayerPrefs.GetString("gifts", "[]");
+        return Newtonsoft.Json.JsonConvert.DeserializeObject<System.Collections.Generic.List<DataGiftRecive>>(json);
+    }
+
+    public void ReceiveGift(SkyForce.TypeGift type, int count)
+    {
+        var gifts = GetGifts();
+        var gift = gifts.Find(g => g.type == type);
+        if (gift == null)
+        {
+            gift = new DataGiftRecive { type = type };
+            gifts.Add(gift);
+        }
+        gift.count += count;
+        PlayerPrefs.SetString("gifts", Newtonsoft.Json.JsonConvert.SerializeObject(gifts));
+    }
+
+    // Chests (job 3)
+    /// <summary>
+    /// Free openings left of a chest (a ChestType); SetQuantityFreeOpenChest adds number to them.
+    /// </summary>
+    public int GetQuantityFreeOpenChest(int typeChest)
+    {
+        return PlayerPrefs.GetInt("free_open_chest_" + typeChest, 0);
+    }
+
+    public void SetQuantityFreeOpenChest(int typeChest, int number)
+    {
+        PlayerPrefs.SetInt("free_open_chest_" + typeChest, GetQuantityFreeOpenChest(typeChest) + number);
+    }
+
+    /// <summary>
+    /// Keys gathered towards the special chest.
+    /// </summary>
+    public int GetNumKeyChest()
+    {
+        return PlayerPrefs.GetInt("key_chest", 0);
+    }
+
+    public void AddKeyChest(int number)
+    {
+        PlayerPrefs.SetInt("key_chest", GetNumKeyChest() + number);
+    }
+
+    // Shop, VIP and sales (job 4)
+    public TypeVip GetTypeVip()
+    {
+        return (TypeVip)PlayerPrefs.GetInt("type_vip", 0);
+    }
+
+    public void SetTypeVip(int typeVip)
+    {
+        PlayerPrefs.SetInt("type_vip", typeVip);
+    }
+
+    /// <summary>
+    /// The diamonds bought in the shop, which the VIP level is reached by.
+    /// </summary>
+    public int GetNumberDiamondsBought()
+    {
+        return PlayerPrefs.GetInt("diamonds_bought", 0);
+    }
+
+    public void AddNumberDiamondsBought(int number)
+    {
+        PlayerPrefs.SetInt("diamonds_bought", GetNumberDiamondsBought() + number);
+    }
+
+    // Job 6 (chat and friends)
+    private const string KEY_USERNAME = "username";
+
+    /// <summary>
+    /// The name the player chats under; a new player gets "Player" and a number, kept from then on.
+    /// </summary>
+    public string username
+    {
+        get
+        {
+            if (!PlayerPrefs.HasKey(KEY_USERNAME))
+            {
+                PlayerPrefs.SetString(KEY_USERNAME, "Player" + UnityEngine.Random.Range(1000, 10000));
+            }
+            return PlayerPrefs.GetString(KEY_USERNAME);
+        }
+    }
+
+    public int GetIdAvatar()
+    {
+        return PlayerPrefs.GetInt(KEY_AVATAR, 0);
+    }
 }

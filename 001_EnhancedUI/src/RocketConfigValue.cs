@@ -14,4 +14,16 @@ public struct RocketConfigValue
     {
         get { return value == "true"; }
     }
+
+    // Chests (job 3)
+    public long LongValue
+    {
+        get { long number; long.TryParse(value, out number); return number; }
+    }
+
+    // Shop, VIP and sales (job 4)
+    public string StringValue
+    {
+        get { return value; }
+    }
 }

@@ -1,0 +1,11 @@
+/// <summary>
+/// Where a currency change comes from, as the profile's Add methods are told it.
+/// </summary>
+public static class Analytics
+{
+    // Job 8 (guild war)
+    public const string WIN = "win";
+    public const string PLAY_PVP_WAR = "play_pvp_war";
+
+    public const string TREASURE = "treasure";
+}
