@@ -81,6 +81,13 @@ namespace UnityEngine
         public static int GetMask(params string[] names) { return 0; }
     }
 
+    public struct RaycastHit2D
+    {
+        public Collider2D collider;
+        public Vector2 point;
+        public float distance;
+    }
+
     public static class Physics2D
     {
         static HashSet<KeyValuePair<Collider2D, Collider2D>> contacts = new HashSet<KeyValuePair<Collider2D, Collider2D>>();
@@ -93,6 +100,20 @@ namespace UnityEngine
         public static Collider2D OverlapCircle(Vector2 point, float radius)
         {
             return Live().FirstOrDefault(c => c.Overlaps(Probe(point, radius)));
+        }
+
+        // Job 12 (enemies): the first collider along a ray, found in steps of 0.05 along it.
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
+        {
+            var colliders = Live();
+            var dir = direction.normalized;
+            for (float d = 0f; d <= distance; d += 0.05f)
+            {
+                var point = origin + dir * d;
+                var hit = colliders.FirstOrDefault(c => c.OverlapPoint(point));
+                if (hit != null) return new RaycastHit2D { collider = hit, point = point, distance = d };
+            }
+            return new RaycastHit2D();
         }
 
         static CircleCollider2D probe;
