@@ -84,24 +84,24 @@ public class EnemyController : MonoBehaviour, IHealth
     {
     }
 
-    /// <summary>Takes a hit of atk; at 0 HP the enemy dies.</summary>
+    /// <summary>Takes a hit of atk; at 0 HP the enemy explodes and dies.</summary>
     public virtual void HP(float atk, bool _isDamagePerSecond = false, object obj = null)
     {
         if (isDie) return;
         hp -= atk;
         if (hp <= 0)
         {
+            FXExploision();
             Die();
+            PlaySoundDestroy();
         }
     }
 
-    /// <summary>Explodes and leaves the level.</summary>
+    /// <summary>Leaves its items and the level.</summary>
     protected virtual void Die()
     {
         if (isDie) return;
         isDie = true;
-        FXExploision();
-        PlaySoundDestroy();
         DropItem();
         Singleton<GameController>.Instance.RemoveEnemy(this);
         Destroy(gameObject);

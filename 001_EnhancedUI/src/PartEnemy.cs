@@ -88,8 +88,6 @@ public class PartEnemy : EnemyController
     {
         if (isDie) return;
         isDie = true;
-        FXExploision();
-        PlaySoundDestroy();
         ActiveBoxCollider(false);
         SetPartActiveWhenDie();
         BattleShip battleShip = battleShipEnemy as BattleShip;
