@@ -1,10 +1,12 @@
+using System.Collections.Generic;
+using SkyForce;
 using UnityEngine;
 
 /// <summary>
 /// An enemy of a wave: it flies its path and leaves the level's enemy list when it dies or,
 /// having come on screen, leaves it.
 /// </summary>
-public class EnemyController : MonoBehaviour
+public class EnemyController : MonoBehaviour, IHealth
 {
     public float maxHp = 10;
     public float hp;
@@ -21,7 +23,12 @@ public class EnemyController : MonoBehaviour
 
     protected virtual void Update()
     {
-        if (isDie) return;
+        if (isDie || !Singleton<GameController>.Instance.isActionIngame) return;
+        UpdateEnemy(Vector3.down);
+    }
+
+    public virtual void CheckEnemyOutScreen()
+    {
         if (Helper.CheckPosInScreen(transform.position))
         {
             isInScreen = true;
@@ -43,13 +50,82 @@ public class EnemyController : MonoBehaviour
 
     public void CollisionBomb(float damage)
     {
+        HP(damage);
+    }
+
+    // Job 12 (enemies): moving, firing, damage and death.
+    public float moveSpeed = 1;
+    /// <summary>The chance out of 100 that a due shot is fired.</summary>
+    public float shootPercent = 100;
+
+    /// <summary>One frame in play: move, aim, fire, then leave when out of the screen.</summary>
+    public virtual void UpdateEnemy(Vector3 dir)
+    {
+        Move(dir);
+        RotationToShip();
+        Shoot();
+        CheckEnemyOutScreen();
+    }
+
+    protected virtual void Move(Vector3 dir)
+    {
+    }
+
+    protected virtual void Shoot()
+    {
+    }
+
+    public virtual void RotationToShip()
+    {
+    }
+
+    /// <summary>Sets up the pools of the bullets this enemy fires.</summary>
+    public virtual void PoolBullet()
+    {
+    }
+
+    /// <summary>Takes a hit of atk; at 0 HP the enemy explodes and dies.</summary>
+    public virtual void HP(float atk, bool _isDamagePerSecond = false, object obj = null)
+    {
         if (isDie) return;
-        hp -= damage;
+        hp -= atk;
         if (hp <= 0)
         {
-            isDie = true;
-            Singleton<GameController>.Instance.RemoveEnemy(this);
-            Destroy(gameObject);
+            FXExploision();
+            Die();
+            PlaySoundDestroy();
+        }
+    }
+
+    /// <summary>Leaves its items and the level.</summary>
+    protected virtual void Die()
+    {
+        if (isDie) return;
+        isDie = true;
+        DropItem();
+        Singleton<GameController>.Instance.RemoveEnemy(this);
+        Destroy(gameObject);
+    }
+
+    public virtual void FXExploision()
+    {
+        Singleton<GameController>.Instance.poolController.SpawnFXExloision(transform.position, TypeEffectExploision.EffectE_xploision_Enemy_Sky1);
+    }
+
+    protected virtual void PlaySoundDestroy()
+    {
+        Singleton<SoundManager>.Instance.PlayFxSound(Helper.Sound_Enemy_Explosion);
+    }
+
+    /// <summary>The items a dead enemy leaves where it fell.</summary>
+    public List<GameObject> listItem = new List<GameObject>();
+
+    protected void DropItem()
+    {
+        if (!isDie) return;
+        for (int i = 0; i < listItem.Count; i++)
+        {
+            Instantiate(listItem[i], transform.position, Quaternion.identity).SetActive(true);
         }
     }
 }

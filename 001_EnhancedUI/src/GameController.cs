@@ -214,6 +214,15 @@ public class GameController : Singleton<GameController>
         get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
     }
 
+    // Job 12 (enemies): the wrecks of battleships falling off the screen.
+    public List<BattleBreakeMove> listBattleBreakMove = new List<BattleBreakeMove>();
+
+    /// <summary>A battleship's wreck falls with the map until it has left the screen.</summary>
+    public void AddBattleBreakMove(BattleBreakeMove battleBreakMove)
+    {
+        listBattleBreakMove.Add(battleBreakMove);
+    }
+
     /// <summary>Play has begun: the move-ship step shows its hand on the ship.</summary>
     public void CheckTutorialStartGame()
     {

@@ -48,6 +48,9 @@ public class GameManager : Singleton<GameManager>
         }
     }
 
+    // Job 12 (enemies): the enemies' shared tuning.
+    public EnemyConfig enemyConfig = new EnemyConfig();
+
     // Job 8 (guild war): the lobby the main menu opens on, and the rate prompt's flag
     public SkyForce.TypeModeLobby typeModeLobby;
     public bool isShowRateGame;

@@ -58,6 +58,12 @@ public class ShipController : MonoBehaviour
         }
     }
 
+    // Job 12 (enemies): the enemies' bullets and rockets hit the ship this way.
+    public void HP(float damage, bool isDamagePerSecond, object obj)
+    {
+        HP(damage);
+    }
+
     // Job 8 (guild war): the ship's skin; 0 is the plain ship, above 0 an owned skin
     public int idSkin;
 }
