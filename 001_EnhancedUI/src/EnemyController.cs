@@ -13,6 +13,7 @@ public class EnemyController : MonoBehaviour, IHealth
     /// <summary>The damage the ship takes when it flies into this enemy.</summary>
     public float atk = 50;
     public bool isDie;
+    private bool isGone;
     private bool isInScreen;
 
     public virtual void InitInfor(InfoWave infoWave)
@@ -97,10 +98,11 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
-    /// <summary>Leaves its items and the level.</summary>
+    /// <summary>Leaves its items and the level, once (a boss marks itself dead first and leaves later).</summary>
     protected virtual void Die()
     {
-        if (isDie) return;
+        if (isGone) return;
+        isGone = true;
         isDie = true;
         DropItem();
         Singleton<GameController>.Instance.RemoveEnemy(this);
@@ -126,6 +128,15 @@ public class EnemyController : MonoBehaviour, IHealth
         for (int i = 0; i < listItem.Count; i++)
         {
             Instantiate(listItem[i], transform.position, Quaternion.identity).SetActive(true);
+        }
+    }
+
+    // Jobs 18-20 (zone 10 and 9 bosses): whether the ship's bullets can hit the enemy's own body.
+    public virtual void ActiveCollider(bool isActive)
+    {
+        foreach (Collider2D collider in GetComponents<Collider2D>())
+        {
+            collider.enabled = isActive;
         }
     }
 }

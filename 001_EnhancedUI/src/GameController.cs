@@ -235,4 +235,7 @@ public class GameController : Singleton<GameController>
     // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
     public DataGame data = new DataGame();
     public bool noBackHome;
+
+    // Jobs 18-20 (zone 10 and 9 bosses): the support ship called in as backup (tag "PlayerSupport"), hurt as the ship is.
+    public ShipController playerSupport;
 }

@@ -223,4 +223,11 @@ public class Helper
     {
         ":hello:", ":laugh:", ":angry:", ":cry:"
     };
+
+    // Jobs 18-20 (zone 10 and 9 bosses): an action run after a delay, as a coroutine.
+    public static IEnumerator StartAction(Action action, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
+    }
 }

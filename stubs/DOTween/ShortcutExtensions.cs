@@ -1,5 +1,5 @@
 // Stand-in for DOTween's transform shortcuts (DG.Tweening.ShortcutExtensions): tweens of a
-// transform's position and scale on the engine's time.
+// transform's position, scale and rotation on the engine's time.
 using System;
 using UnityEngine;
 
@@ -15,6 +15,20 @@ namespace DG.Tweening
         public static TweenerCore<Vector3> DOScale(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localScale, v => target.localScale = v, new Vector3(endValue, endValue, endValue), duration).SetTarget(target);
+        }
+
+        public static TweenerCore<float> DOScaleY(this Transform target, float endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale.y, v => target.localScale = new Vector3(target.localScale.x, v, target.localScale.z), endValue, duration).SetTarget(target);
+        }
+
+        /// <summary>Turns to the euler angles, through the shortest way.</summary>
+        public static TweenerCore<float> DORotate(this Transform target, Vector3 endValue, float duration)
+        {
+            Quaternion from = target.rotation;
+            Quaternion to = Quaternion.Euler(endValue);
+            float k = 0f;
+            return DOTween.To(() => k, v => { k = v; target.rotation = Quaternion.Slerp(from, to, v); }, 1f, duration).SetTarget(target);
         }
 
         /// <summary>The scale shakes by up to strength, vibrato times, dying out, and ends where it began.</summary>

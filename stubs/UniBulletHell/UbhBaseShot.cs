@@ -16,6 +16,8 @@ public abstract class UbhBaseShot : MonoBehaviour
     public UbhShotCtrl shotCtrl;
 
     protected Object owner;
+    /// <summary>The shot's owner, as the game's shots name it.</summary>
+    protected Object character { get { return owner; } }
     protected bool isLobby;
     protected bool m_shooting;
 
@@ -44,6 +46,11 @@ public abstract class UbhBaseShot : MonoBehaviour
     protected void ShotBullet(Vector3 position, float angle)
     {
         ShotBullet(GetBullet(position, Quaternion.identity), m_bulletSpeed, angle);
+    }
+
+    /// <summary>The bullet goes back to the pool at the end of its life time (the bullet counts it itself).</summary>
+    protected void AutoReleaseBullet(UbhBullet bullet)
+    {
     }
 
     /// <summary>A bullet of the volley is out.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for Uni Bullet Hell (UbhBullet), with the members the game added to it (Init by its
-// owner, atk, isEnemyBullet, UpdateMove, the hit on the ship): a bullet flying at its angle and
+// owner, atk, isEnemyBullet, UpdateMove, the hit on the ship, a turn toward a target at the shot,
+// ApplyNewMovement mid-flight): a bullet flying at its angle and
 // speed (with acceleration, turning, homing, wave and pause as a shot sets them), back in the pool
 // when it has flown past the screen (after m_lifeTime seconds) or hit the ship.
 using UnityEngine;
@@ -48,6 +49,30 @@ public class UbhBullet : MonoBehaviour
         float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
         float resumeTime, UbhUtil.AXIS axisMove)
     {
+        Shot(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize,
+            pauseAndResume, pauseTime, resumeTime, axisMove, null, false);
+    }
+
+    /// <summary>As Shot, turned at the start toward targetTurn when isTurnTarget.</summary>
+    public void Shot(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
+        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
+        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
+    {
+        ApplyNewMovement(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed,
+            waveRangeSize, pauseAndResume, pauseTime, resumeTime, axisMove, targetTurn, isTurnTarget);
+        time = 0f;
+        shooting = true;
+    }
+
+    /// <summary>A flying bullet takes a new heading, speed and motion from where it is, its flight time kept.</summary>
+    public void ApplyNewMovement(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
+        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
+        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
+    {
+        if (isTurnTarget && targetTurn != null)
+        {
+            angle = UbhUtil.GetAngleFromTwoPosition(transform, targetTurn.transform, axisMove);
+        }
         m_speed = speed;
         m_angle = baseAngle = angle;
         m_accelerationSpeed = accelSpeed;
@@ -64,8 +89,6 @@ public class UbhBullet : MonoBehaviour
         m_axisMove = axisMove;
         transformBullet = transform;
         transform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
-        time = 0f;
-        shooting = true;
     }
 
     private void Update()

@@ -1,0 +1,201 @@
+// Host content of the zone 10 and zone 9 boss levels: the boss prefabs (their parts, state machines,
+// shots, bullets and animation clips with their events) and one level for each, as the prefab and scene
+// files would hold them. A level is chosen by its number (PlayerPrefs "level_select").
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Play
+{
+    public static class BossZone9And10
+    {
+        public const int LevelZone10MiniBoss2 = 95;
+
+        /// <summary>The boss levels, one boss each.</summary>
+        public static void Levels(GameController controller)
+        {
+            controller.listLevel.Add(Level(LevelZone10MiniBoss2, EngineHost.Asset(MiniBoss2Zone10)));
+        }
+
+        static LevelController Level(int number, GameObject boss)
+        {
+            var level = Build.Add<LevelController>("Level" + number);
+            level.level = number;
+            level.transformPath = Build.Object("Paths", level.transform).transform;
+            level.transformIsLand = Build.Object("Islands", level.transform).transform;
+            level.listIsLand = new List<IslandData>();
+            var pos = new Vector3(0f, 6.5f, 0f);
+            level.listPath = new List<PathData>
+            {
+                new PathData
+                {
+                    infoWave = new InfoWave { enemy = boss.GetComponent<EnemyController>(), number = 1, timeStart = 1f },
+                    listPos = new List<Vector3> { pos, pos },
+                    typeMove = SkyForce.TypeMove.FollowPath
+                }
+            };
+            return level;
+        }
+
+        static T Boss<T>(string name, float hp) where T : EnemyController
+        {
+            var boss = Build.Add<T>(name);
+            var mover = boss.gameObject.AddComponent<SplineAnimatorChangePath>();
+            mover.speed = 0.25f;
+            mover.wrapMode = SplineAnimator.WrapMode.Clamp;
+            mover.isStop = true;
+            boss.maxHp = hp;
+            boss.moveSpeed = 0f;
+            return boss;
+        }
+
+        static T Action<T>(FSMBoss fsm) where T : FSMActionBoss
+        {
+            var action = Build.Add<T>(typeof(T).Name, fsm.transform);
+            fsm.listAction.Add(action);
+            return action;
+        }
+
+        static UbhNwayShot Shot(Transform parent, string name, GameObject bullet, int number, int way, float angle = 270f)
+        {
+            var shot = Build.Add<UbhNwayShot>(name, parent);
+            shot.m_bulletPrefab = bullet;
+            shot.m_bulletNum = number;
+            shot.m_wayNum = way;
+            shot.m_centerAngle = angle;
+            shot.m_betweenAngle = 15f;
+            shot.m_bulletSpeed = 4f;
+            return shot;
+        }
+
+        static T Bullet<T>(string name, float atk) where T : UbhBullet
+        {
+            var bullet = Build.Add<T>(name);
+            bullet.atk = atk;
+            bullet.m_lifeTime = 4f;
+            bullet.gameObject.AddComponent<CircleCollider2D>().radius = 0.1f;
+            return bullet;
+        }
+
+        static AnimationClip Clip(string name, float length, params AnimationEvent[] events)
+        {
+            return new AnimationClip { name = name, length = length, events = events };
+        }
+
+        static AnimationEvent At(float time, string function)
+        {
+            return new AnimationEvent { time = time, functionName = function };
+        }
+
+        static Transform[] Children(Transform parent, string name, int count, bool active = true)
+        {
+            var list = new Transform[count];
+            for (int i = 0; i < count; i++)
+            {
+                list[i] = Build.Object(name + i, parent, active).transform;
+                list[i].localPosition = new Vector3(-1f + 2f * i / Mathf.Max(1, count - 1), -0.5f, 0f);
+            }
+            return list;
+        }
+
+        static MB2Z10HandDamage[] Hands(Transform parent, string name)
+        {
+            var hands = new MB2Z10HandDamage[2];
+            for (int i = 0; i < 2; i++)
+            {
+                hands[i] = Build.Add<MB2Z10HandDamage>(name + i, parent, false);
+                hands[i].transform.localPosition = new Vector3(i == 0 ? -1f : 1f, -1.5f, 0f);
+                hands[i].gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.6f, 1.5f);
+            }
+            return hands;
+        }
+
+        /// <summary>
+        /// Zone 10's mini boss 2: two armour guns shield its body; it comes down, then roams and runs
+        /// its seven attacks (rockets, curving bullets, parallel and cluster lasers, hands, slashes,
+        /// arrows) in a random order, each once before any repeats.
+        /// </summary>
+        public static GameObject MiniBoss2Zone10()
+        {
+            var boss = Boss<MiniBoss2Zone10Controller>("MiniBoss2Zone10", 300f);
+            var t = boss.transform;
+            boss.Set("TIME_DELAY_RANDOM_ATTACK", 1f);
+            var body = boss.gameObject.AddComponent<BoxCollider2D>();
+            body.size = new Vector2(2f, 1.5f);
+            body.enabled = false;
+            boss._colliderBody = body;
+            boss._explosion = Build.Add<DataExplosion>("Explosion", t);
+            boss._explosion.objExploDie = Build.Object("ExploDie", boss._explosion.transform, false);
+
+            var robot = Build.Add<MB2Z10AnimationEventHandler>("Robot", t);
+            boss._animator = robot.gameObject.AddComponent<Animator>();
+            var slash = Clip("slash", 0.8f, At(0.3f, "atk"), At(0.6f, "end"));
+            var controller = new RuntimeAnimatorController();
+            controller.clipOn["AttackAction=7"] = Clip("arrow", 1.5f, At(0.5f, "atk"), At(1f, "atk2"));
+            for (int i = 0; i < 3; i++) controller.clipOn["ArmAttackAction=" + i] = slash;
+            boss._animator.runtimeAnimatorController = controller;
+
+            var bullet = EngineHost.Asset(() => Bullet<EnemyBullet>("MB2Z10Bullet", 10f).gameObject);
+            var curve = EngineHost.Asset(() => Bullet<MB2Z10CustomCurveBullet>("MB2Z10CurveBullet", 10f).gameObject);
+            var guns = Build.Add<MultiBulletController>("Guns", t);
+            guns.listWave = new List<UbhBaseShot>();
+            for (int i = 0; i < 6; i++) guns.listWave.Add(Shot(guns.transform, "Rocket" + i, bullet, 3, 3));
+            for (int i = 0; i < 4; i++)
+            {
+                var way = Build.Add<TestCurveWayBullet>("Curve" + i, guns.transform);
+                way.transform.localPosition = new Vector3(i % 2 == 0 ? -1f : 1f, 0f, 0f);
+                way.m_bulletPrefab = curve;
+                way.m_bulletNum = 4;
+                way.m_bulletSpeed = 3f;
+                way.m_startAngle = i < 2 ? 270f : (i % 2 == 0 ? 240f : 300f);
+                way.timeRunningBeforeCallback = 1f;
+                guns.listWave.Add(way);
+            }
+            guns.listWave.Add(Shot(guns.transform, "ArrowLeft", bullet, 1, 1, 250f));
+            guns.listWave.Add(Shot(guns.transform, "ArrowRight", bullet, 1, 1, 290f));
+            boss._multiBulletController = guns;
+
+            for (int i = 0; i < 2; i++)
+            {
+                var gun = Build.Add<PartEnemy>("Armour" + i, t);
+                gun.transform.localPosition = new Vector3(i == 0 ? -1.2f : 1.2f, 0f, 0f);
+                gun.maxHp = 60f;
+                gun.boxCollider = gun.gameObject.AddComponent<CircleCollider2D>();
+                var armourGuns = Build.Add<MultiBulletController>("Bullets", gun.transform);
+                armourGuns.listWave = new List<UbhBaseShot> { Shot(armourGuns.transform, "Shot", bullet, 1, 1) };
+                gun.bulletController = armourGuns;
+                boss.listGuns.Add(gun);
+            }
+
+            var fsm = boss._fsm = Build.Add<FSMBoss>("FSM", t);
+            Action<MB2Z10MoveStartAction>(fsm).Set("moveStartTarget", new Vector3(0f, 2.5f, 0f));
+            Action<MB2Z10RocketAction>(fsm).Set("TOTAL_TIME_ACTION", 3f).Set("timeShootDelay", 0.5f);
+            Action<MB2Z10CurveBulletAction>(fsm).Set("timeBetweenAttackTurn", 1f).Set("timeBetweenGunTurn", 0.5f);
+            var parallel = Action<MB2Z10LaserParallelAction>(fsm);
+            var bodyGuns = Children(robot.transform, "LaserGun", 2);
+            parallel.Set("TIME_ACTION", 3f).Set("bodyGuns", bodyGuns).Set("lasers", new[]
+            {
+                Build.Object("Laser", bodyGuns[0], false).transform, Build.Object("Laser", bodyGuns[1], false).transform
+            });
+            parallel.damagePerSecond = 0.1f;
+            parallel.speedRotateLaze = 5f;
+            var cluster = Action<MB2Z10LaserClusterAction>(fsm);
+            var clusterGuns = Children(robot.transform, "ClusterGun", 6);
+            var clusterLasers = new Transform[6];
+            for (int i = 0; i < 6; i++) clusterLasers[i] = Build.Object("Laser", clusterGuns[i], false).transform;
+            cluster.Set("TIME_ACTION", 3f).Set("lasers", clusterLasers).Set("laserGuns", clusterGuns);
+            cluster.damagePerSecond = 0.1f;
+            cluster.timeRotate = 1f;
+            cluster.speedRotateLaze = 5f;
+            var hand = Action<MB2Z10HandAttackAction>(fsm).Set("damageHandRatio", 0.2f);
+            hand.hands = Hands(t, "Hand");
+            var slashAction = Action<MB2Z10SlashAction>(fsm).Set("damageHandRatio", 0.2f).Set("timeShootDelay", 1f)
+                .Set("deltaLeftRight", new Vector2(1f, -1f)).Set("deltaTopCenter", new Vector2(-1.5f, 2f));
+            slashAction.hands = Hands(t, "Arm");
+            var arrows = Children(t, "Arrow", 2, false);
+            Action<MB2Z10ArrowAttackAction>(fsm).Set("TIME_ACTION", 3f)
+                .Set("goArrows", new[] { arrows[0].gameObject, arrows[1].gameObject })
+                .Set("leftHand", Build.Object("LeftHand", t)).Set("rightHand", Build.Object("RightHand", t));
+            return boss.gameObject;
+        }
+    }
+}
