@@ -9,11 +9,16 @@ namespace Play
     public static class BossZone9And10
     {
         public const int LevelZone10MiniBoss2 = 95;
+        public const int LevelZone9MiniBoss2 = 85;
 
-        /// <summary>The boss levels, one boss each.</summary>
+        /// <summary>The boss levels, one boss each, and the kill mission's counter.</summary>
         public static void Levels(GameController controller)
         {
             controller.listLevel.Add(Level(LevelZone10MiniBoss2, EngineHost.Asset(MiniBoss2Zone10)));
+            controller.listLevel.Add(Level(LevelZone9MiniBoss2, EngineHost.Asset(Miniboss2Zone9)));
+            var mission = Build.Add<UIMissionIngame>("UIMissionIngame", controller.uiController.transform);
+            mission.txtMission = Build.Text("TxtMission", mission.transform, "0");
+            controller.uiController.uiMissionIngame = mission;
         }
 
         static LevelController Level(int number, GameObject boss)
@@ -196,6 +201,91 @@ namespace Play
                 .Set("goArrows", new[] { arrows[0].gameObject, arrows[1].gameObject })
                 .Set("leftHand", Build.Object("LeftHand", t)).Set("rightHand", Build.Object("RightHand", t));
             return boss.gameObject;
+        }
+
+        /// <summary>
+        /// Zone 9's mini boss 2: it comes down and its shield goes up; the shield broken, it flies off and
+        /// splits into two halves; both down, it comes back with its shield re-armed, and only then can it be hurt.
+        /// </summary>
+        public static GameObject Miniboss2Zone9()
+        {
+            var halves = new List<EnemyController>
+            {
+                EngineHost.Asset(() => Zone9Body<PartMiniboss2Zone9>("PartMiniboss2Zone9Left", 80f, true).gameObject).GetComponent<EnemyController>(),
+                EngineHost.Asset(() => Zone9Body<PartMiniboss2Zone9>("PartMiniboss2Zone9Right", 80f, false).gameObject).GetComponent<EnemyController>(),
+            };
+            var boss = Zone9Body<Miniboss2Zone9Controller>("Miniboss2Zone9", 200f, false);
+            boss.listPartEnemy = halves;
+            return boss.gameObject;
+        }
+
+        static T Zone9Body<T>(string name, float hp, bool left) where T : Miniboss2Zone9Controller
+        {
+            var boss = Boss<T>(name, hp);
+            var t = boss.transform;
+            var part = boss as PartMiniboss2Zone9;
+            if (part != null) part.isPartLeft = left;
+            boss.score = 100;
+            boss.coin = 20;
+            boss.moveLineBody = ScriptableObject.CreateInstance<MoveLineAction>();
+            boss.col = boss.gameObject.AddComponent<CircleCollider2D>();
+            boss.boxBody = boss.gameObject.AddComponent<BoxCollider2D>();
+            boss.animator = boss.gameObject.AddComponent<Animator>();
+            boss.explosion = Build.Add<DataExplosion>("Explosion", t);
+            boss.explosion.objExploDie = Build.Object("ExploDie", boss.explosion.transform, false);
+            boss.g_Hp = Build.Object("HpBar", t, false);
+            boss.progressHp = Build.Object("HpFill", boss.g_Hp.transform).transform;
+            boss.Set("ratioDmgLaze", 0.05f);
+
+            var shield = Build.Add<ShieldBoss2Z9>("Shield", t, false);
+            shield.hpRatio = 0.5f;
+            shield.gameObject.AddComponent<CircleCollider2D>().radius = 1.5f;
+            shield.g_Hp = Build.Object("ShieldHpBar", shield.transform, false);
+            shield.progressHp = Build.Object("ShieldHpFill", shield.g_Hp.transform).transform;
+            shield.Set("animator", shield.gameObject.AddComponent<Animator>());
+            boss.shieldBoss = shield;
+
+            var lines = new LineRenderer[8];
+            for (int i = 0; i < 8; i++)
+            {
+                lines[i] = Build.Add<LineRenderer>((i < 4 ? "LineWarning" : "LineLaze") + (i % 4 + 1), t, false);
+                lines[i].positionCount = 3;
+            }
+            boss.lineWarningL1 = lines[0]; boss.lineWarningL2 = lines[1]; boss.lineWarningL3 = lines[2]; boss.lineWarningL4 = lines[3];
+            boss.lineLazeL1 = lines[4]; boss.lineLazeL2 = lines[5]; boss.lineLazeL3 = lines[6]; boss.lineLazeL4 = lines[7];
+            boss.transLineLeft = Build.Object("LineLeft", t).transform;
+            boss.transLineLeft.localPosition = new Vector3(-0.8f, -0.5f, 0f);
+            boss.transLineRight = Build.Object("LineRight", t).transform;
+            boss.transLineRight.localPosition = new Vector3(0.8f, -0.5f, 0f);
+            boss.transGunLeft = Build.Object("GunLeft", t).transform;
+            boss.transGunLeft.localPosition = new Vector3(-1f, -0.3f, 0f);
+            boss.transGunRight = Build.Object("GunRight", t).transform;
+            boss.transGunRight.localPosition = new Vector3(1f, -0.3f, 0f);
+
+            var rocket = Build.Add<RocketWarningZ9>("RocketWarningZ9");
+            rocket.ratioDmg = 0.1f;
+            rocket.Set("timeWarning", 1f).Set("radiusExplosion", 1f).Set("moveSpeed", 10f)
+                .Set("objWarning", Build.Object("Warning", rocket.transform, false))
+                .Set("objRocket", Build.Object("Rocket", rocket.transform));
+            boss.rocketWarningPrefab = rocket;
+
+            var bullet = EngineHost.Asset(() => Bullet<EnemyBullet>("Z9Bullet", 10f).gameObject);
+            var guns = Build.Add<MultiBulletController>("Guns", t);
+            guns.listWave = new List<UbhBaseShot>();
+            for (int i = 0; i < 3; i++) guns.listWave.Add(Shot(guns.transform, "Gun" + i, bullet, 3, 3, 240f + 30f * i));
+            for (int i = 0; i < 4; i++) guns.listWave.Add(Shot(guns.transform, "Rocket" + i, bullet, 1, 1, 255f + 10f * i));
+            boss.bulletController = guns;
+
+            var fsm = boss.fsmController = Build.Add<FSMBoss>("FSM", t);
+            if (part != null) Action<Part2MoveStart>(fsm); else Action<Boss2Z9MoveStart>(fsm);
+            if (part != null) Action<Part2Gun3Bullet>(fsm); else Action<Boss2Z9Gun3Bullet>(fsm);
+            Action<Boss2Z9GunLaze>(fsm);
+            Action<Boss2Z9GunRocket>(fsm);
+            if (part != null) Action<PartGunLazeHand>(fsm); else Action<Boss2Z9GunLazeHand>(fsm);
+            Action<Boss2Z9GunRocketWarning>(fsm);
+            Action<Boss2Z9MoveOut>(fsm);
+            Action<Boss2Z9Die>(fsm);
+            return boss;
         }
     }
 }

@@ -59,7 +59,6 @@ namespace Play
 
             controller.listLevel.Add(Level1());
             controller.listLevel.Add(Level2());
-            BossZone9And10.Levels(controller);
 
             var ingame = Build.Canvas<UIIngame>("UIIngame");
             ingame.btTapToStart = Build.Button("BtnTapToStart", ingame.transform, "Tap to start");
@@ -83,6 +82,7 @@ namespace Play
             ui.txtNotEnoughDiamonds = Build.Text("TxtDiamond", ui.notEnoughDiamondsPanel.transform);
             controller.uiController = ui;
             controller.tutorialController = TutorialScene.Tutorial();
+            BossZone9And10.Levels(controller);
         }
 
         static NeedBackupPanel NeedBackup()

@@ -80,6 +80,7 @@ namespace Tests
         public void Zone10ClipEventsFireTheArrowsAndOpenThenCloseTheSlashingArmsWhichHurtTheShipOnce()
         {
             var boss = StartBossLevel<MiniBoss2Zone10Controller>(Play.BossZone9And10.LevelZone10MiniBoss2);
+            boss._multiBulletController.listWave.ForEach(w => w.m_bulletPrefab.GetComponent<UbhBullet>().atk = 0);
 
             // The arrow clip: atk fires the left arrow (wave 10), atk2 the right one (wave 11).
             var handler = boss._animator.GetComponent<MB2Z10AnimationEventHandler>();
@@ -103,6 +104,67 @@ namespace Tests
             Assert.Equal(hp - 0.2f * Game.shipController.maxHp, Game.shipController.currentHp);
             world.Wait(0.3f);
             Assert.False(arm.GetComponent<Collider2D>().enabled);
+        }
+
+        [Fact]
+        public void Zone9MiniBoss2IsShieldedSplitsInTwoWhenTheShieldBreaksComesBackShieldedWhenBothHalvesFallThenDies()
+        {
+            var boss = StartBossLevel<Miniboss2Zone9Controller>(Play.BossZone9And10.LevelZone9MiniBoss2);
+            WaitUntil(() => boss.shieldBoss.isActive, 5f);
+            Assert.True(boss.shieldBoss.gameObject.activeSelf);
+            Assert.Equal(boss.hpMax * boss.shieldBoss.hpRatio, boss.shieldBoss.hp);
+            boss.HP(boss.hpMax);
+            Assert.Equal(boss.hpMax, boss.hp);
+
+            boss.shieldBoss.HP(boss.shieldBoss.hp);
+            Assert.False(boss.shieldBoss.gameObject.activeSelf);
+            Assert.Equal(1, boss.numberShield);
+            WaitUntil(() => UnityEngine.Object.FindObjectsOfType<PartMiniboss2Zone9>().Length == 2, 8f);
+            var halves = UnityEngine.Object.FindObjectsOfType<PartMiniboss2Zone9>();
+            Assert.Equal(2, halves.Length);
+            Assert.Contains(boss, Game.listEnemy);
+            WaitUntil(() => halves.All(h => h.transform.position.y < 4f), 5f);
+            Assert.True(halves.Single(h => h.isPartLeft).transform.position.x < 0f);
+
+            halves[0].HP(halves[0].hpMax);
+            Assert.Equal(1, boss.countPartLive);
+            Assert.False(boss.shieldBoss.gameObject.activeSelf);
+            halves[1].HP(halves[1].hpMax);
+            Assert.Equal(0, boss.countPartLive);
+            Assert.True(boss.shieldBoss.isActive);
+            Assert.Equal(boss.hpMax * boss.shieldBoss.hpRatio, boss.shieldBoss.hp);
+            WaitUntil(() => boss.transform.position.y < 3.5f, 5f);
+            Assert.True(boss.boxBody.enabled);
+
+            boss.shieldBoss.HP(boss.shieldBoss.hp);
+            Assert.Equal(0, boss.numberShield);
+            boss.HP(boss.hpMax);
+            Assert.True(boss.isDie);
+            Assert.True(boss.explosion.objExploDie.activeSelf);
+            Assert.Equal(3 * 100, Game.data.score.Value);
+            Assert.Equal(3, Game.data.numEnemyDie);
+            world.Wait(0.5f);
+            Assert.True(Game.isVictory);
+        }
+
+        [Fact]
+        public void Zone9MiniBoss2DrawsItsAttacksWithoutRepeatsFromThreeWhileWholeAndFromFourOnceItsHalvesAreDown()
+        {
+            var boss = StartBossLevel<Miniboss2Zone9Controller>(Play.BossZone9And10.LevelZone9MiniBoss2);
+            var states = boss.fsmController.listAction;
+            Func<int[]> draw = () => Enumerable.Range(0, 3).Select(i => { boss.ChangState(0); return states.IndexOf(Current(boss.fsmController)); }).OrderBy(i => i).ToArray();
+            Assert.Equal(new[] { 1, 2, 3 }, draw());
+            Assert.Equal(new[] { 1, 2, 3 }, draw());
+
+            var seen = new List<int>();
+            boss.countPartLive = 0;
+            seen.Clear();
+            for (int i = 0; i < 4; i++)
+            {
+                boss.ChangState(0);
+                seen.Add(states.IndexOf(Current(boss.fsmController)));
+            }
+            Assert.Equal(new[] { 1, 3, 4, 5 }, seen.OrderBy(i => i));
         }
     }
 }

@@ -7,4 +7,7 @@ public class DataGame
 {
     public int coin;
     public IntReactiveProperty score = new IntReactiveProperty();
+
+    /// <summary>Enemies killed in the level (the kill mission).</summary>
+    public int numEnemyDie;
 }

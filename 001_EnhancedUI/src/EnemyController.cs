@@ -20,6 +20,7 @@ public class EnemyController : MonoBehaviour, IHealth
     {
         isDie = false;
         isInScreen = false;
+        hp = maxHp;
     }
 
     protected virtual void Update()
@@ -138,5 +139,31 @@ public class EnemyController : MonoBehaviour, IHealth
         {
             collider.enabled = isActive;
         }
+    }
+
+    /// <summary>The enemy's full HP, as the bosses name it.</summary>
+    public float hpMax { get { return maxHp; } set { maxHp = value; } }
+    /// <summary>What its death adds to the level's score and coins.</summary>
+    public int score;
+    public int coin;
+    /// <summary>Spawned by another enemy: its death does not count for the kill mission.</summary>
+    public bool isSpawnByEnemy;
+    /// <summary>The HP bar (g_Hp, hidden until the first hit) and its fill, scaled on x by the HP left.</summary>
+    public GameObject g_Hp;
+    public Transform progressHp;
+    public Vector3 scaleHp = Vector3.one;
+    /// <summary>The beams hurting it each second, one a slot, each counted once until its slot is freed.</summary>
+    public object[] listOjbDPS = new object[5];
+    public bool[] isDamagePerSecond = new bool[5];
+    /// <summary>With isTakeDamageDelay, a hit makes it deaf to hits for timeDelayTakeDamage seconds.</summary>
+    public bool isTakeDamageDelay;
+    public bool isHasTakeDamage;
+    public float timeDelayTakeDamage = 0.1f;
+    /// <summary>The body the ship's bullets hit.</summary>
+    public Collider2D col;
+
+    public void SetShakingCamera()
+    {
+        EventManager.Instance.Raise(new EventShakingCamera());
     }
 }

@@ -238,4 +238,12 @@ public class GameController : Singleton<GameController>
 
     // Jobs 18-20 (zone 10 and 9 bosses): the support ship called in as backup (tag "PlayerSupport"), hurt as the ship is.
     public ShipController playerSupport;
+
+    // Jobs 19-20 (zone 9 bosses): coins and score of a kill, the kill combo.
+    public ComboController comboController = new ComboController();
+
+    public void AddCoin(int coin)
+    {
+        data.coin += coin;
+    }
 }

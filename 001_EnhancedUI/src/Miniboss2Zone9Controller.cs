@@ -160,6 +160,9 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
     {
     }
 
+    // The boss flies off the screen to split, and comes back.
+    public override void CheckEnemyOutScreen() { }
+
     /// <summary>
     /// idState is ignored; the next state comes from the pool matching countPartLive. Drawing
     /// without replacement means every attack in a pool runs once before any repeats.

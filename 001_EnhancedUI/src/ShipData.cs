@@ -37,4 +37,7 @@ public class ShipData : MonoBehaviour
     {
         animationShipController.Attack();
     }
+
+    /// <summary>The ship's body, where the lasers look for it.</summary>
+    public Transform transformShip { get { return transform; } }
 }

@@ -48,4 +48,10 @@ public class TopUIPanel : MonoBehaviour
         }
         txtCountDown.gameObject.SetActive(false);
     }
+
+    // Jobs 19-20 (zone 9 bosses): a kill's score goes to the level's score.
+    public void ShowScore(int score)
+    {
+        Singleton<GameController>.Instance.data.score.Value += score;
+    }
 }

@@ -37,4 +37,7 @@ public class UIController : MonoBehaviour
         notEnoughDiamondsPanel.SetActive(isShow);
         txtNotEnoughDiamonds.text = diamond.ToString();
     }
+
+    // Jobs 19-20 (zone 9 bosses): the mission's progress.
+    public UIMissionIngame uiMissionIngame;
 }
