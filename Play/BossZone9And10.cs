@@ -10,12 +10,14 @@ namespace Play
     {
         public const int LevelZone10MiniBoss2 = 95;
         public const int LevelZone9MiniBoss2 = 85;
+        public const int LevelZone9Tank = 90;
 
         /// <summary>The boss levels, one boss each, and the kill mission's counter.</summary>
         public static void Levels(GameController controller)
         {
             controller.listLevel.Add(Level(LevelZone10MiniBoss2, EngineHost.Asset(MiniBoss2Zone10)));
             controller.listLevel.Add(Level(LevelZone9MiniBoss2, EngineHost.Asset(Miniboss2Zone9)));
+            controller.listLevel.Add(Level(LevelZone9Tank, EngineHost.Asset(BigbossTankZone9)));
             var mission = Build.Add<UIMissionIngame>("UIMissionIngame", controller.uiController.transform);
             mission.txtMission = Build.Text("TxtMission", mission.transform, "0");
             controller.uiController.uiMissionIngame = mission;
@@ -286,6 +288,97 @@ namespace Play
             Action<Boss2Z9MoveOut>(fsm);
             Action<Boss2Z9Die>(fsm);
             return boss;
+        }
+
+        static MultiBulletController Guns(Transform parent, params UbhBaseShot[] shots)
+        {
+            var guns = Build.Add<MultiBulletController>("Guns", parent);
+            guns.listWave = new List<UbhBaseShot>(shots);
+            foreach (var shot in shots) shot.transform.SetParent(guns.transform, false);
+            return guns;
+        }
+
+        static T Part<T>(Transform tank, string name, float hp, Vector3 pos) where T : PartEnemy
+        {
+            var part = Build.Add<T>(name, tank);
+            part.transform.localPosition = pos;
+            part.maxHp = hp;
+            part.isRotation = false;
+            part.boxCollider = part.gameObject.AddComponent<CircleCollider2D>();
+            part.objBreakBattle = Build.Object("Broken", part.transform, false);
+            return part;
+        }
+
+        /// <summary>
+        /// Zone 9's big tank: its body and two hands attack in turns while it roams; once they have fallen
+        /// it goes to the middle, frees its head (the small boss) and sinks; the head's fall ends it.
+        /// </summary>
+        public static GameObject BigbossTankZone9()
+        {
+            var tank = Boss<BigbossTankZone9>("BigbossTankZone9", 10f);
+            var t = tank.transform;
+            tank.moveSpeed = 1f;
+            tank.score = 500;
+            tank.coin = 100;
+            tank.moveLine = ScriptableObject.CreateInstance<MoveLineAction>();
+            tank.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(3f, 2f);
+            tank.animatorController = tank.gameObject.AddComponent<Animator>();
+            tank.explosion = Build.Add<DataExplosion>("Explosion", t);
+            tank.explosion.objExploDie = Build.Object("ExploDie", tank.explosion.transform, false);
+
+            var bullet = EngineHost.Asset(() => Bullet<EnemyBullet>("TankBullet", 10f).gameObject);
+            var side = EngineHost.Asset(() => Bullet<BulletGunSideTank>("BulletGunSideTank", 10f).gameObject);
+            var rocket = EngineHost.Asset(() => Bullet<BulletRocketTank>("BulletRocketTank", 15f).gameObject);
+            var random = Bullet<BulletMoveRandom>("BulletMoveRandom", 10f);
+            random.gameObject.SetActive(false);
+            tank.prefabBulletMoveRandom = random;
+            var target = Bullet<BulletMoveTarget>("BulletMoveTarget", 10f);
+            target.gameObject.SetActive(false);
+            target.Set("speed", 3f).Set("icon", target.gameObject.AddComponent<SpriteRenderer>())
+                .Set("listSpr", new List<Sprite> { Build.Sprite("ClusterSmall"), Build.Sprite("ClusterBig") });
+            tank.prefabBulletMoveTarget = target;
+            tank.listTransformGunBulletSingle = new List<Transform>(Children(t, "GunSingle", 2));
+            tank.listTransformGunBulletCluster = new List<Transform>(Children(t, "GunCluster", 2));
+
+            var body = Part<BodyBoss>(t, "Body", 100f, Vector3.zero);
+            body.bulletController = Guns(body.transform, Shot(t, "Strip0", side, 3, 3, 255f), Shot(t, "Strip1", side, 3, 3, 270f),
+                Shot(t, "Strip2", side, 3, 3, 285f), Shot(t, "Radiate", bullet, 12, 12, 270f));
+            tank.listGuns.Add(body);
+            for (int i = 0; i < 2; i++)
+            {
+                var hand = Part<HandBossAttack>(t, i == 0 ? "HandLeft" : "HandRight", 60f, new Vector3(i == 0 ? -1.5f : 1.5f, -0.5f, 0f));
+                hand.Set("transGun", Build.Object("Gun", hand.transform).transform);
+                hand.bulletController = Guns(hand.transform, Shot(t, "Strip", bullet, 3, 3), Shot(t, "Follow1", bullet, 1, 1),
+                    Shot(t, "Follow2", bullet, 1, 1), Shot(t, "Rocket", rocket, 1, 1));
+                tank.listGuns.Add(hand);
+            }
+            var head = Part<BossSmallController>(t, "BossSmall", 80f, new Vector3(0f, 0.5f, 0f));
+            head.bulletController = Guns(head.transform, Shot(t, "RocketLeft", rocket, 1, 1, 260f), Shot(t, "RocketRight", rocket, 1, 1, 280f));
+            head.listTransGunCluster = new List<Transform>(Children(head.transform, "GunCluster", 2));
+            head.move = ScriptableObject.CreateInstance<MoveLineAction>();
+            head.g_Hp = Build.Object("HpBar", head.transform, false);
+            head.progressHp = Build.Object("HpFill", head.g_Hp.transform).transform;
+            head.fsm = Build.Add<FSMBoss>("FSM", head.transform);
+            Action<BossSmallStart>(head.fsm);
+            Action<GunRocketBossSmallAction>(head.fsm);
+            Action<GunCluster>(head.fsm);
+            tank.listGuns.Add(head);
+
+            var fsmBody = tank.fsmBodyBoss = Build.Add<FSMBoss>("FSMBody", t);
+            Action<TankMoveStart>(fsmBody);
+            Action<GunBulletStrip>(fsmBody);
+            Action<TankBodyGunAction>(fsmBody).gun = TankBodyGunAction.Gun.Radiate;
+            Action<TankBodyGunAction>(fsmBody).gun = TankBodyGunAction.Gun.Cluster;
+            Action<TankBodyGunAction>(fsmBody).gun = TankBodyGunAction.Gun.Single;
+            Action<BigBossDie>(fsmBody);
+            Action<BigBossDie>(fsmBody);
+            var fsmHand = tank.fsmHandBoss = Build.Add<FSMBoss>("FSMHand", t);
+            Action<TankHandGunAction>(fsmHand).gun = TankHandGunAction.Gun.Strip;
+            Action<TankHandGunAction>(fsmHand).gun = TankHandGunAction.Gun.FollowShip;
+            Action<TankHandGunAction>(fsmHand).gun = TankHandGunAction.Gun.Rocket;
+            Action<BigBossDie>(fsmHand);
+            Action<BigBossDie>(fsmHand);
+            return tank.gameObject;
         }
     }
 }

@@ -65,7 +65,7 @@ namespace Tests
             Assert.DoesNotContain(seen[0], seen.Skip(1));
 
             Assert.False(boss._colliderBody.enabled);
-            boss.listGuns.ForEach(g => g.HP(g.maxHp));
+            boss.listGuns.ToList().ForEach(g => g.HP(g.maxHp));
             Assert.True(boss._colliderBody.enabled);
             boss.HP(boss.maxHp);
             Assert.True(boss.isDie);
@@ -165,6 +165,45 @@ namespace Tests
                 seen.Add(states.IndexOf(Current(boss.fsmController)));
             }
             Assert.Equal(new[] { 1, 3, 4, 5 }, seen.OrderBy(i => i));
+        }
+
+        [Fact]
+        public void Zone9TankAttacksWithBodyAndHandsThenFreesItsHeadWhenTheyFallAndTheHeadsFallEndsTheLevel()
+        {
+            var tank = StartBossLevel<BigbossTankZone9>(Play.BossZone9And10.LevelZone9Tank);
+            var head = tank.headBoss;
+            Assert.False(head.gameObject.activeSelf);
+            WaitUntil(() => tank.isStartMove, 5f);
+            Assert.True(tank.bodyBoss.boxCollider.enabled);
+
+            var body = new HashSet<FSMActionBoss>();
+            var hands = new HashSet<FSMActionBoss>();
+            WaitUntil(() =>
+            {
+                body.Add(Current(tank.fsmBodyBoss));
+                hands.Add(Current(tank.fsmHandBoss));
+                return body.Count == 4 && hands.Count == 3;
+            }, 40f);
+            Assert.Equal(tank.fsmBodyBoss.listAction.Skip(1).Take(4), body.OrderBy(a => tank.fsmBodyBoss.listAction.IndexOf(a)));
+            Assert.Equal(3, hands.Count);
+
+            tank.bodyBoss.HP(tank.bodyBoss.maxHp);
+            Assert.IsType<BigBossDie>(Current(tank.fsmBodyBoss));
+            tank.handBossLeft.HP(tank.handBossLeft.maxHp);
+            tank.handBossRight.HP(tank.handBossRight.maxHp);
+            Assert.Equal(new PartEnemy[] { head }, tank.listGuns);
+            WaitUntil(() => head.gameObject.activeSelf, 10f);
+            Assert.Null(head.transform.parent);
+            WaitUntil(() => Current(head.fsm) is GunCluster, 10f);
+            Assert.True(head.boxCollider.enabled);
+            WaitUntil(() => tank.transform.position.y < -5f, 20f);
+
+            head.HP(head.maxHp);
+            Assert.True(tank.isDie);
+            Assert.True(head.objBreakBattle.activeSelf);
+            world.Wait(0.5f);
+            Assert.True(Game.isVictory);
+            Assert.Equal(1, Game.data.numEnemyDie);
         }
     }
 }

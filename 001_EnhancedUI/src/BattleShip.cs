@@ -32,9 +32,11 @@ public class BattleShip : EnemyMoveStraight
         }
     }
 
-    /// <summary>A gun has fallen; a boss answers it in its own way.</summary>
-    public virtual void UpdateListGun(PartEnemy gun)
+    /// <summary>A gun has fallen: it leaves the guns still standing; a boss answers it in its own way.</summary>
+    public override void UpdateListGun(PartEnemy gun)
     {
+        listGuns.Remove(gun);
+        countGuns = listGuns.Count;
     }
 
     protected override void Die()

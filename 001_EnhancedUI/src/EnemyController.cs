@@ -166,4 +166,41 @@ public class EnemyController : MonoBehaviour, IHealth
     {
         EventManager.Instance.Raise(new EventShakingCamera());
     }
+
+    /// <summary>Whether its guns may fire now: only while the level is in play.</summary>
+    public bool isCheckEnemyShoot()
+    {
+        return !isDie && Singleton<GameController>.Instance.isActionIngame;
+    }
+
+    private float timeDamagePerSecond;
+
+    /// <summary>Each second the beams' slots are freed, so a beam still on it hurts it again.</summary>
+    public void DamagePerSecond()
+    {
+        timeDamagePerSecond += Time.deltaTime;
+        if (timeDamagePerSecond < 1f) return;
+        timeDamagePerSecond = 0;
+        for (int i = 0; i < listOjbDPS.Length; i++)
+        {
+            listOjbDPS[i] = null;
+            isDamagePerSecond[i] = false;
+        }
+    }
+
+    /// <summary>The broken look a part shows once it has fallen.</summary>
+    public GameObject objBreakBattle;
+
+    public void SetBreakBattle(bool isBreak)
+    {
+        if (objBreakBattle != null)
+        {
+            objBreakBattle.SetActive(isBreak);
+        }
+    }
+
+    /// <summary>A part of this enemy has fallen; a battleship answers it.</summary>
+    public virtual void UpdateListGun(PartEnemy gun)
+    {
+    }
 }

@@ -62,4 +62,42 @@ public class PoolController : MonoBehaviour
     }
 
     public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
+
+    // Job 20 (zone 9 tank): the tank's cluster bullets and the random bullets they split into.
+    private readonly List<BulletMoveRandom> listBulletMoveRandom = new List<BulletMoveRandom>();
+    private readonly List<BulletMoveTarget> listBulletMoveTarget = new List<BulletMoveTarget>();
+
+    public BulletMoveRandom GetPoolBulletMoveRandomZ9(Vector3 position, BulletMoveRandom prefab)
+    {
+        return GetPool(listBulletMoveRandom, position, prefab);
+    }
+
+    public void DestroyBulletMoveRandomZ9(BulletMoveRandom bullet)
+    {
+        bullet.gameObject.SetActive(false);
+    }
+
+    public BulletMoveTarget GetPoolBulletMoveTargetZ9(Vector3 position, BulletMoveTarget prefab)
+    {
+        return GetPool(listBulletMoveTarget, position, prefab);
+    }
+
+    public void DestroyBulletMoveTargetZ9(BulletMoveTarget bullet)
+    {
+        bullet.gameObject.SetActive(false);
+    }
+
+    /// <summary>A free object of the pool (a new one if none is free), at the position.</summary>
+    private T GetPool<T>(List<T> pool, Vector3 position, T prefab) where T : Component
+    {
+        T obj = pool.Find(b => b != null && !b.gameObject.activeSelf);
+        if (obj == null)
+        {
+            obj = Instantiate(prefab);
+            pool.Add(obj);
+        }
+        obj.transform.position = position;
+        obj.gameObject.SetActive(true);
+        return obj;
+    }
 }
