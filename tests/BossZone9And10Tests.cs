@@ -205,5 +205,42 @@ namespace Tests
             Assert.True(Game.isVictory);
             Assert.Equal(1, Game.data.numEnemyDie);
         }
+
+        [Fact]
+        public void Zone9LasersWarnThenHurtTheShipOnTheirLineByTicks()
+        {
+            var boss = StartBossLevel<Miniboss2Zone9Controller>(Play.BossZone9And10.LevelZone9MiniBoss2);
+            boss.bulletController.listWave.ForEach(w => w.m_bulletPrefab.GetComponent<UbhBullet>().atk = 0);
+            boss.fsmController.ChangeToStateId(2);
+            Assert.True(boss.lineWarningL1.gameObject.activeSelf);
+            Assert.False(boss.lineLazeL1.gameObject.activeSelf);
+            world.Wait(0.55f);
+            Assert.True(boss.lineLazeL1.gameObject.activeSelf);
+            Game.shipController.transform.position = (boss.lineLazeL1.GetPosition(1) + boss.lineLazeL1.GetPosition(2)) / 2;
+            float hp = Game.shipController.currentHp = 1000;
+            world.Wait(0.6f);
+            float tick = 0.05f * Game.shipController.maxHp;
+            Assert.True(hp - Game.shipController.currentHp >= tick);
+            Assert.Equal(0f, (hp - Game.shipController.currentHp) % tick);
+        }
+
+        [Fact]
+        public void ATankClusterBulletLandsAndSplitsIntoThreeDriftingBulletsWhereItLanded()
+        {
+            var tank = StartBossLevel<BigbossTankZone9>(Play.BossZone9And10.LevelZone9Tank);
+            var pool = Game.poolController;
+            Game.shipController.transform.position = new Vector3(10f, 10f, 0f);
+            var bullet = pool.GetPoolBulletMoveTargetZ9(new Vector3(2.5f, -1f, 0f), tank.prefabBulletMoveTarget);
+            Play.Build.Set(bullet, "speed", 30f);
+            bullet.Init(tank);
+            bullet.Setup(false);
+            tank.listBulletsMoveTarget.Add(bullet);
+            for (int i = 0; i < 60 && bullet.gameObject.activeSelf; i++) world.Wait(1f / 60f);
+            Assert.False(tank.isStartMove);
+            Assert.DoesNotContain(bullet, tank.listBulletsMoveTarget);
+            var drifting = tank.listBulletsMoveRandom.ToList();
+            Assert.All(drifting, b => Assert.True((bullet.transform.position - b.transform.position).magnitude < 0.1f));
+            Assert.Equal(3, drifting.Count);
+        }
     }
 }
