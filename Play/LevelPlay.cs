@@ -64,6 +64,7 @@ namespace Play
             ingame.uiWinController = Build.Add<UIWinController>("UIWin", ingame.transform, false);
             ingame.uiWinController.btReplay = Build.Button("BtnReplay", ingame.uiWinController.transform, "Replay");
             WarScene.VictoryPanel(ingame);
+            PvpScene.GamePlay();
 
             var ui = Build.Canvas<UIController>("UIController");
             var top = Build.Add<TopUIPanel>("TopUIPanel", ui.transform);

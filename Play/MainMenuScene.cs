@@ -131,6 +131,8 @@ namespace Play
             ShopScene.Scene(menu);
 
             ChatScene.Build(menu);
+
+            PvpScene.MainMenu(menu);
         }
 
         static T Row<T>(string name, bool withButton) where T : ElementShip

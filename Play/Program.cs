@@ -19,11 +19,13 @@ namespace Play
                 if (args[i] == "--prefs" && i + 1 < args.Length) PlayerPrefs.FilePath = args[++i];
                 else if (args[i] == "--offline") offline = true;
                 else if (args[i] == "--chat" && i + 1 < args.Length) Chat.ChatServer.Directory = args[++i];
+                else if (args[i] == "--pvp" && i + 1 < args.Length) PhotonNetwork.Directory = args[++i];
                 else if (args[i] == "--watch-ads") AlroRex.Sdk.Services.Manager.SdkManager.Instance.AdsManager.Watched = true;
             }
             // The local sign-in server: it knows every device, unless the machine is offline.
             PlayfabHelper.Server = id => offline ? new PlayFabError { Error = PlayFabErrorCode.ServiceUnavailable, ErrorMessage = "offline" } : null;
             FacebookHelper.Server = () => !offline;
+            PhotonNetwork.Offline = offline;
             // The friends the player's Facebook account has on the local sign-in server.
             FacebookHelper.Friends.AddRange(new[]
             {

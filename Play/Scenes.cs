@@ -21,6 +21,7 @@ namespace Play
             EngineHost.RegisterResource("Popup/Popup", EngineHost.Asset(PopupPrefab));
             EngineHost.RegisterResource("Popup/PopupInfoDetail", EngineHost.Asset(MainMenuScene.InfoDetailPrefab));
             WarScene.Register();
+            PvpScene.Register();
         }
 
         static void Camera()
@@ -41,6 +42,7 @@ namespace Play
             MainMenuScene.GameData(gameManager);
             LevelPlay.GameManagerLevelPlay(gameManager);
             WarScene.GameData(gameManager);
+            PvpScene.GameData(gameManager);
 
             ShopScene.GameData(gameManager);
 

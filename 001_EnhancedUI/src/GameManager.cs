@@ -74,4 +74,7 @@ public class GameManager : Singleton<GameManager>
             price.metadata = AlroRex.Sdk.Services.Manager.InAppPurchaseManager.Instance.GetProductMetadata(pack.Value.product.productId);
         }
     }
+
+    // PvP 1v1 (job 7):
+    public ListAEData listAEData;
 }

@@ -140,4 +140,20 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
     {
         PlayerPrefs.SetString("time_video_open_chest_rare", time);
     }
+
+    // PvP 1v1 (job 7): the coupons owned towards unlocking an item in PvP.
+    public int GetNumberCouponOwendAEPvP(int id)
+    {
+        return PlayerPrefs.GetInt("coupon_ae_pvp_" + id, 0);
+    }
+
+    public int GetNumberCouponOwendSEPvP(int id)
+    {
+        return PlayerPrefs.GetInt("coupon_se_pvp_" + id, 0);
+    }
+
+    public int GetNumberCouponOwendSatellitePvP(int id)
+    {
+        return PlayerPrefs.GetInt("coupon_satellite_pvp_" + id, 0);
+    }
 }

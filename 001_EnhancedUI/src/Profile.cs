@@ -236,4 +236,41 @@ public class Profile
     {
         return PlayerPrefs.GetInt(KEY_AVATAR, 0);
     }
+
+    // PvP 1v1 (job 7):
+    public int GetPvpPoint()
+    {
+        return PlayerPrefs.GetInt("pvp_point", 0);
+    }
+
+    /// <summary>The highest reward tier the points fill whole (NONE below the first).</summary>
+    public PVPRank GetCurrentRank()
+    {
+        int point = GetPvpPoint();
+        var rank = PVPRank.NONE;
+        foreach (var item in ServerConfig.PvpConfig.rewardList)
+        {
+            if (point < item.pointRequest) break;
+            point -= item.pointRequest;
+            rank++;
+        }
+        return rank;
+    }
+
+    /// <summary>The highest tier whose gift is claimed (NONE before the first).</summary>
+    public PVPRank GetPvpReceivedGiftRank()
+    {
+        return (PVPRank)PlayerPrefs.GetInt("pvp_received_gift_rank", (int)PVPRank.NONE);
+    }
+
+    public PositionSkill GetPositionSkill()
+    {
+        return (PositionSkill)PlayerPrefs.GetInt("position_skill", (int)PositionSkill.LEFT);
+    }
+
+    /// <summary>The player's country code for the PvP flag; "unknown" when not known.</summary>
+    public string GetCountryCode()
+    {
+        return PlayerPrefs.GetString("country_code", "unknown");
+    }
 }

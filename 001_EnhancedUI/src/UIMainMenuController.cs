@@ -224,4 +224,28 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         shopIAP.Show(false);
         Singleton<GameManager>.Instance.PopStack();
     }
+
+    // PvP 1v1 (job 7): the start popup and its lists of weapons, wingmen and satellites
+    [SerializeField] private PopUpStartPvP popUpStartPvP;
+    [SerializeField] private ElementAEPVP elementAEPVP;
+    [SerializeField] private ElementSEPVP elementSEPVP;
+    [SerializeField] private ElementSatellitePvP elementSatellitePvP;
+    [SerializeField] private Transform contentAEPVP, contentSEPVP, contentSatellitePvP;
+
+    /// <summary>
+    /// Shows the PvP start popup with the PvP lists filled anew; Back closes it.
+    /// </summary>
+    public void ShowPopupStartPvP()
+    {
+        if (popUpStartPvP.isShow) return;
+        foreach (var content in new[] { contentAEPVP, contentSEPVP, contentSatellitePvP })
+        {
+            foreach (Transform row in content) Destroy(row.gameObject);
+        }
+        AddRows(elementAEPVP, contentAEPVP, dataLobby.dataUIAELobby.imgEnableAE.Length, idAESelect);
+        AddRows(elementSEPVP, contentSEPVP, dataLobby.dataUISELobby.imgEnableSE.Length, idSESelect);
+        AddRows(elementSatellitePvP, contentSatellitePvP, dataLobby.dataUISatelliteLobbyConfig.imgEnableSatellite.Length, idSatelliteSelect);
+        popUpStartPvP.Show(true);
+        Singleton<GameManager>.Instance.m_objectCloseStack.Push(popUpStartPvP.ClosePopup);
+    }
 }

@@ -17,6 +17,11 @@ namespace DG.Tweening
             return DOTween.To(() => target.localScale, v => target.localScale = v, new Vector3(endValue, endValue, endValue), duration).SetTarget(target);
         }
 
+        public static TweenerCore<Vector3> DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration).SetTarget(target);
+        }
+
         /// <summary>The scale shakes by up to strength, vibrato times, dying out, and ends where it began.</summary>
         public static TweenerCore<float> DOShakeScale(this Transform target, float duration, float strength, int vibrato, float randomness, bool fadeOut)
         {

@@ -27,3 +27,15 @@ namespace PlayFab.ClientModels
     [Serializable] public class EntityTokenResponse { public string EntityToken; }
     [Serializable] public class GetPlayerCombinedInfoResultPayload { }
 }
+
+namespace PlayFab
+{
+    /// <summary>PlayFab's client calls. There is no PlayFab server here: a call fails with ServiceUnavailable.</summary>
+    public static class PlayFabClientAPI
+    {
+        public static void GetContentDownloadUrl(ClientModels.GetContentDownloadUrlRequest request, Action<ClientModels.GetContentDownloadUrlResult> resultCallback, Action<PlayFabError> errorCallback)
+        {
+            if (errorCallback != null) errorCallback(new PlayFabError { Error = PlayFabErrorCode.ServiceUnavailable, ErrorMessage = "No PlayFab server", HttpCode = 503 });
+        }
+    }
+}

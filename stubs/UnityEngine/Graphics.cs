@@ -87,6 +87,8 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
+        public Color startColor = Color.white;
+        public float startSize = 1f;
     }
 
     public class AudioClip : Object { }
