@@ -64,12 +64,17 @@ namespace Tests
             Assert.Equal("1", sent.Item3);
 
             UnityEngine.Object.FindObjectOfType<ShipController>().HP(30);
-            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0.4|0");
+            UnityEngine.Object.FindObjectOfType<GameController>().data.score.Value = 120;
+            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0.4|20");
             world.Wait(0.2f);
             Assert.Equal(0.7f, Image("Player", "ImgHp").fillAmount, 3);
             Assert.Equal(0.4f, Image("Opponent", "ImgHp").fillAmount, 3);
+            Assert.Equal("20", Text("Opponent/TxtScore"));
+            Assert.True(Image("Player", "ImgScoreBar").fillAmount > 0.5f);
+            read = 0;
+            Assert.Equal("0.7|120", PhotonNetwork.PollEvents("pvp1vs1", bob, ref read, null).Last(e => e.Item2 == PhotonNetwork.EvSerialize).Item3);
             Assert.False(world.Shown("TxtPvpResult"));
-            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0|0");
+            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0|20");
             world.Wait(0.2f);
             Assert.Equal("Victory!", Text("PvpIngameController/TxtPvpResult"));
             Assert.Equal(new[] { bob }, PhotonNetwork.Actors("pvp1vs1"));
@@ -80,6 +85,7 @@ namespace Tests
         {
             world.Click("BtnPvp");
             var tiers = world.Find<PVP_Reward>("PVP_Reward").RewardItems;
+            Assert.Equal(new[] { "Bronze 1", "Silver 1" }, new[] { tiers[0], tiers[3] }.Select(t => t.transform.Find("TxtRank").GetComponent<Text>().text));
             Assert.Equal(new[] { "100/100", "200/200", "50/300", "0/400" }, tiers.Take(4).Select(t => t.transform.Find("TxtProgress").GetComponent<Text>().text));
             Assert.Equal(new[] { false, true, false }, tiers.Take(3).Select(t => t.transform.Find("CurrentRank").gameObject.activeSelf));
             Assert.All(tiers, t => Assert.False(t.transform.Find("Received").gameObject.activeSelf));

@@ -19,7 +19,8 @@ public class PVPRewardItem : MonoBehaviour
     public void SetReward(PVPRank rank, PVPConfigRewardItem item)
     {
         reward = item;
-        txtRank.text = rank.ToString();
+        var names = new[] { LocalizePvp.rank_bronze, LocalizePvp.rank_silver, LocalizePvp.rank_gold, LocalizePvp.rank_platinum, LocalizePvp.rank_diamond };
+        txtRank.text = string.Format("{0} {1}", names[(int)rank / 3], (int)rank % 3 + 1);
         txtReward.text = string.Format("{0} {1} {2} {3}", item.nCoin, LocalizePvp.lb_coins, item.nDiamond, LocalizePvp.lb_diamonds);
     }
 

@@ -17,6 +17,7 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
     private ClientRoom room;
     private PVP_CanvasIngame1vs1 canvas;
     private ShipController ship;
+    private GameController game;
     private float timeLeft, timeSend;
     private bool isOver;
 
@@ -28,6 +29,7 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
             return;
         }
         ship = FindObjectOfType<ShipController>();
+        game = FindObjectOfType<GameController>();
         canvas = PVP_CanvasIngame1vs1.Instance;
         canvas.Show(true);
         canvas.Init();
@@ -66,6 +68,13 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
         {
             infos[0].hp = hp;
             canvas.OnHpChange(0, hp);
+        }
+
+        int score = game != null ? game.data.score.Value : infos[0].score;
+        if (score != infos[0].score)
+        {
+            infos[0].score = score;
+            canvas.OnScoreChange(0, score);
         }
 
         timeSend -= Time.deltaTime;
