@@ -81,6 +81,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AtTimeUpTheHigherScoreWinsOverTheHigherHp()
+        {
+            world.Click("BtnPvp");
+            world.Click("BtnPlayPvp");
+            world.Wait(3f);
+            string error;
+            int bob = PhotonNetwork.JoinOrCreateRoom("pvp1vs1", "Bob|us", out error);
+            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0.5|40");
+            world.Wait(59f);
+            Assert.Equal("1", Text("PVP_CanvasIngame1vs1/TxtTimeWarning"));
+            Assert.False(world.Shown("TxtPvpResult"));
+            world.Wait(1.1f);
+            Assert.Equal("Failed", Text("PvpIngameController/TxtPvpResult"));
+        }
+
+        [Fact]
         public void PointsFillTheRewardTiersInOrderAndTheLastFullTierIsTheCurrentRank()
         {
             world.Click("BtnPvp");

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Runs a 1v1 match in the gameplay scene when a PvP room is joined: shows the match canvas,
 /// sends the local pilot's HP and score through the room's stream, shows the opponent's, its
-/// faces, and the result (a pilot down, or the higher HP when time is up).
+/// faces, and the result (a pilot down or leaving; at time up the higher score, then HP).
 /// </summary>
 public class PvpIngameController : Singleton<PvpIngameController>, IPunObservable
 {
@@ -19,6 +19,7 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
     private ShipController ship;
     private GameController game;
     private float timeLeft, timeSend;
+    private int lastSecond;
     private bool isOver;
 
     private void Start()
@@ -90,10 +91,20 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
         }
         timeLeft -= Time.deltaTime;
         canvas.UpdateUiTime(string.Format("{0:00}:{1:00}", (int)Mathf.Max(timeLeft, 0) / 60, (int)Mathf.Max(timeLeft, 0) % 60));
+        int second = Mathf.CeilToInt(timeLeft);
+        if (second != lastSecond && second > 0)
+        {
+            // The last ten seconds count down on the canvas, and the clock pulses from then on.
+            lastSecond = second;
+            if (second == 10) canvas.RunAniWarningTimeUp();
+            canvas.UpdateUiTimeWarning(second);
+        }
         if (infos[0].hp <= 0 || infos[1].hp <= 0 || timeLeft <= 0)
         {
             room.SendView(this);
-            EndMatch(infos[0].hp > infos[1].hp);
+            // A pilot down loses; at time up the higher score wins, then the higher HP.
+            int delta = room.PlayerManager.GetDeltaScore(0, 1);
+            EndMatch(infos[0].hp > 0 && (infos[1].hp <= 0 || delta > 0 || (delta == 0 && infos[0].hp > infos[1].hp)));
         }
     }
 
