@@ -100,6 +100,11 @@ public class Helper
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
 
+    // Job 12 (enemies): the enemies' sounds and the gun's animator trigger.
+    public const string Sound_Enemy_Explosion = "enemy-explosion";
+    public const string Sound_Battle_Explosion = "battle-explosion";
+    public const string gun = "gun";
+
     // Job 8 (guild war): the war's configuration as the server's remote config gives it
     public static WarConfig WarConfig = new WarConfig();
 
