@@ -78,6 +78,11 @@ namespace Tests
             world.Wait(0.2f);
             Assert.Equal("Victory!", Text("PvpIngameController/TxtPvpResult"));
             Assert.Equal(new[] { bob }, PhotonNetwork.Actors("pvp1vs1"));
+
+            UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+            world.Wait(1f);
+            Assert.Equal("MainMenu", world.Scene);
+            Assert.False(world.Shown("PVP_CanvasIngame1vs1"));
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using UnityEngine.UI;
 /// sends the local pilot's HP and score through the room's stream, shows the opponent's, its
 /// faces, and the result (a pilot down or leaving; at time up the higher score, then HP).
 /// </summary>
+[Singleton("PvpIngameController", false)]
 public class PvpIngameController : Singleton<PvpIngameController>, IPunObservable
 {
     public const byte EvEmotionFace = 1;
@@ -105,6 +106,15 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
             // A pilot down loses; at time up the higher score wins, then the higher HP.
             int delta = room.PlayerManager.GetDeltaScore(0, 1);
             EndMatch(infos[0].hp > 0 && (infos[1].hp <= 0 || delta > 0 || (delta == 0 && infos[0].hp > infos[1].hp)));
+        }
+    }
+
+    /// <summary>The match canvas outlives the scene; it hides when the match's scene ends.</summary>
+    private void OnDestroy()
+    {
+        if (canvas != null)
+        {
+            canvas.Show(false);
         }
     }
 
