@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The PvP match's entry: joins a room (a challenge's, or the open 1v1 room) and starts the match
-/// in the gameplay scene; a refused join shows its localized text.
+/// The PvP match's entry. Joining a challenge only records the room for now; the start popup joins
+/// the open 1v1 room and starts the match in the gameplay scene, and a refused join shows its
+/// localized text.
 /// </summary>
 public class PVPControler : Singleton<PVPControler>
 {
@@ -23,7 +24,7 @@ public class PVPControler : Singleton<PVPControler>
         var profile = Singleton<GameManager>.Instance.profileUser;
         var me = new PlayerInfo { name = profile.username, countryCode = profile.GetCountryCode() };
         string error;
-        var room = ClientRoom.Join(string.IsNullOrEmpty(nameRoomChallenge) ? ROOM_1VS1 : nameRoomChallenge, me, out error);
+        var room = ClientRoom.Join(ROOM_1VS1, me, out error);
         if (room == null)
         {
             Debug.Log("PvP: " + error);

@@ -47,7 +47,8 @@ public static class PhotonNetwork
         if (!File.Exists(path)) yield break;
         string text;
         using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) text = new StreamReader(s).ReadToEnd();
-        foreach (var line in text.Split('\n'))
+        // A line another process is still writing is left for the next read.
+        foreach (var line in text.Substring(0, text.LastIndexOf('\n') + 1).Split('\n'))
             if (line.Length > 0) yield return line.Split('\t');
     }
 
