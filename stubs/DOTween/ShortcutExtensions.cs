@@ -31,6 +31,11 @@ namespace DG.Tweening
             return DOTween.To(() => k, v => { k = v; target.rotation = Quaternion.Slerp(from, to, v); }, 1f, duration).SetTarget(target);
         }
 
+        public static TweenerCore<Vector3> DOScale(this Transform target, Vector3 endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale, v => target.localScale = v, endValue, duration).SetTarget(target);
+        }
+
         /// <summary>The scale shakes by up to strength, vibrato times, dying out, and ends where it began.</summary>
         public static TweenerCore<float> DOShakeScale(this Transform target, float duration, float strength, int vibrato, float randomness, bool fadeOut)
         {
