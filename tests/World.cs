@@ -19,6 +19,8 @@ namespace Tests
 
         public World()
         {
+            // The same random draws every run, so a test does not pass or fail by chance.
+            UnityEngine.Random.InitState(7);
             PlayerPrefs.FilePath = prefs;
             PlayfabHelper.Server = null;
             PlayfabHelper.CloudData.Clear();
