@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using FSM_Boss_Action;
+using ComponentExtentions;
 using UnityEngine;
 
 public class BBZ11BodyShurikenAction : FSMActionBoss

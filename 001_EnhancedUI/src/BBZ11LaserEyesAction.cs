@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UbhUtils;
+using ComponentExtentions;
 using UnityEngine;
 using DG.Tweening;
 using System;

@@ -46,4 +46,12 @@ public class BattleShip : EnemyMoveStraight
         }
         base.Die();
     }
+
+    // Jobs 15-17 (zone 11 bosses): whether the ship's bullets can hit it, and its guns with it.
+    public void ActiveCollider(bool isActive, bool isActiveGuns = true)
+    {
+        if (col != null) col.enabled = isActive;
+        if (!isActiveGuns) return;
+        for (int i = 0; i < listGuns.Count; i++) listGuns[i].ActiveBoxCollider(isActive);
+    }
 }

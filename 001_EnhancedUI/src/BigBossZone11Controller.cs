@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using ComponentExtentions;
 using UnityEngine;
 using UnityEngine.Events;
 using Random = UnityEngine.Random;

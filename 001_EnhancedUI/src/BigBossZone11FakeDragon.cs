@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using ComponentExtentions;
 using UnityEngine;
 
 /// <summary>

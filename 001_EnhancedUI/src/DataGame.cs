@@ -7,4 +7,6 @@ public class DataGame
 {
     public int coin;
     public IntReactiveProperty score = new IntReactiveProperty();
+    // Jobs 15-17 (zone 11 bosses): the play time runs once a boss has come in.
+    public bool isActiveTimePlay;
 }

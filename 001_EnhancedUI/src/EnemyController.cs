@@ -17,6 +17,8 @@ public class EnemyController : MonoBehaviour, IHealth
 
     public virtual void InitInfor(InfoWave infoWave)
     {
+        this.infoWave = infoWave;
+        hpMax = maxHp;
         isDie = false;
         isInScreen = false;
     }
@@ -127,5 +129,28 @@ public class EnemyController : MonoBehaviour, IHealth
         {
             Instantiate(listItem[i], transform.position, Quaternion.identity).SetActive(true);
         }
+    }
+
+    // Jobs 15-17 (zone 11 bosses): the wave it came in, its own collider, the transform it turns,
+    // and the path animator a boss moves on.
+    [HideInInspector] public InfoWave infoWave;
+    public Collider2D col;
+    public Transform rotationEnemy;
+    public SplineAnimator splineAnimator;
+
+    /// <summary>The HP its bar is drawn against, the bar (g_Hp) shown once hit, and its fill.</summary>
+    public float hpMax;
+    public GameObject g_Hp;
+    public Transform progressHp;
+    protected Vector3 scaleHp = Vector3.one;
+    /// <summary>The lasers hurting it each second, each counted once.</summary>
+    protected object[] listOjbDPS = new object[5];
+    protected bool[] isDamagePerSecond = new bool[5];
+
+    /// <summary>A broken battleship leaves its wreck falling where it died.</summary>
+    protected void SetBreakBattle(bool isBreak)
+    {
+        if (!isBreak) return;
+        Singleton<GameController>.Instance.poolController.SpawnBattleBreak(TypeBattleBreak.Battle_MiniBoss, transform.position, transform.eulerAngles);
     }
 }

@@ -235,4 +235,6 @@ public class GameController : Singleton<GameController>
     // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
     public DataGame data = new DataGame();
     public bool noBackHome;
+    // Jobs 15-17 (zone 11 bosses): the backup ship flying beside the player's, when one is called.
+    public ShipController playerSupport;
 }

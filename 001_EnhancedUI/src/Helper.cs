@@ -223,4 +223,24 @@ public class Helper
     {
         ":hello:", ":laugh:", ":angry:", ":cry:"
     };
+
+    // Jobs 15-17 (zone 11 bosses): delayed actions and turning toward a direction.
+    /// <summary>
+    /// Runs the action after delay seconds.
+    /// </summary>
+    public static IEnumerator StartAction(Action action, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
+    }
+
+    /// <summary>
+    /// Turns the object toward the direction's angle plus deltaAngle degrees, at most speed degrees
+    /// a second.
+    /// </summary>
+    public static void LookAtToDirectionAngleDetal(Vector3 direction, GameObject obj, float deltaAngle, float speed)
+    {
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg + deltaAngle;
+        obj.transform.rotation = Quaternion.RotateTowards(obj.transform.rotation, Quaternion.Euler(0f, 0f, angle), speed * Time.deltaTime);
+    }
 }

@@ -117,7 +117,7 @@ public class MiniBoss2Z11Controller : BattleShip
             _fsm.StartState((int)EAttackAction.MoveStart);
             PlayAnimationAction(EAttackAction.MoveStart);
         };
-        Helper.StartActionNotUseCorutines(startFSM, 2);
+        Helper.StartActionNotUseCorutines(startFSM.Invoke, 2);
         isStopMoving = true;
         isMoveRandomly = false;
         moveSpeedRatio = 1;

@@ -9,7 +9,6 @@ public class PartEnemy : EnemyController
     public BaseBulletController bulletController;
     public Animator animatorGun;
     public Collider2D boxCollider;
-    public Transform rotationEnemy;
     public bool isRotation = true;
     public float timeShoot = 2;
     protected float tmpTimeShot;

@@ -62,4 +62,12 @@ public class PoolController : MonoBehaviour
     }
 
     public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
+
+    // Jobs 15-17 (zone 11 bosses): the mini bosses' small gun bullets, from the bullet pool.
+    public BulletGunSmallMiniBossG1 prefabBulletG1;
+
+    public BulletGunSmallMiniBossG1 GetPoolBulletG1(Vector3 position)
+    {
+        return (BulletGunSmallMiniBossG1)UbhObjectPool.instance.GetBullet(prefabBulletG1.gameObject, position, Quaternion.identity);
+    }
 }

@@ -59,7 +59,7 @@ public class ShipController : MonoBehaviour
     }
 
     // Job 12 (enemies): the enemies' bullets and rockets hit the ship this way.
-    public void HP(float damage, bool isDamagePerSecond, object obj)
+    public void HP(float damage, bool isDamagePerSecond, object obj = null)
     {
         HP(damage);
     }

@@ -37,4 +37,7 @@ public class ShipData : MonoBehaviour
     {
         animationShipController.Attack();
     }
+
+    // Jobs 15-17 (zone 11 bosses): the transform the ship's body is drawn at, which the lasers aim at.
+    public Transform transformShip;
 }

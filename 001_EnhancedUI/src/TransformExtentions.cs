@@ -15,5 +15,14 @@ namespace ComponentExtentions
             var angles = transform.eulerAngles;
             transform.eulerAngles = new Vector3(angles.x, angles.y, z);
         }
+    
+        /// <summary>
+        /// Puts the transform at zero: in its parent's space, or in the world's when isWorld.
+        /// </summary>
+        public static void ResetPosition(this Transform transform, bool isWorld = false)
+        {
+            if (isWorld) transform.position = Vector3.zero;
+            else transform.localPosition = Vector3.zero;
+        }
     }
 }

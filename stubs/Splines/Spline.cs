@@ -10,6 +10,17 @@ public class Spline : MonoBehaviour
     public ControlNodeMode nodeMode;
     public Transform[] splineNodesTransform;
 
+    /// <summary>The length along the nodes.</summary>
+    public float Length
+    {
+        get
+        {
+            float length = 0f;
+            for (int i = 1; i < splineNodesTransform.Length; i++) length += Vector3.Distance(splineNodesTransform[i - 1].position, splineNodesTransform[i].position);
+            return length;
+        }
+    }
+
     /// <summary>The world position at param (0 the first node, 1 the last).</summary>
     public Vector3 GetPositionOnSpline(float param, SplineAnimator animator)
     {

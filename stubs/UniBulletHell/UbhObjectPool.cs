@@ -36,10 +36,12 @@ public class UbhObjectPool : UbhSingletonMonoBehavior<UbhObjectPool>
         return bullet;
     }
 
-    /// <summary>Puts a bullet back: it stops and waits inactive for its next shot.</summary>
-    public void ReleaseBullet(UbhBullet bullet)
+    /// <summary>Puts a bullet back: it stops and waits inactive for its next shot (destroyed instead
+    /// when destroy is set).</summary>
+    public void ReleaseBullet(UbhBullet bullet, bool destroy = false)
     {
         bullet.gameObject.SetActive(false);
+        if (destroy) Destroy(bullet.gameObject);
     }
 
     private UbhBullet Make(GameObject goPrefab)

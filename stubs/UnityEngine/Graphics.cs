@@ -67,6 +67,10 @@ namespace UnityEngine
         public Material material = new Material();
     }
 
+    public class MeshRenderer : Renderer
+    {
+    }
+
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
