@@ -125,6 +125,7 @@ namespace Play
             GiftEventScene.Scene(menu);
 
             TutorialScene.MainMenu(menu);
+            BossZone11.MainMenu(menu.transform);
 
             ChestScene.Scene(menu);
 

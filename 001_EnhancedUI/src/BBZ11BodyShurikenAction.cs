@@ -178,11 +178,9 @@ public class BBZ11BodyShurikenAction : FSMActionBoss
         // here.
         grObjPart.transform.position =
             startPositions[partType == BigBossZone11Part.DragonPartType.FakeStraightBody ? 0 : 1] * sideSign;
-        grObjPart.SetActive(false);
 
         var dragon = grObjPart.GetComponent<BigBossZone11FakeDragon>();
         dragon.InitPartEnemy(_controller);
-        dragon.InitInfor(_controller.infoWave);
         dragon.hp = 0;
         dragon.partType = partType;
         // Each fake gets its own copy of the boss's death explosion, parented to it.

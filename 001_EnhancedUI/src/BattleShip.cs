@@ -39,7 +39,6 @@ public class BattleShip : EnemyMoveStraight
 
     protected override void Die()
     {
-        if (isDie) return;
         for (int i = 0; i < countGuns; i++)
         {
             listGuns[i].isDie = true;

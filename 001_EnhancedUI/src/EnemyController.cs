@@ -102,7 +102,6 @@ public class EnemyController : MonoBehaviour, IHealth
     /// <summary>Leaves its items and the level.</summary>
     protected virtual void Die()
     {
-        if (isDie) return;
         isDie = true;
         DropItem();
         Singleton<GameController>.Instance.RemoveEnemy(this);
@@ -151,6 +150,6 @@ public class EnemyController : MonoBehaviour, IHealth
     protected void SetBreakBattle(bool isBreak)
     {
         if (!isBreak) return;
-        Singleton<GameController>.Instance.poolController.SpawnBattleBreak(TypeBattleBreak.Battle_MiniBoss, transform.position, transform.eulerAngles);
+        Singleton<GameController>.Instance.AddBattleBreakMove(Singleton<GameController>.Instance.poolController.SpawnBattleBreak(TypeBattleBreak.Battle_MiniBoss, transform.position, transform.eulerAngles));
     }
 }
