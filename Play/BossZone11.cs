@@ -27,9 +27,11 @@ namespace Play
             button.onClick.AddListener(() => Singleton<GameManager>.Instance.profileUser.SetCurrentLevelSelect(level));
         }
 
-        /// <summary>The three boss levels, the small gun bullet of the pool and the ship's body the lasers aim at.</summary>
+        /// <summary>The three boss levels, the small gun bullet of the pool, and the ship's body the lasers aim at
+        /// on the player's layer (10), which the electric trap's beam looks for.</summary>
         public static void Levels(GameController controller)
         {
+            controller.shipController.gameObject.layer = 10;
             controller.poolController.prefabBulletG1 = EngineHost.Asset(BulletG1).GetComponent<BulletGunSmallMiniBossG1>();
             controller.shipController.shipData.transformShip = controller.shipController.transform;
             controller.listLevel.Add(Level(LevelMiniBoss1, "LevelMiniBoss1Z11",
