@@ -117,6 +117,10 @@ namespace Tests
             var tail = parts.Single(p => p.partType == BigBossZone11Part.DragonPartType.Tail).transform;
             Assert.True(Vector3.Distance(tail.position, boss.transform.position) < 6f);
 
+            var body = parts.Single(p => p.name == "BBZ11 Part Body 4");
+            body.HP(100);
+            Assert.False(body.isDie);
+            Assert.True(body.gameObject.activeSelf);
             boss.HP(boss.maxHp);
             var explosion = parts.Single(p => p.name == "BBZ11 Part Body 4").explosion.objExploDie;
             Assert.True(explosion.activeSelf);

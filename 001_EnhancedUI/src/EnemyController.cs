@@ -86,10 +86,11 @@ public class EnemyController : MonoBehaviour, IHealth
     {
     }
 
-    /// <summary>Takes a hit of atk; at 0 HP the enemy explodes and dies.</summary>
+    /// <summary>Takes a hit of atk; at 0 HP the enemy explodes and dies. One already at 0 HP (as a boss's
+    /// body part is kept) takes no hits, as every boss's own HP does.</summary>
     public virtual void HP(float atk, bool _isDamagePerSecond = false, object obj = null)
     {
-        if (isDie) return;
+        if (isDie || hp <= 0) return;
         hp -= atk;
         if (hp <= 0)
         {
