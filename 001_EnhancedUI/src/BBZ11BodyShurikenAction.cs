@@ -161,7 +161,7 @@ public class BBZ11BodyShurikenAction : FSMActionBoss
 
     /// <summary>
     /// Returns the cached fake for this type if one exists; otherwise it builds one from
-    /// prfFakeDragon, inactive, for the caller to enable.
+    /// prfFakeDragon, left active so its body parts are built behind it, for the caller to place.
     /// </summary>
     private BigBossZone11FakeDragon GetFakePart(BigBossZone11Part.DragonPartType partType)
     {
