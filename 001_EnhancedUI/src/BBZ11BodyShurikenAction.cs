@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
 using FSM_Boss_Action;
+using ComponentExtentions;
 using UnityEngine;
 
 public class BBZ11BodyShurikenAction : FSMActionBoss
@@ -160,7 +161,7 @@ public class BBZ11BodyShurikenAction : FSMActionBoss
 
     /// <summary>
     /// Returns the cached fake for this type if one exists; otherwise it builds one from
-    /// prfFakeDragon, inactive, for the caller to enable.
+    /// prfFakeDragon, left active so its body parts are built behind it, for the caller to place.
     /// </summary>
     private BigBossZone11FakeDragon GetFakePart(BigBossZone11Part.DragonPartType partType)
     {
@@ -177,11 +178,9 @@ public class BBZ11BodyShurikenAction : FSMActionBoss
         // here.
         grObjPart.transform.position =
             startPositions[partType == BigBossZone11Part.DragonPartType.FakeStraightBody ? 0 : 1] * sideSign;
-        grObjPart.SetActive(false);
 
         var dragon = grObjPart.GetComponent<BigBossZone11FakeDragon>();
         dragon.InitPartEnemy(_controller);
-        dragon.InitInfor(_controller.infoWave);
         dragon.hp = 0;
         dragon.partType = partType;
         // Each fake gets its own copy of the boss's death explosion, parented to it.

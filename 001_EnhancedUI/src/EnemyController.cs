@@ -18,6 +18,8 @@ public class EnemyController : MonoBehaviour, IHealth
 
     public virtual void InitInfor(InfoWave infoWave)
     {
+        this.infoWave = infoWave;
+        hpMax = maxHp;
         isDie = false;
         isInScreen = false;
         hp = maxHp;
@@ -86,10 +88,11 @@ public class EnemyController : MonoBehaviour, IHealth
     {
     }
 
-    /// <summary>Takes a hit of atk; at 0 HP the enemy explodes and dies.</summary>
+    /// <summary>Takes a hit of atk; at 0 HP the enemy explodes and dies. One already at 0 HP (as a boss's
+    /// body part is kept) takes no hits, as every boss's own HP does.</summary>
     public virtual void HP(float atk, bool _isDamagePerSecond = false, object obj = null)
     {
-        if (isDie) return;
+        if (isDie || hp <= 0) return;
         hp -= atk;
         if (hp <= 0)
         {
@@ -131,6 +134,12 @@ public class EnemyController : MonoBehaviour, IHealth
             Instantiate(listItem[i], transform.position, Quaternion.identity).SetActive(true);
         }
     }
+
+    // Jobs 15-17 (zone 11 bosses): the wave it came in, the transform it turns, and the path
+    // animator a boss moves on.
+    [HideInInspector] public InfoWave infoWave;
+    public Transform rotationEnemy;
+    public SplineAnimator splineAnimator;
 
     // Jobs 18-20 (zone 10 and 9 bosses): whether the ship's bullets can hit the enemy's own body.
     public virtual void ActiveCollider(bool isActive)
@@ -191,11 +200,17 @@ public class EnemyController : MonoBehaviour, IHealth
     /// <summary>The broken look a part shows once it has fallen.</summary>
     public GameObject objBreakBattle;
 
+    /// <summary>A fallen part shows its broken look when it has one; else a broken battleship leaves its
+    /// wreck falling where it died.</summary>
     public void SetBreakBattle(bool isBreak)
     {
         if (objBreakBattle != null)
         {
             objBreakBattle.SetActive(isBreak);
+        }
+        else if (isBreak)
+        {
+            Singleton<GameController>.Instance.AddBattleBreakMove(Singleton<GameController>.Instance.poolController.SpawnBattleBreak(TypeBattleBreak.Battle_MiniBoss, transform.position, transform.eulerAngles));
         }
     }
 
