@@ -89,3 +89,8 @@ namespace UnityEngine.Serialization
 {
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
 }
+
+namespace UnityEngine.Assertions
+{
+    // The namespace the pool setup imports; it calls none of its members.
+}
