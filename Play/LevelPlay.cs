@@ -22,6 +22,7 @@ namespace Play
             gameManager.tranSideBottom = Build.Object("SideBottom", t).transform;
             gameManager.tranSideBottom.position = new Vector3(0, -5f, 0);
             gameManager.gameObject.AddComponent<ModeBossController>();
+            ShipPlay.PassiveData(gameManager);
         }
 
         public static void BuildGamePlay()
@@ -47,13 +48,10 @@ namespace Play
             });
             controller.mapController = map;
 
-            var ship = Build.Add<ShipController>("Ship");
+            var ship = ShipPlay.Ship();
             ship.tag = "Player";
             ship.gameObject.AddComponent<Rigidbody2D>();
             ship.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
-            ship.shipData = Build.Add<ShipData>("ShipData", ship.transform);
-            ship.shipData.animationShipController = ship.shipData.gameObject.AddComponent<AnimationShipController>();
-            ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.shipData.transform, false);
             controller.shipController = ship;
 
             controller.listLevel.Add(Level1());

@@ -31,7 +31,7 @@ namespace Tests
 
         void KillShip()
         {
-            Game.shipController.HP(Game.shipController.maxHp);
+            Game.shipController.HP(Game.shipController.maxHp * 10);
         }
 
         [Fact]

@@ -11,4 +11,17 @@ public class AnimationShipController : MonoBehaviour
     {
         isAttack = true;
     }
+
+    // Job 11 (the player's ship): the wings of a powered-up ship
+    public bool isPow;
+
+    public void PowOn()
+    {
+        isPow = true;
+    }
+
+    public void PowOff()
+    {
+        isPow = false;
+    }
 }

@@ -47,4 +47,10 @@ public class GameManager : Singleton<GameManager>
             m_objectCloseStack.Pop();
         }
     }
+
+    // Job 11 (the player's ship): the passive skills' data
+    public InfoPassiveSkill GetInfoPassiveSkill(SkyForce.TypeSkillPassive type)
+    {
+        return dataLevelPlayer.infoPassiveSkill.Find(info => info.typeSkillPassive == type);
+    }
 }

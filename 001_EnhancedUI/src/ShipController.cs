@@ -44,11 +44,12 @@ public class ShipController : MonoBehaviour
         transform.position = Vector3.Lerp(transform.position, positionStart, step);
     }
 
-    /// <summary>Hits lower HP unless the revive shield is up; at 0 the ship goes down.</summary>
-    public void HP(float damage)
+    /// <summary>Hits lower HP unless the revive shield is up or the ship is unhurt; the passives answer a hit it lives through; at 0 the ship goes down.</summary>
+    public virtual void HP(float damage, bool _isDamagePerSecond = false, object obj = null)
     {
-        if (isDie || shipData.isShieldRivive) return;
+        if (isDie || shipData.isShieldRivive || parameterShip.isImperishable) return;
         currentHp -= damage;
+        if (currentHp > 0) SetUpPassiveSkill(damage, _isDamagePerSecond, obj);
         EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));
         if (currentHp <= 0)
         {
@@ -56,5 +57,67 @@ public class ShipController : MonoBehaviour
             gameObject.SetActive(false);
             Singleton<GameController>.Instance.ShipDie();
         }
+    }
+
+    // Job 11 (the player's ship): its gun, damage, power-up and passive skills
+    public ParameterShip parameterShip = new ParameterShip();
+    /// <summary>The bullets of a volley.</summary>
+    public int aoe = 1;
+    public int idSkin;
+    /// <summary>Seconds between volleys.</summary>
+    public float timeShot = 0.3f;
+    protected float tmpTimeShot;
+    /// <summary>What each of its bullets takes off an enemy.</summary>
+    public float Damage = 5;
+    public float DamageBonus;
+    public float dameSkillPassive;
+
+    private void Start()
+    {
+        InitInfor();
+    }
+
+    /// <summary>Sets the gun up for this ship; each ship then finds its passives.</summary>
+    public virtual void InitInfor()
+    {
+        shipData.bulletController.InitBullet(this);
+    }
+
+    public virtual void SetAoe(int bulletNum)
+    {
+        aoe = bulletNum;
+    }
+
+    public virtual void SoundShoot()
+    {
+        Singleton<SoundManager>.Instance.PlayFxSound("shoot");
+    }
+
+    /// <summary>A trial ship flies with its passives at full level.</summary>
+    public virtual void SetMaxSkillPassiveModeTrial()
+    {
+    }
+
+    /// <summary>Called on each hit the ship lives through: the ship's passives answer it.</summary>
+    public virtual void SetUpPassiveSkill(float atk, bool _isDamagePerSecond, object obj)
+    {
+    }
+
+    /// <summary>Shows the powered-up wings.</summary>
+    public virtual void ActiveWing(bool isActive)
+    {
+        if (isActive)
+        {
+            shipData.animationShipController.PowOn();
+        }
+        else
+        {
+            shipData.animationShipController.PowOff();
+        }
+    }
+
+    public void UpdateUIHp()
+    {
+        EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));
     }
 }

@@ -37,4 +37,7 @@ public class ShipData : MonoBehaviour
     {
         animationShipController.Attack();
     }
+
+    // Job 11 (the player's ship): its gun
+    public BaseBulletController bulletController;
 }

@@ -1,0 +1,61 @@
+// Host content of the player's ship in level play: the ship prefab (its gun, bullet and passive
+// skills) and the passive skills' data, as the prefab and asset files would hold them.
+using System;
+using System.Collections.Generic;
+using SkyForce;
+using UnityEngine;
+
+namespace Play
+{
+    public static class ShipPlay
+    {
+        /// <summary>Each passive's value at level 1 and its rise per level.</summary>
+        public static void PassiveData(GameManager gameManager)
+        {
+            gameManager.dataLevelPlayer.infoPassiveSkill = new List<InfoPassiveSkill>(Array.ConvertAll(
+                (TypeSkillPassive[])Enum.GetValues(typeof(TypeSkillPassive)),
+                t => new InfoPassiveSkill { typeSkillPassive = t, indexStart = Start(t), indexBonus = 1 }));
+        }
+
+        static float Start(TypeSkillPassive type)
+        {
+            switch (type)
+            {
+                case TypeSkillPassive.Tough: return 1f;
+                case TypeSkillPassive.Fortified_Armor: return 20f;
+                case TypeSkillPassive.Counterstrike_Invincible_HP: return 30f;
+                default: return 10f;
+            }
+        }
+
+        /// <summary>The Eagle: a linear gun of bullets that hurt enemies, and its four passives.</summary>
+        public static ShipController Ship()
+        {
+            var ship = Build.Add<EagleAircraft>("Ship");
+            var go = ship.gameObject;
+            ship.shipData = go.AddComponent<ShipData>();
+            ship.shipData.animationShipController = go.AddComponent<AnimationShipController>();
+            ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.transform, false);
+            ship.Set("objFx", Build.Object("Fx", ship.transform));
+            var gun = Build.Add<BulletController>("Gun", ship.transform);
+            var shot = gun.gameObject.AddComponent<UbhLinearShot>();
+            shot.m_bulletPrefab = EngineHost.Asset(Bullet);
+            gun.bullet = shot;
+            ship.shipData.bulletController = gun;
+            go.AddComponent<InfoPassiveSkill_Rocket>();
+            go.AddComponent<InfoPassiveSkill_Tough>();
+            go.AddComponent<InfoPassiveSkill_Fortified_Armor>();
+            go.AddComponent<InfoPassiveSkill_Counterstrike_Invincible_HP>();
+            return ship;
+        }
+
+        static GameObject Bullet()
+        {
+            var bullet = Build.Add<UbhBullet>("ShipBullet");
+            bullet.gameObject.AddComponent<ShipBullet>();
+            bullet.gameObject.AddComponent<Rigidbody2D>();
+            bullet.gameObject.AddComponent<CircleCollider2D>().radius = 0.2f;
+            return bullet.gameObject;
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class ShipTests : IDisposable
+    {
+        readonly World world = new World();
+
+        public void Dispose() { world.Dispose(); }
+
+        GameController Game { get { return Singleton<GameController>.Instance; } }
+        ShipController Ship { get { return Game.shipController; } }
+
+        void StartLevel()
+        {
+            world.Start();
+            world.Click("BtnPlayNow");
+            world.Wait(1.5f);
+            world.Click("BtnTapToStart");
+        }
+
+        [Fact]
+        public void TheEagleFollowsTheFingerAndItsBulletsBringEnemiesDown()
+        {
+            StartLevel();
+            Assert.IsType<EagleAircraft>(Ship);
+            var before = Ship.transform.position;
+            world.Player.Execute("touch 300 900");
+            world.Player.Execute("touch 400 900");
+            Assert.True(Ship.transform.position.x > before.x);
+
+            world.Wait(1f);
+            Assert.NotNull(GameObject.Find("ShipBullet(Clone)"));
+            var enemy = Game.listEnemy[0];
+            enemy.transform.position = Ship.transform.position + new Vector3(0, 1, 0);
+            enemy.GetComponent<SplineAnimatorChangePath>().enabled = false;
+            world.Wait(1f);
+            Assert.True(enemy.isDie);
+        }
+
+        [Fact]
+        public void PassivesArmourTakesItsPartToughAndCounterstrikeLeaveTheShipUnhurtForAWhile()
+        {
+            StartLevel();
+            Ship.HP(10);
+            Assert.Equal(92f, Ship.currentHp);
+            Ship.HP(10);
+            Assert.Equal(92f, Ship.currentHp);
+            world.Wait(1.1f);
+            Ship.HP(30);
+            Assert.Equal(100f, Ship.currentHp);
+            world.Wait(3.1f);
+            Ship.HP(10);
+            Assert.Equal(92f, Ship.currentHp);
+        }
+
+        [Fact]
+        public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
+        {
+            StartLevel();
+            Ship.Damage = 0;
+            world.Wait(0.5f);
+            var enemy = Game.listEnemy[0];
+            float hp = enemy.hp;
+            world.Wait(2f);
+            Assert.True(enemy.hp < hp || enemy.isDie);
+        }
+    }
+}
