@@ -34,6 +34,7 @@ namespace Play
             var go = controller.gameObject;
             controller.poolController = go.AddComponent<PoolController>();
             controller.playerInput = go.AddComponent<PlayerInput>();
+            controller.itemController = ShipPlay.Items(go);
 
             var map = Build.Add<MapController>("Map");
             map.background = Build.Object("Background", map.transform).transform;

@@ -57,5 +57,27 @@ namespace Play
             bullet.gameObject.AddComponent<CircleCollider2D>().radius = 0.2f;
             return bullet.gameObject;
         }
+
+        /// <summary>The level's items: what a downed enemy may drop.</summary>
+        public static ItemController Items(GameObject controller)
+        {
+            var items = controller.AddComponent<ItemController>();
+            items.listItemPrefab = new List<BaseItem>
+            {
+                EngineHost.Asset(() => Item<CoinItem>("CoinItem")),
+                EngineHost.Asset(() => Item<HealthItem>("HealthItem")),
+                EngineHost.Asset(() => Item<LevelPlusItem>("LevelPlusItem")),
+                EngineHost.Asset(() => Item<MagnetItem>("MagnetItem")),
+                EngineHost.Asset(() => Item<PowItem>("PowItem")),
+            };
+            return items;
+        }
+
+        static T Item<T>(string name) where T : BaseItem
+        {
+            var item = Build.Add<T>(name);
+            item.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
+            return item;
+        }
     }
 }

@@ -67,5 +67,58 @@ namespace Tests
             world.Wait(2f);
             Assert.True(enemy.hp < hp || enemy.isDie);
         }
+
+        BaseItem Drop<T>(Vector3 position) where T : BaseItem
+        {
+            Game.itemController.percentDrop = 0;
+            var item = UnityEngine.Object.Instantiate(Game.itemController.listItemPrefab.Find(i => i is T), position, Quaternion.identity);
+            item.gameObject.SetActive(true);
+            return item;
+        }
+
+        [Fact]
+        public void ItemsCoinCountsHealthGivesBackAThirdOfMaxHpLevelPlusAddsABulletToTheVolley()
+        {
+            StartLevel();
+            var coin = Drop<CoinItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            Assert.Equal(1, Game.data.coin);
+            Assert.True(coin == null);
+
+            Ship.currentHp = 50;
+            Drop<HealthItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            Assert.Equal(80f, Ship.currentHp);
+            Drop<HealthItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            Assert.Equal(100f, Ship.currentHp);
+
+            var gun = (BulletController)Ship.shipData.bulletController;
+            Drop<LevelPlusItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            Assert.Equal(2, gun.bullet.m_bulletNum);
+        }
+
+        [Fact]
+        public void ItemsMagnetPullsItemsToTheShipAndPowTriplesTheFireRateForAWhile()
+        {
+            StartLevel();
+            Drop<MagnetItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            var far = Drop<CoinItem>(Ship.transform.position + new Vector3(2, 3, 0));
+            world.Wait(1f);
+            Assert.True(far == null);
+            Assert.Equal(1, Game.data.coin);
+
+            float timeShot = Ship.timeShot;
+            Drop<PowItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            Assert.True(Ship.parameterShip.isPow);
+            Assert.Equal(timeShot / 3, Ship.timeShot, 3);
+            Assert.True(Ship.shipData.animationShipController.isPow);
+            world.Wait(Game.itemController.timePow + 0.1f);
+            Assert.False(Ship.parameterShip.isPow);
+            Assert.False(Ship.shipData.animationShipController.isPow);
+        }
     }
 }

@@ -204,4 +204,8 @@ public class GameController : Singleton<GameController>
         uiController.ShowNeedBackupPanel(false);
         fsmController.ChangeState(GameState.PrepareRevive);
     }
+
+    // Job 11 (the player's ship): the items and what the player gathers in the level
+    public ItemController itemController;
+    public IngameData data = new IngameData();
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A bullet of the player's ship: an enemy it touches takes the ship's damage and the bullet is gone.
+/// A bullet of the player's ship: an enemy it touches takes the ship's damage (and may
+/// drop an item if brought down) and the bullet is gone.
 /// </summary>
 public class ShipBullet : MonoBehaviour
 {
@@ -11,6 +12,10 @@ public class ShipBullet : MonoBehaviour
         if (enemy != null && !enemy.isDie)
         {
             enemy.CollisionBomb(Singleton<GameController>.Instance.shipController.Damage);
+            if (enemy.isDie)
+            {
+                Singleton<GameController>.Instance.itemController.DropItem(enemy.transform.position);
+            }
             Destroy(gameObject);
         }
     }
