@@ -28,25 +28,41 @@ namespace Play
             }
         }
 
-        /// <summary>The Eagle: a linear gun of bullets that hurt enemies, and its four passives.</summary>
+        /// <summary>The ship chosen (the profile's ship): a linear gun of bullets that hurt enemies, and its passives.</summary>
         public static ShipController Ship()
         {
-            var ship = Build.Add<EagleAircraft>("Ship");
+            var type = (TypeAircraft)Singleton<GameManager>.Instance.profileUser.GetCurrentPlayerSelect();
+            ShipController ship;
+            if (type == TypeAircraft.Lark)
+            {
+                ship = Build.Add<LarkAircraft>("Ship");
+                ((LarkAircraft)ship).listFxPow = new[] { Build.Add<ParticleSystem>("FxPow", ship.transform) };
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_Fortified_Armor), typeof(InfoPassiveSkill_HealthUP),
+                    typeof(InfoPassiveSkill_Rocket), typeof(InfoPassiveSkill_Counterstrike_Bomb));
+            }
+            else
+            {
+                ship = Build.Add<EagleAircraft>("Ship");
+                ship.Set("objFx", Build.Object("Fx", ship.transform));
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_Rocket), typeof(InfoPassiveSkill_Tough),
+                    typeof(InfoPassiveSkill_Fortified_Armor), typeof(InfoPassiveSkill_Counterstrike_Invincible_HP));
+            }
+            ship.id = (int)type;
             var go = ship.gameObject;
             ship.shipData = go.AddComponent<ShipData>();
             ship.shipData.animationShipController = go.AddComponent<AnimationShipController>();
             ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.transform, false);
-            ship.Set("objFx", Build.Object("Fx", ship.transform));
             var gun = Build.Add<BulletController>("Gun", ship.transform);
             var shot = gun.gameObject.AddComponent<UbhLinearShot>();
             shot.m_bulletPrefab = EngineHost.Asset(Bullet);
             gun.bullet = shot;
             ship.shipData.bulletController = gun;
-            go.AddComponent<InfoPassiveSkill_Rocket>();
-            go.AddComponent<InfoPassiveSkill_Tough>();
-            go.AddComponent<InfoPassiveSkill_Fortified_Armor>();
-            go.AddComponent<InfoPassiveSkill_Counterstrike_Invincible_HP>();
             return ship;
+        }
+
+        static void Passives(GameObject ship, params Type[] skills)
+        {
+            foreach (var skill in skills) ship.AddComponent(skill);
         }
 
         static GameObject Bullet()

@@ -57,6 +57,24 @@ namespace Tests
         }
 
         [Fact]
+        public void PassivesOfTheLarkHealthUpRaisesMaxHpAndACounterstrikeBombHitsTheEnemiesAround()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Lark);
+            StartLevel();
+            Assert.IsType<LarkAircraft>(Ship);
+            Assert.Equal(110f, Ship.maxHp);
+            Ship.Damage = 0;
+            world.Wait(1f);
+            var enemy = Game.listEnemy[0];
+            float hp = enemy.hp;
+            Ship.Damage = 1;
+            Ship.HP(5);
+            Assert.Equal(hp, enemy.hp);
+            Ship.HP(10);
+            Assert.Equal(hp - 2, enemy.hp);
+        }
+
+        [Fact]
         public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
         {
             StartLevel();

@@ -7,4 +7,7 @@ using System;
 public class PlayerData
 {
     public string name;
+
+    // Job 11 (the player's ship): the ship's top level
+    public int maxLevel;
 }

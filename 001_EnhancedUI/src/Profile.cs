@@ -103,4 +103,10 @@ public class Profile
     {
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
+
+    // Job 11 (the player's ship): the ship chosen to fly (a SkyForce.TypeAircraft)
+    public int GetCurrentPlayerSelect()
+    {
+        return PlayerPrefs.GetInt("player_select", 0);
+    }
 }

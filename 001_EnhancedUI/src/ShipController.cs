@@ -34,8 +34,16 @@ public class ShipController : MonoBehaviour
         transform.position = pos;
     }
 
+    /// <summary>A volley each timeShot seconds.</summary>
     public virtual void Shoot()
     {
+        tmpTimeShot += Time.deltaTime;
+        if (tmpTimeShot > timeShot)
+        {
+            SoundShoot();
+            shipData.bulletController.Shoot();
+            tmpTimeShot = 0;
+        }
     }
 
     /// <summary>Eases toward the start point by step of the distance each call.</summary>
@@ -61,6 +69,8 @@ public class ShipController : MonoBehaviour
 
     // Job 11 (the player's ship): its gun, damage, power-up and passive skills
     public ParameterShip parameterShip = new ParameterShip();
+    /// <summary>Its index in the ship data (TypeAircraft).</summary>
+    public int id;
     /// <summary>The bullets of a volley.</summary>
     public int aoe = 1;
     public int idSkin;
