@@ -57,7 +57,23 @@ namespace Play
             shot.m_bulletPrefab = EngineHost.Asset(Bullet);
             gun.bullet = shot;
             ship.shipData.bulletController = gun;
+            ship.seController = Wingman(ship.transform);
             return ship;
+        }
+
+        /// <summary>The wingman chosen (Bee, Mosquito or Fly, as the wingman data lists them), beside the ship with its gun.</summary>
+        static SEController Wingman(Transform ship)
+        {
+            int select = Singleton<GameManager>.Instance.profileUser.GetCurrentSESelect();
+            SEController se = select == 1 ? Build.Add<MosquitoSE>("Wingman", ship)
+                : select == 2 ? Build.Add<FlySE>("Wingman", ship) : (SEController)Build.Add<BeeSE>("Wingman", ship);
+            se.transform.localPosition = new Vector3(-0.8f, -0.3f, 0);
+            var shot = se.gameObject.AddComponent<UbhLinearShot>();
+            shot.m_bulletPrefab = EngineHost.Asset(Bullet);
+            var gun = se.gameObject.AddComponent<BulletController>();
+            gun.bullet = shot;
+            se.bulletController = gun;
+            return se;
         }
 
         static void Passives(GameObject ship, params Type[] skills)

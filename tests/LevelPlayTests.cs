@@ -38,6 +38,7 @@ namespace Tests
         public void TapStartsTheLevelWavesFlyTheirPathsAndClearingItShowsTheWinThenReplayReloads()
         {
             StartLevel();
+            Game.shipController.Damage = 0;
             Assert.True(InState(GameState.InGame));
             world.Wait(1f);
             Assert.Equal(3, Game.listEnemy.Count);

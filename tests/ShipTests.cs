@@ -86,6 +86,28 @@ namespace Tests
             Assert.True(enemy.hp < hp || enemy.isDie);
         }
 
+        int WingmanBullets()
+        {
+            var wingman = Ship.seController.transform.position;
+            return Array.FindAll(UnityEngine.Object.FindObjectsOfType<ShipBullet>(), b => Mathf.Abs(b.transform.position.x - wingman.x) < 0.01f
+                && b.transform.position.y - wingman.y < 6f).Length;
+        }
+
+        [Fact]
+        public void WingmanTheMosquitoFiresBesideTheShipThreeSecondsThenRestsTwo()
+        {
+            PlayerPrefs.SetInt("se_select", 1);
+            StartLevel();
+            Assert.IsType<MosquitoSE>(Ship.seController);
+            Ship.Damage = 0;
+            world.Wait(1f);
+            Assert.True(WingmanBullets() > 0);
+            world.Wait(3.5f);
+            Assert.Equal(0, WingmanBullets());
+            world.Wait(1.5f);
+            Assert.True(WingmanBullets() > 0);
+        }
+
         BaseItem Drop<T>(Vector3 position) where T : BaseItem
         {
             Game.itemController.percentDrop = 0;

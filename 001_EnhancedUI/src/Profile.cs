@@ -109,4 +109,10 @@ public class Profile
     {
         return PlayerPrefs.GetInt("player_select", 0);
     }
+
+    /// <summary>The wingman chosen to fly beside it (an index of the wingman data).</summary>
+    public int GetCurrentSESelect()
+    {
+        return PlayerPrefs.GetInt("se_select", 0);
+    }
 }
