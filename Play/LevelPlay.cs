@@ -78,6 +78,7 @@ namespace Play
             ui.notEnoughDiamondsPanel = Build.Object("NotEnoughDiamondsPanel", ui.transform, false);
             ui.txtNotEnoughDiamonds = Build.Text("TxtDiamond", ui.notEnoughDiamondsPanel.transform);
             controller.uiController = ui;
+            ShipPlay.Bomb(controller, top.transform);
         }
 
         static NeedBackupPanel NeedBackup()

@@ -111,5 +111,20 @@ namespace Play
             item.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;
             return item;
         }
+
+        /// <summary>The bomb skill: five bombs a use, and the bomb button.</summary>
+        public static void Bomb(GameController controller, Transform ui)
+        {
+            controller.skillBombController = controller.gameObject.AddComponent<SkillBombController>();
+            controller.skillBombController.Set("numberBomb", 5).Set("distanceBomb", 1f).Set("timeDelayToMove", 0.1f);
+            controller.poolController.elementBombPrefab = EngineHost.Asset(() =>
+            {
+                var bomb = Build.Add<ElementBomb>("ElementBomb");
+                bomb.gameObject.AddComponent<Rigidbody2D>();
+                bomb.gameObject.AddComponent<CircleCollider2D>().radius = 0.6f;
+                return bomb;
+            });
+            controller.btnBomb = Build.Button("BtnBomb", ui, "Bomb");
+        }
     }
 }

@@ -86,6 +86,23 @@ namespace Tests
             Assert.True(enemy.hp < hp || enemy.isDie);
         }
 
+        [Fact]
+        public void TheBombSweepsUpTheScreenBringingDownEnemiesAndClearingTheirBullets()
+        {
+            StartLevel();
+            Ship.Damage = 0;
+            world.Wait(1.5f);
+            var bullet = new GameObject("EnemyBullet");
+            bullet.AddComponent<UbhBullet>().m_lifeTime = 10f;
+            bullet.AddComponent<CircleCollider2D>().radius = 0.1f;
+            bullet.transform.position = new Vector3(1f, -2f, 0);
+            int enemies = Game.listEnemy.Count;
+            world.Click("BtnBomb");
+            world.Wait(2f);
+            Assert.True(bullet == null);
+            Assert.True(Game.listEnemy.Count < enemies);
+        }
+
         int WingmanBullets()
         {
             var wingman = Ship.seController.transform.position;

@@ -50,6 +50,8 @@ public class GameController : Singleton<GameController>
 
     private void Start()
     {
+        skillBombController.Init(this);
+        btnBomb.onClick.AddListener(skillBombController.InstanceBomb);
         InitPlayer(true);
         fsmController.ChangeState(GameState.Prepare);
     }
@@ -208,4 +210,6 @@ public class GameController : Singleton<GameController>
     // Job 11 (the player's ship): the items and what the player gathers in the level
     public ItemController itemController;
     public IngameData data = new IngameData();
+    public SkillBombController skillBombController;
+    public UnityEngine.UI.Button btnBomb;
 }

@@ -42,6 +42,7 @@ public class InGameAction : FSMAction
         {
             gameController.shipController.seController.Shoot();
         }
+        gameController.skillBombController.UpdateBomb();
         gameController.UpdateWaves();
     }
 }

@@ -15,4 +15,19 @@ public class PoolController : MonoBehaviour
         }
         listEnemy.Clear();
     }
+
+    // Job 11 (the player's ship): the bomb skill's bombs
+    public ElementBomb elementBombPrefab;
+
+    public ElementBomb SpawnElementBomb(Vector3 position)
+    {
+        ElementBomb bomb = Instantiate(elementBombPrefab, position, Quaternion.identity);
+        bomb.gameObject.SetActive(true);
+        return bomb;
+    }
+
+    public void DestroyElementBomb(ElementBomb bomb)
+    {
+        Destroy(bomb.gameObject);
+    }
 }
