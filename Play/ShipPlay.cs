@@ -40,6 +40,12 @@ namespace Play
                 Passives(ship.gameObject, typeof(InfoPassiveSkill_Fortified_Armor), typeof(InfoPassiveSkill_HealthUP),
                     typeof(InfoPassiveSkill_Rocket), typeof(InfoPassiveSkill_Counterstrike_Bomb));
             }
+            else if (type == TypeAircraft.Dragonfly)
+            {
+                ship = Build.Add<DragonflyAircraft>("Ship");
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_ATK), typeof(InfoPassiveSkill_Incendiary_ammo),
+                    typeof(InfoPassiveSkill_Missile_launch), typeof(InfoPassiveSkill_Counterstrike_Bomb));
+            }
             else
             {
                 ship = Build.Add<EagleAircraft>("Ship");

@@ -75,6 +75,19 @@ namespace Tests
         }
 
         [Fact]
+        public void PassivesOfTheDragonflyAttackUpAndAHitMakesItsRoundsBurnHotterForAWhile()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Dragonfly);
+            StartLevel();
+            Assert.IsType<DragonflyAircraft>(Ship);
+            Assert.Equal(5.5f, Ship.Damage, 3);
+            Ship.HP(1);
+            Assert.Equal(6.05f, Ship.Damage, 3);
+            world.Wait(3.1f);
+            Assert.Equal(5.5f, Ship.Damage, 3);
+        }
+
+        [Fact]
         public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
         {
             StartLevel();
