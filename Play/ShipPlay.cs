@@ -22,6 +22,7 @@ namespace Play
             switch (type)
             {
                 case TypeSkillPassive.Tough: return 1f;
+                case TypeSkillPassive.Defence: return 2f;
                 case TypeSkillPassive.Fortified_Armor: return 20f;
                 case TypeSkillPassive.Counterstrike_Invincible_HP: return 30f;
                 default: return 10f;
@@ -46,6 +47,13 @@ namespace Play
                 Passives(ship.gameObject, typeof(InfoPassiveSkill_ATK), typeof(InfoPassiveSkill_Incendiary_ammo),
                     typeof(InfoPassiveSkill_Missile_launch), typeof(InfoPassiveSkill_Counterstrike_Bomb));
             }
+            else if (type == TypeAircraft.Swallow)
+            {
+                ship = Build.Add<SwallowAircraft>("Ship");
+                ((SwallowAircraft)ship).listFxPow = new[] { Build.Add<ParticleSystem>("FxPow", ship.transform) };
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_HealthUP), typeof(InfoPassiveSkill_Defence),
+                    typeof(InfoPassiveSkill_Healing), typeof(InfoPassiveSkill_Counterstrike_Invincible_Laser));
+            }
             else
             {
                 ship = Build.Add<EagleAircraft>("Ship");
@@ -58,11 +66,7 @@ namespace Play
             ship.shipData = go.AddComponent<ShipData>();
             ship.shipData.animationShipController = go.AddComponent<AnimationShipController>();
             ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.transform, false);
-            var gun = Build.Add<BulletController>("Gun", ship.transform);
-            var shot = gun.gameObject.AddComponent<UbhLinearShot>();
-            shot.m_bulletPrefab = EngineHost.Asset(Bullet);
-            gun.bullet = shot;
-            ship.shipData.bulletController = gun;
+            ship.shipData.bulletController = type == TypeAircraft.Swallow ? Waves(ship.transform) : Gun(ship.transform);
             ship.seController = Wingman(ship.transform);
             return ship;
         }
@@ -74,12 +78,32 @@ namespace Play
             SEController se = select == 1 ? Build.Add<MosquitoSE>("Wingman", ship)
                 : select == 2 ? Build.Add<FlySE>("Wingman", ship) : (SEController)Build.Add<BeeSE>("Wingman", ship);
             se.transform.localPosition = new Vector3(-0.8f, -0.3f, 0);
-            var shot = se.gameObject.AddComponent<UbhLinearShot>();
-            shot.m_bulletPrefab = EngineHost.Asset(Bullet);
             var gun = se.gameObject.AddComponent<BulletController>();
-            gun.bullet = shot;
+            gun.bullet = Shot(se.gameObject);
             se.bulletController = gun;
             return se;
+        }
+
+        static BaseBulletController Gun(Transform ship)
+        {
+            var gun = Build.Add<BulletController>("Gun", ship);
+            gun.bullet = Shot(gun.gameObject);
+            return gun;
+        }
+
+        /// <summary>A gun of two waves: the main one and the special one.</summary>
+        static BaseBulletController Waves(Transform ship)
+        {
+            var gun = Build.Add<MultiBulletController>("Gun", ship);
+            gun.listWave = new List<UbhBaseShot> { Shot(Build.Object("Wave1", gun.transform)), Shot(Build.Object("Wave2", gun.transform)) };
+            return gun;
+        }
+
+        static UbhBaseShot Shot(GameObject go)
+        {
+            var shot = go.AddComponent<UbhLinearShot>();
+            shot.m_bulletPrefab = EngineHost.Asset(Bullet);
+            return shot;
         }
 
         static void Passives(GameObject ship, params Type[] skills)

@@ -88,6 +88,34 @@ namespace Tests
         }
 
         [Fact]
+        public void PassivesOfTheSwallowHealingOverTimeDefenceOnItsTimerAndACounterstrikeLaserAhead()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Swallow);
+            StartLevel();
+            Assert.IsType<SwallowAircraft>(Ship);
+            Ship.Damage = 0;
+            world.Wait(1f);
+            var enemy = Game.listEnemy[0];
+            enemy.GetComponent<SplineAnimatorChangePath>().enabled = false;
+            enemy.transform.position = Ship.transform.position + new Vector3(0.9f, 3, 0);
+            float hp = enemy.hp;
+            Ship.Damage = 1;
+            Ship.HP(10);
+            world.Wait(0.1f);
+            Assert.Equal(hp - 2, enemy.hp);
+            Ship.HP(10);
+            Assert.Equal(100f, Ship.currentHp);
+
+            Ship.currentHp = 50;
+            world.Wait(4f);
+            Assert.Equal(60f, Ship.currentHp);
+            world.Wait(5f);
+            Assert.Equal(70f, Ship.currentHp);
+            Ship.HP(5);
+            Assert.Equal(70f, Ship.currentHp);
+        }
+
+        [Fact]
         public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
         {
             StartLevel();

@@ -87,6 +87,16 @@ public class ShipController : MonoBehaviour
         InitInfor();
     }
 
+    private void Update()
+    {
+        if (!isDie) UpdateState();
+    }
+
+    /// <summary>Each frame in play: the passives that run on their own timers.</summary>
+    public virtual void UpdateState()
+    {
+    }
+
     /// <summary>Sets the gun up for this ship; each ship then finds its passives.</summary>
     public virtual void InitInfor()
     {
