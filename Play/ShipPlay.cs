@@ -54,6 +54,12 @@ namespace Play
                 Passives(ship.gameObject, typeof(InfoPassiveSkill_HealthUP), typeof(InfoPassiveSkill_Defence),
                     typeof(InfoPassiveSkill_Healing), typeof(InfoPassiveSkill_Counterstrike_Invincible_Laser));
             }
+            else if (type == TypeAircraft.HawkT2)
+            {
+                ship = Build.Add<HawkT2Aircraft>("Ship");
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_Rocket), typeof(InfoPassiveSkill_Not_A_Scratch),
+                    typeof(InfoPassiveSkill_Defence), typeof(InfoPassiveSkill_Counterstrike_Powerup));
+            }
             else
             {
                 ship = Build.Add<EagleAircraft>("Ship");
@@ -66,7 +72,7 @@ namespace Play
             ship.shipData = go.AddComponent<ShipData>();
             ship.shipData.animationShipController = go.AddComponent<AnimationShipController>();
             ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.transform, false);
-            ship.shipData.bulletController = type == TypeAircraft.Swallow ? Waves(ship.transform) : Gun(ship.transform);
+            ship.shipData.bulletController = type == TypeAircraft.Swallow || type == TypeAircraft.HawkT2 ? Waves(ship.transform) : Gun(ship.transform);
             ship.seController = Wingman(ship.transform);
             return ship;
         }

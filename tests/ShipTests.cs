@@ -116,6 +116,26 @@ namespace Tests
         }
 
         [Fact]
+        public void PassivesOfTheHawkACounterstrikePowersItUpForAWhileAndNotAScratchUndoesAHit()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.HawkT2);
+            StartLevel();
+            Assert.IsType<HawkT2Aircraft>(Ship);
+            Ship.Damage = 0;
+            world.Wait(0.1f);
+            Ship.GetComponent<InfoPassiveSkill_Not_A_Scratch>().info = 0;
+            Ship.HP(12);
+            Assert.Equal(88f, Ship.currentHp);
+            Assert.True(Ship.parameterShip.isPow);
+            world.Wait(5.1f);
+            Assert.False(Ship.parameterShip.isPow);
+
+            Ship.GetComponent<InfoPassiveSkill_Not_A_Scratch>().info = 100;
+            Ship.HP(12);
+            Assert.Equal(88f, Ship.currentHp);
+        }
+
+        [Fact]
         public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
         {
             StartLevel();
