@@ -35,6 +35,7 @@ namespace Play
             controller.poolController = go.AddComponent<PoolController>();
             controller.playerInput = go.AddComponent<PlayerInput>();
             controller.itemController = ShipPlay.Items(go);
+            ShipPlay.Effects(controller.poolController);
 
             var map = Build.Add<MapController>("Map");
             map.background = Build.Object("Background", map.transform).transform;

@@ -60,6 +60,15 @@ namespace Play
                 Passives(ship.gameObject, typeof(InfoPassiveSkill_Rocket), typeof(InfoPassiveSkill_Not_A_Scratch),
                     typeof(InfoPassiveSkill_Defence), typeof(InfoPassiveSkill_Counterstrike_Powerup));
             }
+            else if (type == TypeAircraft.H370)
+            {
+                ship = Build.Add<H370Aircraff>("Ship");
+                var bullet = EngineHost.Asset(Bullet);
+                ((H370Aircraff)ship).bulletNormal_Prefab = new[] { bullet };
+                ((H370Aircraff)ship).bulletPow_Prefab = new[] { bullet };
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_ATK), typeof(InfoPassiveSkill_Multikill),
+                    typeof(InfoPassiveSkill_RocketStraight), typeof(InfoPassiveSkill_Counterstrike_Invincible_DestroyEnemy));
+            }
             else
             {
                 ship = Build.Add<EagleAircraft>("Ship");
@@ -161,6 +170,12 @@ namespace Play
                 return bomb;
             });
             controller.btnBomb = Build.Button("BtnBomb", ui, "Bomb");
+        }
+
+        /// <summary>The explosion effects, one a type.</summary>
+        public static void Effects(PoolController pool)
+        {
+            pool.listFXExploision = Array.ConvertAll(Enum.GetNames(typeof(TypeEffectExploision)), n => EngineHost.Asset(() => Build.Object(n)));
         }
     }
 }

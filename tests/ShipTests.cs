@@ -136,6 +136,30 @@ namespace Tests
         }
 
         [Fact]
+        public void PassivesOfTheH370AMultikillStreakRaisesDamageAndACounterstrikeBlastsEnemiesWhileUnhurt()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.H370);
+            StartLevel();
+            Assert.IsType<H370Aircraff>(Ship);
+            Ship.timeShot = Ship.seController.timeShot = 1000;
+            Assert.Equal(5.5f, Ship.Damage, 3);
+            for (int i = 0; i < 3; i++) Ship.ActionSkillEnemy();
+            Assert.Equal(6.05f, Ship.Damage, 3);
+            world.Wait(1.6f);
+            Assert.Equal(5.5f, Ship.Damage, 3);
+
+            var enemy = Game.listEnemy[0];
+            float hp = enemy.hp;
+            Ship.HP(12);
+            Assert.True(enemy.isDie || enemy.hp <= hp - 11f);
+            Ship.HP(12);
+            Assert.Equal(88f, Ship.currentHp);
+            world.Wait(3.1f);
+            Ship.HP(12);
+            Assert.Equal(76f, Ship.currentHp);
+        }
+
+        [Fact]
         public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
         {
             StartLevel();

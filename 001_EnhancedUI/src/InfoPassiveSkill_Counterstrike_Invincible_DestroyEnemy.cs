@@ -40,7 +40,6 @@ public class InfoPassiveSkill_Counterstrike_Invincible_DestroyEnemy : InfoPassiv
             {
                 isDelay = true;
                 isActivePassiveSkill_Counterstrike = true;
-                // isImperishable is only set here; this class never clears it.
                 ship.parameterShip.isImperishable = true;
                 damage_taking = 0;
                 tmpTime = 0;
@@ -95,6 +94,7 @@ public class InfoPassiveSkill_Counterstrike_Invincible_DestroyEnemy : InfoPassiv
             if (tmpTime >= timeInvincible)
             {
                 isActivePassiveSkill_Counterstrike = false;
+                ship.parameterShip.isImperishable = false;
                 tmpTime = 0;
             }
         }

@@ -30,4 +30,15 @@ public class PoolController : MonoBehaviour
     {
         Destroy(bomb.gameObject);
     }
+
+    /// <summary>The explosion effects by type; each shows for timeFX seconds.</summary>
+    public GameObject[] listFXExploision;
+    public float timeFX = 0.5f;
+
+    public void SpawnFXExloision(Vector3 position, SkyForce.TypeEffectExploision type)
+    {
+        GameObject fx = Instantiate(listFXExploision[(int)type], position, Quaternion.identity);
+        fx.SetActive(true);
+        Destroy(fx, timeFX);
+    }
 }

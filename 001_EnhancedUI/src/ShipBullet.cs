@@ -15,6 +15,7 @@ public class ShipBullet : MonoBehaviour
             if (enemy.isDie)
             {
                 Singleton<GameController>.Instance.itemController.DropItem(enemy.transform.position);
+                Singleton<GameController>.Instance.shipController.ActionSkillEnemy();
             }
             Destroy(gameObject);
         }

@@ -136,6 +136,11 @@ public class ShipController : MonoBehaviour
         }
     }
 
+    /// <summary>Called when the ship brings an enemy down.</summary>
+    public virtual void ActionSkillEnemy()
+    {
+    }
+
     public void UpdateUIHp()
     {
         EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));

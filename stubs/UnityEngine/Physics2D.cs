@@ -79,6 +79,9 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         public static int GetMask(params string[] names) { return 0; }
+        /// <summary>The project's layers by index, as the tag manager holds them.</summary>
+        public static readonly System.Collections.Generic.List<string> layers = new System.Collections.Generic.List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        public static int NameToLayer(string name) { return layers.IndexOf(name); }
     }
 
     public static class Physics2D
