@@ -69,6 +69,15 @@ namespace Play
                 Passives(ship.gameObject, typeof(InfoPassiveSkill_ATK), typeof(InfoPassiveSkill_Multikill),
                     typeof(InfoPassiveSkill_RocketStraight), typeof(InfoPassiveSkill_Counterstrike_Invincible_DestroyEnemy));
             }
+            else if (type == TypeAircraft.TR15)
+            {
+                ship = Build.Add<TR15Aircraff>("Ship");
+                var laser = Build.Add<LaserTR15>("Laser", ship.transform);
+                laser.Set("listLazers", new List<F3DBeam> { Build.Add<F3DBeam>("Beam", laser.transform) });
+                ship.Set("listLasers", new List<LaserTR15> { laser });
+                Passives(ship.gameObject, typeof(InfoPassiveSkill_ATK), typeof(InfoPassiveSkill_HealthUP),
+                    typeof(InfoPassiveSkill_Healing), typeof(InfoPassiveSkill_Counterstrike));
+            }
             else
             {
                 ship = Build.Add<EagleAircraft>("Ship");

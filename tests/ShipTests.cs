@@ -160,6 +160,32 @@ namespace Tests
         }
 
         [Fact]
+        public void TheTR15FiresItsLaserFromTheSecondLevelAndItsCounterstrikeHitsEveryEnemy()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.TR15);
+            StartLevel();
+            Assert.IsType<TR15Aircraff>(Ship);
+            Ship.seController.timeShot = 1000;
+            world.Wait(1f);
+            var laser = Ship.GetComponentInChildren<F3DBeam>(true);
+            Assert.False(laser.gameObject.activeInHierarchy);
+            Drop<LevelPlusItem>(Ship.transform.position);
+            world.Wait(0.1f);
+            Assert.True(laser.gameObject.activeInHierarchy);
+            var enemy = Game.listEnemy[0];
+            enemy.GetComponent<SplineAnimatorChangePath>().enabled = false;
+            enemy.transform.position = Ship.transform.position + new Vector3(0, 4, 0);
+            float hp = enemy.hp;
+            world.Wait(0.1f);
+            Assert.True(enemy.hp < hp);
+
+            var other = Game.listEnemy[1];
+            hp = other.hp;
+            Ship.HP(12);
+            Assert.True(other.isDie || other.hp <= hp - 11f);
+        }
+
+        [Fact]
         public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
         {
             StartLevel();

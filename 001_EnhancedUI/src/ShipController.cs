@@ -61,9 +61,7 @@ public class ShipController : MonoBehaviour
         EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));
         if (currentHp <= 0)
         {
-            isDie = true;
-            gameObject.SetActive(false);
-            Singleton<GameController>.Instance.ShipDie();
+            Die();
         }
     }
 
@@ -134,6 +132,20 @@ public class ShipController : MonoBehaviour
         {
             shipData.animationShipController.PowOff();
         }
+    }
+
+    /// <summary>The ship goes down and the level hears of it.</summary>
+    public virtual void Die()
+    {
+        isDie = true;
+        gameObject.SetActive(false);
+        Singleton<GameController>.Instance.ShipDie();
+    }
+
+    /// <summary>The end of a move of the ship; moveFinished is called then.</summary>
+    public virtual void MoveFinished(System.Action moveFinished = null)
+    {
+        if (moveFinished != null) moveFinished();
     }
 
     /// <summary>Called when the ship brings an enemy down.</summary>
