@@ -31,13 +31,14 @@ namespace Tests
 
         void KillShip()
         {
-            Game.shipController.HP(Game.shipController.maxHp);
+            Game.shipController.HP(Game.shipController.maxHp * 10);
         }
 
         [Fact]
         public void TapStartsTheLevelWavesFlyTheirPathsAndClearingItShowsTheWinThenReplayReloads()
         {
             StartLevel();
+            Game.shipController.Damage = 0;
             Assert.True(InState(GameState.InGame));
             world.Wait(1f);
             Assert.Equal(3, Game.listEnemy.Count);

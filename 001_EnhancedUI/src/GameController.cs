@@ -50,6 +50,8 @@ public class GameController : Singleton<GameController>
 
     private void Start()
     {
+        skillBombController.Init(this);
+        btnBomb.onClick.AddListener(skillBombController.InstanceBomb);
         InitPlayer(true);
         fsmController.ChangeState(GameState.Prepare);
     }
@@ -235,4 +237,9 @@ public class GameController : Singleton<GameController>
     // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
     public DataGame data = new DataGame();
     public bool noBackHome;
+
+    // Job 11 (the player's ship): the items and what the player gathers in the level
+    public ItemController itemController;
+    public SkillBombController skillBombController;
+    public UnityEngine.UI.Button btnBomb;
 }

@@ -77,4 +77,10 @@ public class GameManager : Singleton<GameManager>
             price.metadata = AlroRex.Sdk.Services.Manager.InAppPurchaseManager.Instance.GetProductMetadata(pack.Value.product.productId);
         }
     }
+
+    // Job 11 (the player's ship): the passive skills' data
+    public InfoPassiveSkill GetInfoPassiveSkill(SkyForce.TypeSkillPassive type)
+    {
+        return dataLevelPlayer.infoPassiveSkill.Find(info => info.typeSkillPassive == type);
+    }
 }

@@ -10,4 +10,7 @@ public class PlayerData
 
     // Job 8 (guild war): the ship's picture
     public UnityEngine.Sprite icon;
+
+    // Job 11 (the player's ship): the ship's top level
+    public int maxLevel;
 }

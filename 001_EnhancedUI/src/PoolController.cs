@@ -62,4 +62,19 @@ public class PoolController : MonoBehaviour
     }
 
     public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
+
+    // Job 11 (the player's ship): the bomb skill's bombs
+    public ElementBomb elementBombPrefab;
+
+    public ElementBomb SpawnElementBomb(Vector3 position)
+    {
+        ElementBomb bomb = Instantiate(elementBombPrefab, position, Quaternion.identity);
+        bomb.gameObject.SetActive(true);
+        return bomb;
+    }
+
+    public void DestroyElementBomb(ElementBomb bomb)
+    {
+        Destroy(bomb.gameObject);
+    }
 }
