@@ -21,6 +21,9 @@ namespace Tests
             world.Click("BtnTapToStart");
         }
 
+        /// <summary>Enemy shots pass the ship by, so only the test's own hits count.</summary>
+        void ShotsPassBy() { Ship.GetComponent<Collider2D>().enabled = false; }
+
         [Fact]
         public void TheEagleFollowsTheFingerAndItsBulletsBringEnemiesDown()
         {
@@ -44,6 +47,7 @@ namespace Tests
         public void PassivesArmourTakesItsPartToughAndCounterstrikeLeaveTheShipUnhurtForAWhile()
         {
             StartLevel();
+            ShotsPassBy();
             Ship.HP(10);
             Assert.Equal(92f, Ship.currentHp);
             Ship.HP(10);
@@ -62,6 +66,7 @@ namespace Tests
             PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Lark);
             StartLevel();
             Assert.IsType<LarkAircraft>(Ship);
+            ShotsPassBy();
             Assert.Equal(110f, Ship.maxHp);
             Ship.Damage = 0;
             world.Wait(1f);
@@ -80,6 +85,7 @@ namespace Tests
             PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Dragonfly);
             StartLevel();
             Assert.IsType<DragonflyAircraft>(Ship);
+            ShotsPassBy();
             Assert.Equal(5.5f, Ship.Damage, 3);
             Ship.HP(1);
             Assert.Equal(6.05f, Ship.Damage, 3);
@@ -93,6 +99,7 @@ namespace Tests
             PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Swallow);
             StartLevel();
             Assert.IsType<SwallowAircraft>(Ship);
+            ShotsPassBy();
             Ship.Damage = 0;
             world.Wait(1f);
             var enemy = Game.listEnemy[0];
@@ -121,6 +128,7 @@ namespace Tests
             PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.HawkT2);
             StartLevel();
             Assert.IsType<HawkT2Aircraft>(Ship);
+            ShotsPassBy();
             Ship.Damage = 0;
             world.Wait(0.1f);
             Ship.GetComponent<InfoPassiveSkill_Not_A_Scratch>().info = 0;
@@ -141,6 +149,7 @@ namespace Tests
             PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.H370);
             StartLevel();
             Assert.IsType<H370Aircraff>(Ship);
+            ShotsPassBy();
             Ship.timeShot = Ship.seController.timeShot = 1000;
             Assert.Equal(5.5f, Ship.Damage, 3);
             for (int i = 0; i < 3; i++) Ship.ActionSkillEnemy();
@@ -172,6 +181,7 @@ namespace Tests
             Drop<LevelPlusItem>(Ship.transform.position);
             world.Wait(0.1f);
             Assert.True(laser.gameObject.activeInHierarchy);
+            ShotsPassBy();
             var enemy = Game.listEnemy[0];
             enemy.GetComponent<SplineAnimatorChangePath>().enabled = false;
             enemy.transform.position = Ship.transform.position + new Vector3(0, 4, 0);

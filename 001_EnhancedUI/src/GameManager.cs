@@ -83,4 +83,7 @@ public class GameManager : Singleton<GameManager>
     {
         return dataLevelPlayer.infoPassiveSkill.Find(info => info.typeSkillPassive == type);
     }
+
+    // PvP 1v1 (job 7):
+    public ListAEData listAEData;
 }
