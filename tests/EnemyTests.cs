@@ -23,10 +23,18 @@ namespace Tests
             world.Click("BtnTapToStart");
         }
 
+        /// <summary>The ship's fire holds (its bullets take nothing off) and its passives are off.</summary>
+        void HoldShip()
+        {
+            Game.shipController.Damage = 0;
+            world.PassivesOff();
+        }
+
         [Fact]
         public void Level1GunshipsFireFromThePoolTakeHitsAndExplodeThenTheRocketStrikesItsMark()
         {
             StartLevel();
+            HoldShip();
             world.Wait(2.6f);
             Assert.True(Flying().Length > 0);
             var r1 = Game.listEnemy.OfType<EnemyR1>().First();
@@ -55,6 +63,7 @@ namespace Tests
             world.Start();
             world.Click("BtnPlayNow");
             world.Wait(1.5f);
+            HoldShip();
             var prefab = Game.levelController.listPath[0].infoWave.enemy.GetComponent<EnemyR1>().bulletController;
             var shot = ((MultiBulletController)prefab).listWave[0];
             var bullet = UbhObjectPool.instance.GetBullet(shot.m_bulletPrefab, Game.shipController.transform.position + Vector3.up, Quaternion.identity);
@@ -74,6 +83,7 @@ namespace Tests
         public void TheMiniBossArmsItsGunsOnceDownAFallenGunHidesAndItsDeathLeavesAWreckAndClearsTheBullets()
         {
             StartLevel();
+            HoldShip();
             var boss = UnityEngine.Object.Instantiate(Game.GetLevel(2).listPath.Last().infoWave.enemy.GetComponent<MiniBossB2>());
             boss.transform.position = new Vector3(0f, 6.5f, 0f);
             boss.gameObject.SetActive(true);

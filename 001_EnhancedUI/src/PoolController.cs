@@ -108,4 +108,19 @@ public class PoolController : MonoBehaviour
     {
         return (BulletGunSmallMiniBossG1)UbhObjectPool.instance.GetBullet(prefabBulletG1.gameObject, position, Quaternion.identity);
     }
+
+    // Job 11 (the player's ship): the bomb skill's bombs
+    public ElementBomb elementBombPrefab;
+
+    public ElementBomb SpawnElementBomb(Vector3 position)
+    {
+        ElementBomb bomb = Instantiate(elementBombPrefab, position, Quaternion.identity);
+        bomb.gameObject.SetActive(true);
+        return bomb;
+    }
+
+    public void DestroyElementBomb(ElementBomb bomb)
+    {
+        Destroy(bomb.gameObject);
+    }
 }

@@ -108,6 +108,8 @@ public class Profile
     /// <summary>
     /// The ship chosen to fly (a SkyForce.TypeAircraft); 0 until another is chosen.
     /// </summary>
+
+    // Job 11 (the player's ship): the ship chosen to fly (a SkyForce.TypeAircraft)
     public int GetCurrentPlayerSelect()
     {
         return PlayerPrefs.GetInt("player_select", 0);
@@ -235,6 +237,12 @@ public class Profile
     public int GetIdAvatar()
     {
         return PlayerPrefs.GetInt(KEY_AVATAR, 0);
+    }
+
+    /// <summary>The wingman chosen to fly beside it (an index of the wingman data).</summary>
+    public int GetCurrentSESelect()
+    {
+        return PlayerPrefs.GetInt("se_select", 0);
     }
 
     // PvP 1v1 (job 7):
