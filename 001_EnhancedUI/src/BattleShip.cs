@@ -46,4 +46,14 @@ public class BattleShip : EnemyMoveStraight
         }
         base.Die();
     }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): whether the ship's bullets can hit the battleship
+    // itself (its own colliders; its parts have theirs).
+    public void ActiveCollider(bool isActive)
+    {
+        foreach (Collider2D collider in GetComponents<Collider2D>())
+        {
+            collider.enabled = isActive;
+        }
+    }
 }

@@ -155,7 +155,7 @@ public class CrabAttackPincers : FSMActionBoss
     {
         switch (animEvent)
         {
-            case BossCrabAnimationEventHandler.EBossCrabEvent.OnPincerOut:
+            case BossCrabAnimationEventHandler.EBossCrabEvent.EVENT_PINCER_OUT:
                 HandlePincerOut();
                 break;
         }

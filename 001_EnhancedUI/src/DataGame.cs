@@ -7,4 +7,6 @@ public class DataGame
 {
     public int coin;
     public IntReactiveProperty score = new IntReactiveProperty();
+    // Job 13 (the Octopus): the level's play time runs once the boss has appeared.
+    public bool isActiveTimePlay;
 }

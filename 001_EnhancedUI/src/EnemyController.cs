@@ -17,6 +17,7 @@ public class EnemyController : MonoBehaviour, IHealth
 
     public virtual void InitInfor(InfoWave infoWave)
     {
+        this.infoWave = infoWave;
         isDie = false;
         isInScreen = false;
     }
@@ -128,4 +129,9 @@ public class EnemyController : MonoBehaviour, IHealth
             Instantiate(listItem[i], transform.position, Quaternion.identity).SetActive(true);
         }
     }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the wave it came with (the crab's mini crabs join
+    // it), and the transform it turns (its own unless set).
+    public InfoWave infoWave;
+    public Transform rotationEnemy;
 }

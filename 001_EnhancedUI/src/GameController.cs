@@ -235,4 +235,9 @@ public class GameController : Singleton<GameController>
     // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
     public DataGame data = new DataGame();
     public bool noBackHome;
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the support ship the bosses' blows also reach
+    // (none in this game's levels yet), and the clouds held still while a boss fights.
+    public ShipController playerSupport;
+    public bool isStopMovingCloud;
 }

@@ -223,4 +223,33 @@ public class Helper
     {
         ":hello:", ":laugh:", ":angry:", ":cry:"
     };
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the crab's animator parameters, a delayed action
+    // in a coroutine, and a turn toward a direction.
+    public const string Boss_Body_Move = "Boss_Body_Move";
+    public const string Boss_Body_Attack = "Boss_Body_Attack";
+    public const string Boss_Bullle_Attack = "Boss_Bullle_Attack";
+    public const string Boss_Pincer_Spawn = "Boss_Pincer_Spawn";
+
+    /// <summary>
+    /// Runs the action after delay seconds.
+    /// </summary>
+    public static IEnumerator StartAction(Action action, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
+    }
+
+    /// <summary>
+    /// Turns the object, at most speed degrees a second, to face the direction turned by angleDelta
+    /// degrees.
+    /// </summary>
+    public static void LookAtToDirectionAngleDetal(Vector3 direction, GameObject obj, float angleDelta, float speed)
+    {
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg + angleDelta;
+        Quaternion target = Quaternion.Euler(0f, 0f, angle);
+        float between = Quaternion.Angle(obj.transform.rotation, target);
+        if (between <= 0f) return;
+        obj.transform.rotation = Quaternion.Slerp(obj.transform.rotation, target, speed * Time.deltaTime / between);
+    }
 }

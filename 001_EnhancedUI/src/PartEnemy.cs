@@ -9,7 +9,6 @@ public class PartEnemy : EnemyController
     public BaseBulletController bulletController;
     public Animator animatorGun;
     public Collider2D boxCollider;
-    public Transform rotationEnemy;
     public bool isRotation = true;
     public float timeShoot = 2;
     protected float tmpTimeShot;
@@ -25,6 +24,10 @@ public class PartEnemy : EnemyController
         if (rotationEnemy == null)
         {
             rotationEnemy = transform;
+        }
+        if (transformEnemy == null)
+        {
+            transformEnemy = transform;
         }
         if (bulletController != null)
         {
@@ -96,4 +99,9 @@ public class PartEnemy : EnemyController
             battleShip.UpdateListGun(this);
         }
     }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the collider the ship's bullets hit, and the
+    // transform that carries the part (its own unless set).
+    public Collider2D col { get { return boxCollider; } }
+    public Transform transformEnemy;
 }

@@ -62,4 +62,15 @@ public class PoolController : MonoBehaviour
     }
 
     public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
+
+    // Job 14 (the Crab): the enemies spawned on demand, one prefab per TypeEnemy.
+    public List<EnemyController> listEnemyPrefab = new List<EnemyController>();
+
+    /// <summary>A new enemy of the type at the position, shown.</summary>
+    public EnemyController SpawnEnemy(TypeEnemy type, Vector3 position)
+    {
+        EnemyController enemy = Instantiate(listEnemyPrefab[(int)type], position, Quaternion.identity);
+        enemy.gameObject.SetActive(true);
+        return enemy;
+    }
 }

@@ -27,7 +27,7 @@ public class ShipController : MonoBehaviour
     public void Move(Vector3 direction)
     {
         GameManager gameManager = Singleton<GameManager>.Instance;
-        Vector3 pos = transform.position + direction;
+        Vector3 pos = transform.position + (Time.time < timeAffectSpecialEnd ? direction * speedAffectSpecial : direction);
         pos.x = Mathf.Clamp(pos.x, gameManager.tranSideLeft.position.x, gameManager.tranSideRight.position.x);
         pos.y = Mathf.Clamp(pos.y, gameManager.tranSideBottom.position.y, gameManager.tranSideTop.position.y);
         pos.z = 0;
@@ -59,11 +59,20 @@ public class ShipController : MonoBehaviour
     }
 
     // Job 12 (enemies): the enemies' bullets and rockets hit the ship this way.
-    public void HP(float damage, bool isDamagePerSecond, object obj)
+    public void HP(float damage, bool isDamagePerSecond, object obj = null)
     {
         HP(damage);
     }
 
     // Job 8 (guild war): the ship's skin; 0 is the plain ship, above 0 an owned skin
     public int idSkin;
+
+    // Job 13 (the Octopus): the ink the ship flies through slows its moves for a while.
+    public float speedAffectSpecial = 0.5f;
+    private float timeAffectSpecialEnd;
+
+    public void SetAffectSpecial(float time)
+    {
+        timeAffectSpecialEnd = Time.time + time;
+    }
 }

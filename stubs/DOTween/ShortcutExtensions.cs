@@ -29,5 +29,31 @@ namespace DG.Tweening
                 target.localScale = start + new Vector3(s, s, s);
             }, 1f, duration).SetEase(Ease.Linear).SetTarget(target);
         }
+            public static TweenerCore<float> DOScaleX(this Transform target, float endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale.x, v => target.localScale = new Vector3(v, target.localScale.y, target.localScale.z), endValue, duration).SetTarget(target);
+        }
+
+        public static TweenerCore<float> DOScaleY(this Transform target, float endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale.y, v => target.localScale = new Vector3(target.localScale.x, v, target.localScale.z), endValue, duration).SetTarget(target);
+        }
+
+        public static TweenerCore<float> DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)
+        {
+            Quaternion start = target.localRotation;
+            float k = 0f;
+            return DOTween.To(() => k, v =>
+            {
+                k = v;
+                target.localRotation = Quaternion.Slerp(start, endValue, k);
+            }, 1f, duration).SetTarget(target);
+        }
+
+        /// <summary>Kills the tweens of this transform.</summary>
+        public static int DOKill(this Transform target, bool complete = false)
+        {
+            return DOTween.Kill(target, complete);
+        }
     }
 }

@@ -56,4 +56,25 @@ public abstract class UbhBaseShot : MonoBehaviour
     {
         m_shooting = false;
     }
+
+    // Job 13/14 (the Octopus and the Crab): the owner as the game's shots name it, and a bullet's
+    // release after a time.
+    protected Object character { get { return owner; } }
+
+    public float m_autoReleaseTime = 10f;
+
+    /// <summary>The bullet goes back to the pool m_autoReleaseTime seconds on, if it is still out.</summary>
+    protected void AutoReleaseBullet(UbhBullet bullet)
+    {
+        StartCoroutine(AutoRelease(bullet));
+    }
+
+    private System.Collections.IEnumerator AutoRelease(UbhBullet bullet)
+    {
+        yield return new WaitForSeconds(m_autoReleaseTime);
+        if (bullet != null && bullet.gameObject.activeSelf && bullet.shooting)
+        {
+            UbhObjectPool.instance.ReleaseBullet(bullet);
+        }
+    }
 }

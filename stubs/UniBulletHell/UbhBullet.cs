@@ -1,7 +1,8 @@
 // Stand-in for Uni Bullet Hell (UbhBullet), with the members the game added to it (Init by its
 // owner, atk, isEnemyBullet, UpdateMove, the hit on the ship): a bullet flying at its angle and
 // speed (with acceleration, turning, homing, wave and pause as a shot sets them), back in the pool
-// when it has flown past the screen (after m_lifeTime seconds) or hit the ship.
+// when it has flown past the screen (after m_lifeTime seconds) or hit the ship. UpdateMove runs each
+// frame for every active bullet (a bullet not shot does not move).
 using UnityEngine;
 
 public class UbhBullet : MonoBehaviour
@@ -70,7 +71,11 @@ public class UbhBullet : MonoBehaviour
 
     private void Update()
     {
-        if (!shooting) return;
+        if (!shooting)
+        {
+            UpdateMove();
+            return;
+        }
         time += Time.deltaTime;
         if (!m_pauseAndResume || time < m_pauseTime || time >= m_resumeTime)
         {
@@ -85,6 +90,7 @@ public class UbhBullet : MonoBehaviour
     /// <summary>One frame of flight along m_angle (degrees; 0 is right, 90 up).</summary>
     public virtual void UpdateMove()
     {
+        if (!shooting) return;
         float dt = Time.deltaTime;
         if (m_homing && m_homingTarget != null)
         {
@@ -125,5 +131,39 @@ public class UbhBullet : MonoBehaviour
     protected virtual void OnDisable()
     {
         shooting = false;
+    }
+
+    // Job 13/14 (the Octopus and the Crab): damage as a share of the ship's max HP, a shot turned
+    // toward a target, and a new movement mid-flight.
+    /// <summary>The share of the ship's max HP a hit takes.</summary>
+    public float percentDamageOfPlayer;
+
+    public void SetDamage(float percent)
+    {
+        atk = percent * Singleton<GameController>.Instance.shipController.maxHp;
+    }
+
+    /// <summary>A shot; with isTurnTarget it sets off toward targetTurn.</summary>
+    public void Shot(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
+        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
+        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
+    {
+        if (isTurnTarget && targetTurn != null)
+        {
+            angle = UbhUtil.GetAngleFromTwoPosition(transform, targetTurn.transform, axisMove);
+        }
+        Shot(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize,
+            pauseAndResume, pauseTime, resumeTime, axisMove);
+    }
+
+    /// <summary>Flies on from where it is with a new movement; its life time runs on.</summary>
+    public void ApplyNewMovement(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
+        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
+        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
+    {
+        float elapsed = time;
+        Shot(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize,
+            pauseAndResume, pauseTime, resumeTime, axisMove, targetTurn, isTurnTarget);
+        time = elapsed;
     }
 }
