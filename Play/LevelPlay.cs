@@ -59,6 +59,7 @@ namespace Play
 
             controller.listLevel.Add(Level1());
             controller.listLevel.Add(Level2());
+            BossOctopusCrab.Levels(controller);
 
             var ingame = Build.Canvas<UIIngame>("UIIngame");
             ingame.btTapToStart = Build.Button("BtnTapToStart", ingame.transform, "Tap to start");
