@@ -61,10 +61,12 @@ namespace Tests
             return seen;
         }
 
-        /// <summary>A hit of the ship's bullets on a part they can reach, to its last HP.</summary>
-        static void Shoot(EnemyController part)
+        /// <summary>A hit of the ship's bullets, to its last HP, on a part once they can reach it.</summary>
+        void Shoot(EnemyController part)
         {
-            Assert.True(part.GetComponent<Collider2D>().enabled);
+            var collider = part.GetComponent<Collider2D>();
+            for (int i = 0; i < 50 && !collider.enabled; i++) world.Wait(0.1f);
+            Assert.True(collider.enabled);
             part.HP(part.hp);
         }
 
@@ -73,7 +75,9 @@ namespace Tests
             Shoot(boss);
             Assert.True(boss.isDie);
             Assert.True(world.Shown("ExploDie"));
-            world.Wait(0.5f);
+            // The level ends when the boss and the enemies it brought (mini crabs) are gone.
+            for (int i = 0; i < 100 && !world.Shown("UIWin"); i++) world.Wait(0.1f);
+            Assert.Empty(Game.listEnemy);
             Assert.True(world.Shown("UIWin"));
             Assert.Equal(1, PlayerPrefs.GetInt("level_boss_" + level));
         }
@@ -181,7 +185,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LasersTentaclesAndPincersHurtTheShipOnContact()
+        public void OctopusLaserAndTentacleHurtTheShipOnContact()
         {
             var octopus = StartBoss<BossOctopusController>(Play.BossOctopusCrab.LevelOctopus, true);
             world.Wait(12f);
@@ -201,7 +205,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CrabPincerLungesAtTheShipWhenItsClipReachesPincerOut()
+        public void CrabPincerLungesAtTheShipWhenItsClipReachesPincerOutAndItsEyeLasersBurnIt()
         {
             var crab = StartBoss<BossCrabController>(Play.BossOctopusCrab.LevelCrab, true);
             world.Wait(3f);
@@ -213,6 +217,12 @@ namespace Tests
             Assert.Equal(hp, ship.currentHp);
             world.Wait(1.5f);
             Assert.Equal(hp - 0.2f * ship.maxHp, ship.currentHp);
+
+            ship.transform.position = new Vector3(crab.transform.position.x, -3f);
+            hp = ship.currentHp;
+            crab.FsmBoss.ChangeToStateId((int)BossCrabController.EAttackStateBossCrab.Attack_Laze_Eyes);
+            world.Wait(0.1f);
+            Assert.Equal(hp - 2 * 0.1f * ship.maxHp, ship.currentHp);
         }
     }
 }
