@@ -57,6 +57,7 @@ namespace Play
             part.atk = 0;
             part.boxCollider = part.gameObject.AddComponent<CircleCollider2D>();
             ((CircleCollider2D)part.boxCollider).radius = 0.5f;
+            part.col = part.boxCollider;
             return part;
         }
 
@@ -71,6 +72,7 @@ namespace Play
         {
             var animator = go.AddComponent<Animator>();
             animator.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = clips };
+            foreach (var clip in clips) animator.runtimeAnimatorController.clipOn[clip.name] = clip;
             return animator;
         }
 

@@ -84,6 +84,7 @@ namespace Play
             ui.txtNotEnoughDiamonds = Build.Text("TxtDiamond", ui.notEnoughDiamondsPanel.transform);
             controller.uiController = ui;
             controller.tutorialController = TutorialScene.Tutorial();
+            BossZone9And10.Levels(controller);
         }
 
         static NeedBackupPanel NeedBackup()

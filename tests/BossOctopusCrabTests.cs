@@ -94,7 +94,7 @@ namespace Tests
             Assert.True(Game.shipController.currentHp < 1e6f);
 
             Assert.False(boss._colliderBody.enabled);
-            foreach (var part in boss.listGuns)
+            foreach (var part in boss.listGuns.ToList())
             {
                 Shoot(part);
                 Assert.True(part.isDie && part.gameObject.activeSelf);
@@ -128,7 +128,7 @@ namespace Tests
             Assert.True(crabs > 0);
             Assert.True(Game.shipController.currentHp < 1e6f);
 
-            foreach (var part in boss.listGuns)
+            foreach (var part in boss.listGuns.ToList())
             {
                 Assert.False(boss.boxBody.enabled);
                 Shoot(part);

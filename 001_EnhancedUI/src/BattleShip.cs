@@ -32,28 +32,19 @@ public class BattleShip : EnemyMoveStraight
         }
     }
 
-    /// <summary>A gun has fallen; a boss answers it in its own way.</summary>
-    public virtual void UpdateListGun(PartEnemy gun)
+    /// <summary>A gun has fallen: it leaves the guns still standing; a boss answers it in its own way.</summary>
+    public override void UpdateListGun(PartEnemy gun)
     {
+        listGuns.Remove(gun);
+        countGuns = listGuns.Count;
     }
 
     protected override void Die()
     {
-        if (isDie) return;
         for (int i = 0; i < countGuns; i++)
         {
             listGuns[i].isDie = true;
         }
         base.Die();
-    }
-
-    // Jobs 13 and 14 (the Octopus and the Crab): whether the ship's bullets can hit the battleship
-    // itself (its own colliders; its parts have theirs).
-    public void ActiveCollider(bool isActive)
-    {
-        foreach (Collider2D collider in GetComponents<Collider2D>())
-        {
-            collider.enabled = isActive;
-        }
     }
 }

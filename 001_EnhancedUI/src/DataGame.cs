@@ -9,4 +9,7 @@ public class DataGame
     public IntReactiveProperty score = new IntReactiveProperty();
     // Job 13 (the Octopus): the level's play time runs once the boss has appeared.
     public bool isActiveTimePlay;
+
+    /// <summary>Enemies killed in the level (the kill mission).</summary>
+    public int numEnemyDie;
 }

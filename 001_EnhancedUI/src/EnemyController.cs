@@ -13,6 +13,7 @@ public class EnemyController : MonoBehaviour, IHealth
     /// <summary>The damage the ship takes when it flies into this enemy.</summary>
     public float atk = 50;
     public bool isDie;
+    private bool isGone;
     private bool isInScreen;
 
     public virtual void InitInfor(InfoWave infoWave)
@@ -20,6 +21,7 @@ public class EnemyController : MonoBehaviour, IHealth
         this.infoWave = infoWave;
         isDie = false;
         isInScreen = false;
+        hp = maxHp;
     }
 
     protected virtual void Update()
@@ -98,10 +100,11 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
-    /// <summary>Leaves its items and the level.</summary>
+    /// <summary>Leaves its items and the level, once (a boss marks itself dead first and leaves later).</summary>
     protected virtual void Die()
     {
-        if (isDie) return;
+        if (isGone) return;
+        isGone = true;
         isDie = true;
         DropItem();
         Singleton<GameController>.Instance.RemoveEnemy(this);
@@ -134,4 +137,76 @@ public class EnemyController : MonoBehaviour, IHealth
     // it), and the transform it turns (its own unless set).
     public InfoWave infoWave;
     public Transform rotationEnemy;
+
+    // Jobs 18-20 (zone 10 and 9 bosses): whether the ship's bullets can hit the enemy's own body.
+    public virtual void ActiveCollider(bool isActive)
+    {
+        foreach (Collider2D collider in GetComponents<Collider2D>())
+        {
+            collider.enabled = isActive;
+        }
+    }
+
+    /// <summary>The enemy's full HP, as the bosses name it.</summary>
+    public float hpMax { get { return maxHp; } set { maxHp = value; } }
+    /// <summary>What its death adds to the level's score and coins.</summary>
+    public int score;
+    public int coin;
+    /// <summary>Spawned by another enemy: its death does not count for the kill mission.</summary>
+    public bool isSpawnByEnemy;
+    /// <summary>The HP bar (g_Hp, hidden until the first hit) and its fill, scaled on x by the HP left.</summary>
+    public GameObject g_Hp;
+    public Transform progressHp;
+    public Vector3 scaleHp = Vector3.one;
+    /// <summary>The beams hurting it each second, one a slot, each counted once until its slot is freed.</summary>
+    public object[] listOjbDPS = new object[5];
+    public bool[] isDamagePerSecond = new bool[5];
+    /// <summary>With isTakeDamageDelay, a hit makes it deaf to hits for timeDelayTakeDamage seconds.</summary>
+    public bool isTakeDamageDelay;
+    public bool isHasTakeDamage;
+    public float timeDelayTakeDamage = 0.1f;
+    /// <summary>The body the ship's bullets hit.</summary>
+    public Collider2D col;
+
+    public void SetShakingCamera()
+    {
+        EventManager.Instance.Raise(new EventShakingCamera());
+    }
+
+    /// <summary>Whether its guns may fire now: only while the level is in play.</summary>
+    public bool isCheckEnemyShoot()
+    {
+        return !isDie && Singleton<GameController>.Instance.isActionIngame;
+    }
+
+    private float timeDamagePerSecond;
+
+    /// <summary>Each second the beams' slots are freed, so a beam still on it hurts it again.</summary>
+    public void DamagePerSecond()
+    {
+        timeDamagePerSecond += Time.deltaTime;
+        if (timeDamagePerSecond < 1f) return;
+        timeDamagePerSecond = 0;
+        for (int i = 0; i < listOjbDPS.Length; i++)
+        {
+            listOjbDPS[i] = null;
+            isDamagePerSecond[i] = false;
+        }
+    }
+
+    /// <summary>The broken look a part shows once it has fallen.</summary>
+    public GameObject objBreakBattle;
+
+    public void SetBreakBattle(bool isBreak)
+    {
+        if (objBreakBattle != null)
+        {
+            objBreakBattle.SetActive(isBreak);
+        }
+    }
+
+    /// <summary>A part of this enemy has fallen; a battleship answers it.</summary>
+    public virtual void UpdateListGun(PartEnemy gun)
+    {
+    }
 }

@@ -236,8 +236,17 @@ public class GameController : Singleton<GameController>
     public DataGame data = new DataGame();
     public bool noBackHome;
 
-    // Jobs 13 and 14 (the Octopus and the Crab): the support ship the bosses' blows also reach
-    // (none in this game's levels yet), and the clouds held still while a boss fights.
+    // Jobs 18-20 (zone 10 and 9 bosses): the support ship called in as backup (tag "PlayerSupport"), hurt as the ship is.
     public ShipController playerSupport;
+
+    // Jobs 19-20 (zone 9 bosses): coins and score of a kill, the kill combo.
+    public ComboController comboController = new ComboController();
+
+    public void AddCoin(int coin)
+    {
+        data.coin += coin;
+    }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the clouds held still while a boss fights.
     public bool isStopMovingCloud;
 }

@@ -224,21 +224,19 @@ public class Helper
         ":hello:", ":laugh:", ":angry:", ":cry:"
     };
 
-    // Jobs 13 and 14 (the Octopus and the Crab): the crab's animator parameters, a delayed action
-    // in a coroutine, and a turn toward a direction.
-    public const string Boss_Body_Move = "Boss_Body_Move";
-    public const string Boss_Body_Attack = "Boss_Body_Attack";
-    public const string Boss_Bullle_Attack = "Boss_Bullle_Attack";
-    public const string Boss_Pincer_Spawn = "Boss_Pincer_Spawn";
-
-    /// <summary>
-    /// Runs the action after delay seconds.
-    /// </summary>
+    // Jobs 18-20 (zone 10 and 9 bosses): an action run after a delay, as a coroutine.
     public static IEnumerator StartAction(Action action, float delay)
     {
         yield return new WaitForSeconds(delay);
         action();
     }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the crab's animator parameters and a turn toward
+    // a direction.
+    public const string Boss_Body_Move = "Boss_Body_Move";
+    public const string Boss_Body_Attack = "Boss_Body_Attack";
+    public const string Boss_Bullle_Attack = "Boss_Bullle_Attack";
+    public const string Boss_Pincer_Spawn = "Boss_Pincer_Spawn";
 
     /// <summary>
     /// Turns the object, at most speed degrees a second, to face the direction turned by angleDelta

@@ -100,8 +100,7 @@ public class PartEnemy : EnemyController
         }
     }
 
-    // Jobs 13 and 14 (the Octopus and the Crab): the collider the ship's bullets hit, and the
-    // transform that carries the part (its own unless set).
-    public Collider2D col { get { return boxCollider; } }
+    // Jobs 13 and 14 (the Octopus and the Crab): the transform that carries the part (its own
+    // unless set).
     public Transform transformEnemy;
 }

@@ -1,5 +1,5 @@
 // Stand-in for DOTween's transform shortcuts (DG.Tweening.ShortcutExtensions): tweens of a
-// transform's position and scale on the engine's time.
+// transform's position, scale and rotation on the engine's time.
 using System;
 using UnityEngine;
 
@@ -15,6 +15,20 @@ namespace DG.Tweening
         public static TweenerCore<Vector3> DOScale(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localScale, v => target.localScale = v, new Vector3(endValue, endValue, endValue), duration).SetTarget(target);
+        }
+
+        public static TweenerCore<float> DOScaleY(this Transform target, float endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale.y, v => target.localScale = new Vector3(target.localScale.x, v, target.localScale.z), endValue, duration).SetTarget(target);
+        }
+
+        /// <summary>Turns to the euler angles, through the shortest way.</summary>
+        public static TweenerCore<float> DORotate(this Transform target, Vector3 endValue, float duration)
+        {
+            Quaternion from = target.rotation;
+            Quaternion to = Quaternion.Euler(endValue);
+            float k = 0f;
+            return DOTween.To(() => k, v => { k = v; target.rotation = Quaternion.Slerp(from, to, v); }, 1f, duration).SetTarget(target);
         }
 
         public static TweenerCore<Vector3> DOScale(this Transform target, Vector3 endValue, float duration)
@@ -34,14 +48,11 @@ namespace DG.Tweening
                 target.localScale = start + new Vector3(s, s, s);
             }, 1f, duration).SetEase(Ease.Linear).SetTarget(target);
         }
-            public static TweenerCore<float> DOScaleX(this Transform target, float endValue, float duration)
+    
+        // Jobs 13 and 14 (the Octopus and the Crab): the x scale, a local turn, and killing a transform's tweens.
+        public static TweenerCore<float> DOScaleX(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localScale.x, v => target.localScale = new Vector3(v, target.localScale.y, target.localScale.z), endValue, duration).SetTarget(target);
-        }
-
-        public static TweenerCore<float> DOScaleY(this Transform target, float endValue, float duration)
-        {
-            return DOTween.To(() => target.localScale.y, v => target.localScale = new Vector3(target.localScale.x, v, target.localScale.z), endValue, duration).SetTarget(target);
         }
 
         public static TweenerCore<float> DOLocalRotateQuaternion(this Transform target, Quaternion endValue, float duration)

@@ -16,6 +16,8 @@ public abstract class UbhBaseShot : MonoBehaviour
     public UbhShotCtrl shotCtrl;
 
     protected Object owner;
+    /// <summary>The shot's owner, as the game's shots name it.</summary>
+    protected Object character { get { return owner; } }
     protected bool isLobby;
     protected bool m_shooting;
 
@@ -46,6 +48,11 @@ public abstract class UbhBaseShot : MonoBehaviour
         ShotBullet(GetBullet(position, Quaternion.identity), m_bulletSpeed, angle);
     }
 
+    /// <summary>The bullet goes back to the pool at the end of its life time (the bullet counts it itself).</summary>
+    protected void AutoReleaseBullet(UbhBullet bullet)
+    {
+    }
+
     /// <summary>A bullet of the volley is out.</summary>
     protected void FiredShot()
     {
@@ -55,26 +62,5 @@ public abstract class UbhBaseShot : MonoBehaviour
     protected void FinishedShot()
     {
         m_shooting = false;
-    }
-
-    // Job 13/14 (the Octopus and the Crab): the owner as the game's shots name it, and a bullet's
-    // release after a time.
-    protected Object character { get { return owner; } }
-
-    public float m_autoReleaseTime = 10f;
-
-    /// <summary>The bullet goes back to the pool m_autoReleaseTime seconds on, if it is still out.</summary>
-    protected void AutoReleaseBullet(UbhBullet bullet)
-    {
-        StartCoroutine(AutoRelease(bullet));
-    }
-
-    private System.Collections.IEnumerator AutoRelease(UbhBullet bullet)
-    {
-        yield return new WaitForSeconds(m_autoReleaseTime);
-        if (bullet != null && bullet.gameObject.activeSelf && bullet.shooting)
-        {
-            UbhObjectPool.instance.ReleaseBullet(bullet);
-        }
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for Uni Bullet Hell (UbhBullet), with the members the game added to it (Init by its
-// owner, atk, isEnemyBullet, UpdateMove, the hit on the ship): a bullet flying at its angle and
+// owner, atk, isEnemyBullet, UpdateMove, the hit on the ship, a turn toward a target at the shot,
+// ApplyNewMovement mid-flight): a bullet flying at its angle and
 // speed (with acceleration, turning, homing, wave and pause as a shot sets them), back in the pool
 // when it has flown past the screen (after m_lifeTime seconds) or hit the ship. UpdateMove runs each
-// frame for every active bullet (a bullet not shot does not move).
+// frame for every active bullet of the pool (one not shot does not move).
 using UnityEngine;
 
 public class UbhBullet : MonoBehaviour
@@ -49,6 +50,30 @@ public class UbhBullet : MonoBehaviour
         float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
         float resumeTime, UbhUtil.AXIS axisMove)
     {
+        Shot(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize,
+            pauseAndResume, pauseTime, resumeTime, axisMove, null, false);
+    }
+
+    /// <summary>As Shot, turned at the start toward targetTurn when isTurnTarget.</summary>
+    public void Shot(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
+        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
+        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
+    {
+        ApplyNewMovement(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed,
+            waveRangeSize, pauseAndResume, pauseTime, resumeTime, axisMove, targetTurn, isTurnTarget);
+        time = 0f;
+        shooting = true;
+    }
+
+    /// <summary>A flying bullet takes a new heading, speed and motion from where it is, its flight time kept.</summary>
+    public void ApplyNewMovement(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
+        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
+        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
+    {
+        if (isTurnTarget && targetTurn != null)
+        {
+            angle = UbhUtil.GetAngleFromTwoPosition(transform, targetTurn.transform, axisMove);
+        }
         m_speed = speed;
         m_angle = baseAngle = angle;
         m_accelerationSpeed = accelSpeed;
@@ -65,15 +90,13 @@ public class UbhBullet : MonoBehaviour
         m_axisMove = axisMove;
         transformBullet = transform;
         transform.rotation = Quaternion.Euler(0f, 0f, angle - 90f);
-        time = 0f;
-        shooting = true;
     }
 
     private void Update()
     {
         if (!shooting)
         {
-            UpdateMove();
+            if (fromPool) UpdateMove();
             return;
         }
         time += Time.deltaTime;
@@ -133,37 +156,14 @@ public class UbhBullet : MonoBehaviour
         shooting = false;
     }
 
-    // Job 13/14 (the Octopus and the Crab): damage as a share of the ship's max HP, a shot turned
-    // toward a target, and a new movement mid-flight.
+    // Jobs 13 and 14 (the Octopus and the Crab): damage as a share of the ship's max HP.
     /// <summary>The share of the ship's max HP a hit takes.</summary>
     public float percentDamageOfPlayer;
+    /// <summary>Handed out by UbhObjectPool (whose bullets move each frame, shot or not).</summary>
+    internal bool fromPool;
 
     public void SetDamage(float percent)
     {
         atk = percent * Singleton<GameController>.Instance.shipController.maxHp;
-    }
-
-    /// <summary>A shot; with isTurnTarget it sets off toward targetTurn.</summary>
-    public void Shot(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
-        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
-        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
-    {
-        if (isTurnTarget && targetTurn != null)
-        {
-            angle = UbhUtil.GetAngleFromTwoPosition(transform, targetTurn.transform, axisMove);
-        }
-        Shot(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize,
-            pauseAndResume, pauseTime, resumeTime, axisMove);
-    }
-
-    /// <summary>Flies on from where it is with a new movement; its life time runs on.</summary>
-    public void ApplyNewMovement(float speed, float angle, float accelSpeed, float accelTurn, bool homing, Transform homingTarget,
-        float homingAngleSpeed, bool wave, float waveSpeed, float waveRangeSize, bool pauseAndResume, float pauseTime,
-        float resumeTime, UbhUtil.AXIS axisMove, GameObject targetTurn, bool isTurnTarget)
-    {
-        float elapsed = time;
-        Shot(speed, angle, accelSpeed, accelTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize,
-            pauseAndResume, pauseTime, resumeTime, axisMove, targetTurn, isTurnTarget);
-        time = elapsed;
     }
 }

@@ -1,31 +1,28 @@
-// Stand-in for Unity's Animator: the triggers, integers and layer weights the scripts set, and the clips of
-// its controller (name, length, events) as the host gives them. A clip plays as a state when Play or a
-// trigger names it: on engine time its events call their functions on the object's scripts as it
-// passes them (nothing is drawn).
+// Stand-in for Unity's Animator: the triggers and layer weights the scripts set, and the clips of
+// its controller (name and length) as the host gives them. No animation is played: a clip the host
+// ties to a parameter's value (or a trigger, or a state name) runs its clip events at their times,
+// calling the event's function on the animator's game object as Unity does.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AnimationClip : Object
-    {
-        public float length;
-        public AnimationEvent[] events = new AnimationEvent[0];
-    }
-
     public class AnimationEvent
     {
         public float time;
         public string functionName;
     }
 
-    public struct AnimatorClipInfo
+    public class AnimationClip : Object
     {
-        public AnimationClip clip;
+        public float length;
+        public AnimationEvent[] events = new AnimationEvent[0];
     }
 
     public class RuntimeAnimatorController : Object
     {
         public AnimationClip[] animationClips = new AnimationClip[0];
+        /// <summary>The clip a state plays, by what starts it: a trigger or state name, or "parameter=value".</summary>
+        public Dictionary<string, AnimationClip> clipOn = new Dictionary<string, AnimationClip>();
     }
 
     public class Animator : Behaviour
@@ -35,62 +32,62 @@ namespace UnityEngine
         private readonly HashSet<string> triggers = new HashSet<string>();
         private readonly Dictionary<int, float> layerWeights = new Dictionary<int, float>();
 
-        public void SetTrigger(string name) { triggers.Add(name); Play(name); }
+        public void SetTrigger(string name) { triggers.Add(name); PlayClip(name); }
 
         public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = weight; }
-    
+
         private readonly Dictionary<string, int> integers = new Dictionary<string, int>();
-        private static readonly List<Animator> playing = new List<Animator>();
-        private static bool hooked;
-        private AnimationClip clip;
-        private float clipTime;
+        private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        public void SetInteger(string name, int value) { integers[name] = value; }
+        public void SetInteger(string name, int value) { integers[name] = value; PlayClip(name + "=" + value); }
 
-        /// <summary>Plays the state of that name if the controller has its clip.</summary>
-        public void Play(string stateName)
+        public void SetBool(string name, bool value) { bools[name] = value; PlayClip(name + "=" + value); }
+
+        public void Play(string stateName) { PlayClip(stateName); }
+
+        // The clips playing: each event fires once the engine's time passes its start plus the event's time.
+        private class Playing { public Animator animator; public AnimationClip clip; public float start; public float checkedTo; }
+        private static readonly List<Playing> playing = new List<Playing>();
+
+        static Animator()
         {
-            AnimationClip next = runtimeAnimatorController == null ? null
-                : System.Array.Find(runtimeAnimatorController.animationClips, c => c.name == stateName);
-            if (next == null) return;
-            clip = next;
-            clipTime = 0f;
-            if (!hooked)
-            {
-                hooked = true;
-                EngineHost.FrameUpdate += PlayAll;
-                EngineHost.WorldReset += () => playing.Clear();
-            }
-            if (!playing.Contains(this)) playing.Add(this);
+            EngineHost.FrameUpdate += FireEvents;
+            EngineHost.WorldReset += playing.Clear;
         }
 
+        private void PlayClip(string key)
+        {
+            AnimationClip clip;
+            if (runtimeAnimatorController == null || !runtimeAnimatorController.clipOn.TryGetValue(key, out clip)) return;
+            playing.Add(new Playing { animator = this, clip = clip, start = Time.time, checkedTo = Time.time - 1e-4f });
+        }
+
+        private static void FireEvents()
+        {
+            foreach (var p in playing.ToArray())
+            {
+                foreach (var e in p.clip.events)
+                {
+                    float at = p.start + e.time;
+                    if (at <= Time.time && at > p.checkedTo && p.animator != null && p.animator.isActiveAndEnabled)
+                    {
+                        foreach (var b in p.animator.GetComponents<MonoBehaviour>()) EngineHost.Send(b, e.functionName);
+                    }
+                }
+                p.checkedTo = Time.time;
+                if (p.animator == null || Time.time >= p.start + p.clip.length) playing.Remove(p);
+            }
+        }
+
+        // Jobs 13 and 14 (the Octopus and the Crab): the clips this animator is playing.
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
-            return clip == null ? new AnimatorClipInfo[0] : new[] { new AnimatorClipInfo { clip = clip } };
+            return playing.FindAll(p => p.animator == this).ConvertAll(p => new AnimatorClipInfo { clip = p.clip }).ToArray();
         }
+    }
 
-        private static void PlayAll()
-        {
-            foreach (Animator a in playing.ToArray())
-            {
-                if (a == null) playing.Remove(a);
-                else if (a.isActiveAndEnabled) a.Advance(Time.deltaTime);
-            }
-        }
-
-        /// <summary>The clip runs on; each event it passes calls its function on the object's scripts.</summary>
-        private void Advance(float dt)
-        {
-            float from = clipTime;
-            clipTime += dt;
-            foreach (AnimationEvent e in clip.events)
-            {
-                if (e.time >= from && e.time < clipTime)
-                {
-                    foreach (MonoBehaviour b in gameObject.GetComponents<MonoBehaviour>()) EngineHost.Send(b, e.functionName);
-                }
-            }
-            if (clipTime >= clip.length) playing.Remove(this);
-        }
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip;
     }
 }
