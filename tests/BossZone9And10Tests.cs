@@ -26,6 +26,7 @@ namespace Tests
             world.Start();
             world.Click("BtnPlayNow");
             world.Wait(1.5f);
+            world.HoldShip();
             world.Click("BtnTapToStart");
             world.Wait(1.5f);
             return Game.listEnemy.OfType<T>().Single();

@@ -53,6 +53,13 @@ namespace Tests
             foreach (var skill in UnityEngine.Object.FindObjectOfType<ShipController>().GetComponents<BaseInfoPassiveSkill>()) skill.info = 0;
         }
 
+        /// <summary>The ship's fire holds (its bullets take nothing off) and its passives are off.</summary>
+        public void HoldShip()
+        {
+            UnityEngine.Object.FindObjectOfType<ShipController>().Damage = 0;
+            PassivesOff();
+        }
+
         public string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 
         public void Dispose()

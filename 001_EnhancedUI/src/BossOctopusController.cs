@@ -381,7 +381,8 @@ public class BossOctopusController : BattleShip
 
     public override void UpdateListGun(PartEnemy gun)
     {
-        base.UpdateListGun(gun);
+        // The fallen part stays in listGuns (not base.UpdateListGun): its index tells the body from
+        // the tentacles.
         Singleton<GameController>.Instance.poolController.SpawnFXExloision(gun.col.transform.position, SkyForce.TypeEffectExploision.EffectE_xploision_Enemy_Sky3);
         EventManager.Instance.Raise(new EventShakingCamera());
         var idxGunDead = listGuns.IndexOf(gun);

@@ -135,8 +135,9 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
-    // Jobs 15-17 (zone 11 bosses): the wave it came in, the transform it turns, and the path
-    // animator a boss moves on.
+    // Jobs 13-17 (the Octopus, the Crab and the zone 11 bosses): the wave it came in (the crab's
+    // mini crabs join it), the transform it turns (its own unless set), and the path animator a
+    // boss moves on.
     [HideInInspector] public InfoWave infoWave;
     public Transform rotationEnemy;
     public SplineAnimator splineAnimator;

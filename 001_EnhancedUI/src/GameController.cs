@@ -253,4 +253,7 @@ public class GameController : Singleton<GameController>
     public ItemController itemController;
     public SkillBombController skillBombController;
     public UnityEngine.UI.Button btnBomb;
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the clouds held still while a boss fights.
+    public bool isStopMovingCloud;
 }

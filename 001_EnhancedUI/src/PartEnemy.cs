@@ -25,6 +25,10 @@ public class PartEnemy : EnemyController
         {
             rotationEnemy = transform;
         }
+        if (transformEnemy == null)
+        {
+            transformEnemy = transform;
+        }
         if (bulletController != null)
         {
             bulletController.InitBullet(this, false);
@@ -95,4 +99,8 @@ public class PartEnemy : EnemyController
             battleShip.UpdateListGun(this);
         }
     }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the transform that carries the part (its own
+    // unless set).
+    public Transform transformEnemy;
 }

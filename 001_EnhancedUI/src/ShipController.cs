@@ -27,7 +27,7 @@ public class ShipController : MonoBehaviour
     public void Move(Vector3 direction)
     {
         GameManager gameManager = Singleton<GameManager>.Instance;
-        Vector3 pos = transform.position + direction;
+        Vector3 pos = transform.position + (Time.time < timeAffectSpecialEnd ? direction * speedAffectSpecial : direction);
         pos.x = Mathf.Clamp(pos.x, gameManager.tranSideLeft.position.x, gameManager.tranSideRight.position.x);
         pos.y = Mathf.Clamp(pos.y, gameManager.tranSideBottom.position.y, gameManager.tranSideTop.position.y);
         pos.z = 0;
@@ -158,5 +158,14 @@ public class ShipController : MonoBehaviour
     public void UpdateUIHp()
     {
         EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));
+    }
+
+    // Job 13 (the Octopus): the ink the ship flies through slows its moves for a while.
+    public float speedAffectSpecial = 0.5f;
+    private float timeAffectSpecialEnd;
+
+    public void SetAffectSpecial(float time)
+    {
+        timeAffectSpecialEnd = Time.time + time;
     }
 }

@@ -2,7 +2,8 @@
 // owner, atk, isEnemyBullet, UpdateMove, the hit on the ship, a turn toward a target at the shot,
 // ApplyNewMovement mid-flight): a bullet flying at its angle and
 // speed (with acceleration, turning, homing, wave and pause as a shot sets them), back in the pool
-// when it has flown past the screen (after m_lifeTime seconds) or hit the ship.
+// when it has flown past the screen (after m_lifeTime seconds) or hit the ship. UpdateMove runs each
+// frame for every active bullet of the pool (one not shot does not move).
 using UnityEngine;
 
 public class UbhBullet : MonoBehaviour
@@ -93,7 +94,11 @@ public class UbhBullet : MonoBehaviour
 
     private void Update()
     {
-        if (!shooting) return;
+        if (!shooting)
+        {
+            if (fromPool) UpdateMove();
+            return;
+        }
         time += Time.deltaTime;
         if (!m_pauseAndResume || time < m_pauseTime || time >= m_resumeTime)
         {
@@ -108,6 +113,7 @@ public class UbhBullet : MonoBehaviour
     /// <summary>One frame of flight along m_angle (degrees; 0 is right, 90 up).</summary>
     public virtual void UpdateMove()
     {
+        if (!shooting) return;
         float dt = Time.deltaTime;
         if (m_homing && m_homingTarget != null)
         {
@@ -148,5 +154,16 @@ public class UbhBullet : MonoBehaviour
     protected virtual void OnDisable()
     {
         shooting = false;
+    }
+
+    // Jobs 13 and 14 (the Octopus and the Crab): damage as a share of the ship's max HP.
+    /// <summary>The share of the ship's max HP a hit takes.</summary>
+    public float percentDamageOfPlayer;
+    /// <summary>Handed out by UbhObjectPool (whose bullets move each frame, shot or not).</summary>
+    internal bool fromPool;
+
+    public void SetDamage(float percent)
+    {
+        atk = percent * Singleton<GameController>.Instance.shipController.maxHp;
     }
 }

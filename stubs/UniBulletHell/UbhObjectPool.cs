@@ -30,6 +30,7 @@ public class UbhObjectPool : UbhSingletonMonoBehavior<UbhObjectPool>
         {
             bullet = Make(goPrefab);
         }
+        bullet.fromPool = true;
         bullet.transform.position = position;
         bullet.transform.rotation = rotation;
         bullet.gameObject.SetActive(true);

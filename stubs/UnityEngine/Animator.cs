@@ -78,5 +78,16 @@ namespace UnityEngine
                 if (p.animator == null || Time.time >= p.start + p.clip.length) playing.Remove(p);
             }
         }
+
+        // Jobs 13 and 14 (the Octopus and the Crab): the clips this animator is playing.
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
+        {
+            return playing.FindAll(p => p.animator == this).ConvertAll(p => new AnimatorClipInfo { clip = p.clip }).ToArray();
+        }
+    }
+
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip;
     }
 }
