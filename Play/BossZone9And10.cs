@@ -321,7 +321,9 @@ namespace Play
             tank.score = 500;
             tank.coin = 100;
             tank.moveLine = ScriptableObject.CreateInstance<MoveLineAction>();
-            tank.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(3f, 2f);
+            var hull = tank.gameObject.AddComponent<BoxCollider2D>();
+            hull.size = new Vector2(3f, 2f);
+            tank.col = hull;
             tank.animatorController = tank.gameObject.AddComponent<Animator>();
             tank.explosion = Build.Add<DataExplosion>("Explosion", t);
             tank.explosion.objExploDie = Build.Object("ExploDie", tank.explosion.transform, false);

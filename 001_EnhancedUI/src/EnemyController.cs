@@ -142,15 +142,6 @@ public class EnemyController : MonoBehaviour, IHealth
     public Transform rotationEnemy;
     public SplineAnimator splineAnimator;
 
-    // Jobs 18-20 (zone 10 and 9 bosses): whether the ship's bullets can hit the enemy's own body.
-    public virtual void ActiveCollider(bool isActive)
-    {
-        foreach (Collider2D collider in GetComponents<Collider2D>())
-        {
-            collider.enabled = isActive;
-        }
-    }
-
     /// <summary>The enemy's full HP, as the bosses name it.</summary>
     public float hpMax { get { return maxHp; } set { maxHp = value; } }
     /// <summary>What its death adds to the level's score and coins.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Every timeRocket seconds a rocket strikes the nearest enemy for info damage.
+/// Every timeRocket seconds a rocket strikes the nearest enemy open to hits for info damage.
 /// </summary>
 public class InfoPassiveSkill_Rocket : BaseInfoPassiveSkill
 {
@@ -18,7 +18,9 @@ public class InfoPassiveSkill_Rocket : BaseInfoPassiveSkill
         foreach (EnemyController enemy in Singleton<GameController>.Instance.listEnemy)
         {
             float distance = Vector3.Distance(transform.position, enemy.transform.position);
-            if (!enemy.isDie && Helper.CheckPosInScreen(enemy.transform.position) && distance < min)
+            // Like a bullet, a rocket only strikes a body open to hits (a boss's shut hull is not).
+            Collider2D body = enemy.GetComponent<Collider2D>();
+            if (!enemy.isDie && body != null && body.enabled && Helper.CheckPosInScreen(enemy.transform.position) && distance < min)
             {
                 min = distance;
                 target = enemy;
