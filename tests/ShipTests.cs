@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -196,7 +197,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PassiveRocketStrikesTheNearestEnemyOnScreenOnItsTimer()
+        public void PassiveRocketStrikesTheNearestEnemyOnScreenOpenToHitsOnItsTimer()
         {
             StartLevel();
             Ship.Damage = 0;
@@ -205,6 +206,12 @@ namespace Tests
             float hp = enemy.hp;
             world.Wait(2f);
             Assert.True(enemy.hp < hp || enemy.isDie);
+            // A body shut to hits (a boss's hull) is passed over.
+            var shut = Game.listEnemy.ToArray();
+            foreach (var e in shut) e.GetComponent<Collider2D>().enabled = false;
+            float sum = Array.ConvertAll(shut, e => e.hp).Sum();
+            world.Wait(2.5f);
+            Assert.Equal(sum, Array.ConvertAll(shut, e => e.hp).Sum());
         }
 
         [Fact]
