@@ -136,6 +136,8 @@ namespace Tests
             Assert.Equal(boss.hpMax * boss.shieldBoss.hpRatio, boss.shieldBoss.hp);
             WaitUntil(() => boss.transform.position.y < 3.5f, 5f);
             Assert.True(boss.boxBody.enabled);
+            // Its shield came back with it from above the screen.
+            Assert.True(boss.shieldBoss != null && boss.shieldBoss.gameObject.activeInHierarchy);
 
             boss.shieldBoss.HP(boss.shieldBoss.hp);
             Assert.Equal(0, boss.numberShield);

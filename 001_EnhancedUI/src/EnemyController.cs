@@ -27,6 +27,9 @@ public class EnemyController : MonoBehaviour, IHealth
 
     protected virtual void Update()
     {
+        // One inside another enemy (a boss's shield) is run by its owner: on its own it would leave the
+        // level as the boss flies out of the screen.
+        if (transform.parent != null && transform.parent.GetComponentInParent<EnemyController>() != null) return;
         if (isDie || !Singleton<GameController>.Instance.isActionIngame) return;
         UpdateEnemy(Vector3.down);
     }
