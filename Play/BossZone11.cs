@@ -1,5 +1,5 @@
-// Host content of zone 11's boss levels: the prefabs of mini boss 1 (level 30), mini boss 2 with its
-// side ship (level 35) and the big dragon boss with its body parts (level 40), their states, guns,
+// Host content of zone 11's boss levels: the prefabs of mini boss 1 (level 102), mini boss 2 with its
+// side ship (level 105) and the big dragon boss with its body parts (level 110), their states, guns,
 // lasers and bullets, and the main menu's boss buttons choosing those levels, as the prefab and scene
 // files would hold them.
 using System.Collections.Generic;
@@ -10,7 +10,7 @@ namespace Play
 {
     public static class BossZone11
     {
-        public const int LevelMiniBoss1 = 30, LevelMiniBoss2 = 35, LevelBigBoss = 40;
+        public const int LevelMiniBoss1 = 102, LevelMiniBoss2 = 105, LevelBigBoss = 110;
 
         /// <summary>The main menu's boss choice: each button selects its boss level, then Play loads it.</summary>
         public static void MainMenu(Transform menu)

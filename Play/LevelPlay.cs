@@ -22,6 +22,7 @@ namespace Play
             gameManager.tranSideBottom = Build.Object("SideBottom", t).transform;
             gameManager.tranSideBottom.position = new Vector3(0, -5f, 0);
             gameManager.gameObject.AddComponent<ModeBossController>();
+            ShipPlay.PassiveData(gameManager);
         }
 
         public static void BuildGamePlay()
@@ -34,6 +35,8 @@ namespace Play
             controller.poolController = go.AddComponent<PoolController>();
             controller.playerInput = go.AddComponent<PlayerInput>();
             EnemyPlay.Pool(controller.poolController);
+
+            controller.itemController = ShipPlay.Items(go);
 
             var map = Build.Add<MapController>("Map");
             map.background = Build.Object("Background", map.transform).transform;
@@ -48,18 +51,16 @@ namespace Play
             });
             controller.mapController = map;
 
-            var ship = Build.Add<ShipController>("Ship");
+            var ship = ShipPlay.Ship();
             ship.tag = "Player";
             ship.gameObject.AddComponent<Rigidbody2D>();
             ship.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
-            ship.shipData = Build.Add<ShipData>("ShipData", ship.transform);
-            ship.shipData.animationShipController = ship.shipData.gameObject.AddComponent<AnimationShipController>();
-            ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.shipData.transform, false);
             controller.shipController = ship;
 
             controller.listLevel.Add(Level1());
             controller.listLevel.Add(Level2());
             BossZone11.Levels(controller);
+            BossOctopusCrab.Levels(controller);
 
             var ingame = Build.Canvas<UIIngame>("UIIngame");
             ingame.btTapToStart = Build.Button("BtnTapToStart", ingame.transform, "Tap to start");
@@ -85,6 +86,9 @@ namespace Play
             controller.uiController = ui;
             controller.tutorialController = TutorialScene.Tutorial();
             BossZone9And10.Levels(controller);
+
+
+            ShipPlay.Bomb(controller, top.transform);
         }
 
         static NeedBackupPanel NeedBackup()

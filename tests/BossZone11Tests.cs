@@ -25,6 +25,7 @@ namespace Tests
             world.Click("BtnPlay");
             world.Wait(1.5f);
             Assert.Equal("GamePlay", world.Scene);
+            world.HoldShip();
             world.Click("BtnTapToStart");
             Game.shipController.currentHp = 1e6f;
             world.Wait(0.2f);

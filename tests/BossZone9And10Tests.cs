@@ -26,6 +26,7 @@ namespace Tests
             world.Start();
             world.Click("BtnPlayNow");
             world.Wait(1.5f);
+            world.HoldShip();
             world.Click("BtnTapToStart");
             world.Wait(1.5f);
             return Game.listEnemy.OfType<T>().Single();
@@ -135,6 +136,8 @@ namespace Tests
             Assert.Equal(boss.hpMax * boss.shieldBoss.hpRatio, boss.shieldBoss.hp);
             WaitUntil(() => boss.transform.position.y < 3.5f, 5f);
             Assert.True(boss.boxBody.enabled);
+            // Its shield came back with it from above the screen.
+            Assert.True(boss.shieldBoss != null && boss.shieldBoss.gameObject.activeInHierarchy);
 
             boss.shieldBoss.HP(boss.shieldBoss.hp);
             Assert.Equal(0, boss.numberShield);

@@ -63,6 +63,7 @@ namespace Tests
             var sent = PhotonNetwork.PollEvents("pvp1vs1", bob, ref read, null).Last(e => e.Item2 == PvpIngameController.EvEmotionFace);
             Assert.Equal("1", sent.Item3);
 
+            world.PassivesOff();
             UnityEngine.Object.FindObjectOfType<ShipController>().HP(30);
             UnityEngine.Object.FindObjectOfType<GameController>().data.score.Value = 120;
             PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0.4|20");

@@ -29,6 +29,7 @@ namespace Tests
             world.Start();
             world.Click("BtnPlayNow");
             world.Wait(1.5f);
+            Singleton<GameController>.Instance.itemController.percentDrop = 0;
             world.Click("BtnTapToStart");
             world.Wait(14f);
         }
@@ -62,6 +63,7 @@ namespace Tests
             world.Click("BtnPlayNow");
             world.Wait(1.5f);
             Singleton<GameController>.Instance.shipController.idSkin = 1;
+            Singleton<GameController>.Instance.itemController.percentDrop = 0;
             world.Click("BtnTapToStart");
             world.Wait(14f);
             Assert.Equal("x10", Text("RewardMedal"));

@@ -17,10 +17,12 @@ namespace Tests
         public readonly Play.Player Player = new Play.Player();
         readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
 
+        /// <summary>The game's random draws repeat from test to test (WORLD_SEED picks another run).</summary>
+        static readonly int Seed = int.Parse(Environment.GetEnvironmentVariable("WORLD_SEED") ?? "1");
+
         public World()
         {
-            // The same random draws every run, so a test does not pass or fail by chance.
-            UnityEngine.Random.InitState(7);
+            UnityEngine.Random.InitState(Seed);
             PlayerPrefs.FilePath = prefs;
             PlayfabHelper.Server = null;
             PlayfabHelper.CloudData.Clear();
@@ -43,6 +45,19 @@ namespace Tests
         public bool Shown(string name)
         {
             return UnityEngine.Object.FindObjectsOfType<Transform>().Any(t => t.name == name && Play.Player.Shown(t));
+        }
+
+        /// <summary>Sets the ship's passives to nothing, so a hit takes off just what it deals.</summary>
+        public void PassivesOff()
+        {
+            foreach (var skill in UnityEngine.Object.FindObjectOfType<ShipController>().GetComponents<BaseInfoPassiveSkill>()) skill.info = 0;
+        }
+
+        /// <summary>The ship's fire holds (its bullets take nothing off) and its passives are off.</summary>
+        public void HoldShip()
+        {
+            UnityEngine.Object.FindObjectOfType<ShipController>().Damage = 0;
+            PassivesOff();
         }
 
         public string Scene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }

@@ -27,6 +27,9 @@ public class EnemyController : MonoBehaviour, IHealth
 
     protected virtual void Update()
     {
+        // One inside another enemy (a boss's shield) is run by its owner: on its own it would leave the
+        // level as the boss flies out of the screen.
+        if (transform.parent != null && transform.parent.GetComponentInParent<EnemyController>() != null) return;
         if (isDie || !Singleton<GameController>.Instance.isActionIngame) return;
         UpdateEnemy(Vector3.down);
     }
@@ -135,20 +138,12 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
-    // Jobs 15-17 (zone 11 bosses): the wave it came in, the transform it turns, and the path
-    // animator a boss moves on.
+    // Jobs 13-17 (the Octopus, the Crab and the zone 11 bosses): the wave it came in (the crab's
+    // mini crabs join it), the transform it turns (its own unless set), and the path animator a
+    // boss moves on.
     [HideInInspector] public InfoWave infoWave;
     public Transform rotationEnemy;
     public SplineAnimator splineAnimator;
-
-    // Jobs 18-20 (zone 10 and 9 bosses): whether the ship's bullets can hit the enemy's own body.
-    public virtual void ActiveCollider(bool isActive)
-    {
-        foreach (Collider2D collider in GetComponents<Collider2D>())
-        {
-            collider.enabled = isActive;
-        }
-    }
 
     /// <summary>The enemy's full HP, as the bosses name it.</summary>
     public float hpMax { get { return maxHp; } set { maxHp = value; } }

@@ -50,6 +50,8 @@ public class GameController : Singleton<GameController>
 
     private void Start()
     {
+        skillBombController.Init(this);
+        btnBomb.onClick.AddListener(skillBombController.InstanceBomb);
         InitPlayer(true);
         fsmController.ChangeState(GameState.Prepare);
     }
@@ -246,4 +248,12 @@ public class GameController : Singleton<GameController>
     {
         data.coin += coin;
     }
+
+    // Job 11 (the player's ship): the items and what the player gathers in the level
+    public ItemController itemController;
+    public SkillBombController skillBombController;
+    public UnityEngine.UI.Button btnBomb;
+
+    // Jobs 13 and 14 (the Octopus and the Crab): the clouds held still while a boss fights.
+    public bool isStopMovingCloud;
 }

@@ -78,6 +78,12 @@ public class GameManager : Singleton<GameManager>
         }
     }
 
+    // Job 11 (the player's ship): the passive skills' data
+    public InfoPassiveSkill GetInfoPassiveSkill(SkyForce.TypeSkillPassive type)
+    {
+        return dataLevelPlayer.infoPassiveSkill.Find(info => info.typeSkillPassive == type);
+    }
+
     // PvP 1v1 (job 7):
     public ListAEData listAEData;
 }

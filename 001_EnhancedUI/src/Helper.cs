@@ -234,6 +234,12 @@ public class Helper
         action();
     }
 
+    // Jobs 13 and 14 (the Octopus and the Crab): the crab's animator parameters.
+    public const string Boss_Body_Move = "Boss_Body_Move";
+    public const string Boss_Body_Attack = "Boss_Body_Attack";
+    public const string Boss_Bullle_Attack = "Boss_Bullle_Attack";
+    public const string Boss_Pincer_Spawn = "Boss_Pincer_Spawn";
+
     /// <summary>
     /// Turns the object toward the direction's angle plus deltaAngle degrees, at most speed degrees
     /// a second.

@@ -63,6 +63,17 @@ public class PoolController : MonoBehaviour
 
     public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
 
+    // Job 14 (the Crab): the enemies spawned on demand, one prefab per TypeEnemy.
+    public List<EnemyController> listEnemyPrefab = new List<EnemyController>();
+
+    /// <summary>A new enemy of the type at the position, shown.</summary>
+    public EnemyController SpawnEnemy(TypeEnemy type, Vector3 position)
+    {
+        EnemyController enemy = Instantiate(listEnemyPrefab[(int)type], position, Quaternion.identity);
+        enemy.gameObject.SetActive(true);
+        return enemy;
+    }
+
     // Job 20 (zone 9 tank): the tank's cluster bullets and the random bullets they split into.
     private readonly List<BulletMoveRandom> listBulletMoveRandom = new List<BulletMoveRandom>();
     private readonly List<BulletMoveTarget> listBulletMoveTarget = new List<BulletMoveTarget>();
@@ -107,5 +118,20 @@ public class PoolController : MonoBehaviour
     public BulletGunSmallMiniBossG1 GetPoolBulletG1(Vector3 position)
     {
         return (BulletGunSmallMiniBossG1)UbhObjectPool.instance.GetBullet(prefabBulletG1.gameObject, position, Quaternion.identity);
+    }
+
+    // Job 11 (the player's ship): the bomb skill's bombs
+    public ElementBomb elementBombPrefab;
+
+    public ElementBomb SpawnElementBomb(Vector3 position)
+    {
+        ElementBomb bomb = Instantiate(elementBombPrefab, position, Quaternion.identity);
+        bomb.gameObject.SetActive(true);
+        return bomb;
+    }
+
+    public void DestroyElementBomb(ElementBomb bomb)
+    {
+        Destroy(bomb.gameObject);
     }
 }

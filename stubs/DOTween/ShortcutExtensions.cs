@@ -48,5 +48,11 @@ namespace DG.Tweening
                 target.localScale = start + new Vector3(s, s, s);
             }, 1f, duration).SetEase(Ease.Linear).SetTarget(target);
         }
+    
+        // Jobs 13 and 14 (the Octopus and the Crab): the x scale.
+        public static TweenerCore<float> DOScaleX(this Transform target, float endValue, float duration)
+        {
+            return DOTween.To(() => target.localScale.x, v => target.localScale = new Vector3(v, target.localScale.y, target.localScale.z), endValue, duration).SetTarget(target);
+        }
     }
 }
