@@ -174,7 +174,7 @@ namespace Play
             }
             else
             {
-                ship = type == TypeAircraft.Dragonfly ? device.gameObject.AddComponent<DragonflyAircraftLobby>() : device.gameObject.AddComponent<ShipLobby>();
+                ship = type == TypeAircraft.Dragonfly ? device.gameObject.AddComponent<DragonflyAircraftLobby>() : type == TypeAircraft.Thunder ? HangarThunder.Ship(device) : device.gameObject.AddComponent<ShipLobby>();
                 gun = Gun(device.transform, "Gun");
             }
             ship.infoShip = new InfoShip { baseBulletController = gun, timeShot = 0.2f };

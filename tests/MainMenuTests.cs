@@ -76,6 +76,27 @@ namespace Tests
         }
 
         [Fact]
+        public void ThunderShowcaseLightsOneBeamThenTheTwoSideBeamsSplayedAndHidesThemWithTheShip()
+        {
+            OpenMainMenu();
+            var ships = world.Find<ListShipLobby>("ListShipLobby");
+            ships.ActiveAirCraft(SkyForce.TypeAircraft.Thunder);
+            var thunder = world.Find<ThunderAircraftLobby>("ShipThunder");
+            Func<string> lit = () => string.Concat(thunder.bulletController.posBullet.Select(b => b.gameObject.activeSelf ? "1" : "0"));
+            world.Wait(0.1f);
+            Assert.Equal("100", lit());
+            thunder.SetAoe(2);
+            world.Wait(0.1f);
+            Assert.Equal("011", lit());
+            Assert.Equal(Mathf.Tan(5f * Mathf.PI / 180f) * 8f, thunder.bulletController.bullet2.offsetX, 3);
+            thunder.SetAoe(3);
+            world.Wait(0.1f);
+            Assert.Equal("111", lit());
+            ships.ActiveAirCraft(SkyForce.TypeAircraft.Parrot);
+            Assert.Equal("000", lit());
+        }
+
+        [Fact]
         public void RowsUnlockByLevelAndTakeTheirRarityFrame()
         {
             PlayerPrefs.SetInt("level_se_1", 3);

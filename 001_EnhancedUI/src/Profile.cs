@@ -281,4 +281,11 @@ public class Profile
     {
         return PlayerPrefs.GetString("country_code", "unknown");
     }
+
+    // Leftovers (Thunder's lightning):
+    /// <summary>Whether sound effects play; on until the player turns them off.</summary>
+    public bool GetOnSoundFX()
+    {
+        return PlayerPrefs.GetInt("sound_fx", 1) == 1;
+    }
 }

@@ -119,6 +119,21 @@ namespace UnityEngine
             return new RaycastHit2D();
         }
 
+        // Leftovers (Thunder's lightning): the first collider on the mask's layers that a circle of
+        // the radius touches as it moves along the ray, in steps of 0.05.
+        public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
+        {
+            var colliders = Live().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0).ToArray();
+            var dir = direction.normalized;
+            for (float d = 0f; d <= distance; d += 0.05f)
+            {
+                var circle = Probe(origin + dir * d, radius);
+                var hit = colliders.FirstOrDefault(c => c.Overlaps(circle));
+                if (hit != null) return new RaycastHit2D { collider = hit, point = origin + dir * d, distance = d };
+            }
+            return new RaycastHit2D();
+        }
+
         static CircleCollider2D probe;
         static CircleCollider2D Probe(Vector2 point, float radius)
         {
