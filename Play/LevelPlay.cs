@@ -79,6 +79,7 @@ namespace Play
             top.pausePanel = Build.Object("PausePanel", top.transform, false);
             top.btnResume = Build.Button("BtnResume", top.pausePanel.transform, "Resume");
             ui.topUIPanel = top;
+            BoxDevicePlay.Join(controller.itemController, top);
             ui.needBackupPanel = NeedBackup();
             ui.callForBackupPanel = Build.Object("CallForBackupPanel", ui.transform, false);
             ui.notEnoughDiamondsPanel = Build.Object("NotEnoughDiamondsPanel", ui.transform, false);

@@ -278,6 +278,24 @@ namespace Tests
         }
 
         [Fact]
+        public void DeviceBoxRisesFliesToTheTopPanelThenItsIconShowsAndTheShipHoldsOneBox()
+        {
+            StartLevel();
+            var start = Ship.transform.position;
+            var item = Drop<BoxDeviceItem>(start);
+            world.Wait(0.1f);
+            Assert.True(item == null);
+            Assert.Equal(1, Game.itemController.boxDevice);
+            var box = world.Find<DestroyTextItem>("BoxDevice(Clone)");
+            world.Wait(0.6f);
+            Assert.True(box.transform.position.y > start.y + 1.2f);
+            Assert.False(world.Shown("ObjBoxDevice"));
+            world.Wait(0.9f);
+            Assert.True(box == null);
+            Assert.True(world.Shown("ObjBoxDevice"));
+        }
+
+        [Fact]
         public void ItemsMagnetPullsItemsToTheShipAndPowTriplesTheFireRateForAWhile()
         {
             StartLevel();

@@ -71,4 +71,27 @@ public class ItemController : MonoBehaviour
         shipPow.parameterShip.isPow = false;
         shipPow.ActiveWing(false);
     }
+
+    // Leftovers (the device box item):
+    /// <summary>The box that flies from a picked-up device box to the top panel, by box type.</summary>
+    public List<DestroyTextItem> listBoxDevicePrefab = new List<DestroyTextItem>();
+    /// <summary>The device boxes the ship holds in this level.</summary>
+    public int boxDevice;
+
+    public DestroyTextItem SqawnBoxDevice(int type, Vector3 position)
+    {
+        DestroyTextItem box = Instantiate(listBoxDevicePrefab[type], position, Quaternion.identity);
+        box.gameObject.SetActive(true);
+        return box;
+    }
+
+    public void SetBoxDevice(int number)
+    {
+        boxDevice = number;
+    }
+
+    public void DestroyTextItem(DestroyTextItem item)
+    {
+        Destroy(item.gameObject);
+    }
 }

@@ -54,4 +54,12 @@ public class TopUIPanel : MonoBehaviour
     {
         Singleton<GameController>.Instance.data.score.Value += score;
     }
+
+    // Leftovers (the device box item): the box icon, shown once a picked-up box has flown to it.
+    public GameObject objBoxDevice;
+
+    public void ActiveBoxDevice(bool isActive)
+    {
+        objBoxDevice.SetActive(isActive);
+    }
 }
