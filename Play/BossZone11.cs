@@ -366,7 +366,7 @@ namespace Play
             boss.moveSpeed = 4f;
             boss._animator = boss.gameObject.AddComponent<Animator>();
             boss._explosion = Explosion(boss.transform);
-            var bullet = EngineHost.Asset(Bullet);
+            var bullet = EngineHost.Asset(() => SliceWavePlay.Wave(Bullet()));
             var waves = new List<UbhBaseShot>();
             for (int i = 0; i < 12; i++) waves.Add(Nway(null, bullet, 3, 3, 30f));
             boss._bulletController = Guns(boss.transform, waves.ToArray());

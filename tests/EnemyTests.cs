@@ -24,6 +24,30 @@ namespace Tests
         }
 
         [Fact]
+        public void BigBossWaveBulletsGrowTheirShockWaveAndFadeItIn()
+        {
+            PlayerPrefs.SetInt("level_reached", 40);
+            world.Start();
+            world.Wait(1.8f);
+            world.Click("BtnBigBossZ11");
+            world.Click("BtnPlay");
+            world.Wait(1.5f);
+            world.HoldShip();
+            world.Click("BtnTapToStart");
+            Game.shipController.currentHp = 1e6f;
+            world.Wait(0.2f);
+            var boss = Game.listEnemy.OfType<BigBossZone11Controller>().Single();
+            boss._bulletController.listWave[0].Shot();
+            world.Wait(0.1f);
+            var wave = UnityEngine.Object.FindObjectsOfType<BulletSliceWave>().First().transform.Find("SliceWave").GetComponent<SpriteRenderer>();
+            Assert.InRange(wave.transform.localScale.x, 0.31f, 0.9f);
+            Assert.InRange(wave.color.a, 0.01f, 0.99f);
+            world.Wait(0.5f);
+            Assert.Equal(1f, wave.transform.localScale.x, 2);
+            Assert.Equal(1f, wave.color.a, 2);
+        }
+
+        [Fact]
         public void Level1GunshipsFireFromThePoolTakeHitsAndExplodeThenTheRocketStrikesItsMark()
         {
             StartLevel();
