@@ -91,6 +91,7 @@ namespace Play
             ship.shipData.animationShipController = go.AddComponent<AnimationShipController>();
             ship.shipData.shieldRivive = Build.Object("ShieldRivive", ship.transform, false);
             ship.shipData.bulletController = type == TypeAircraft.Swallow || type == TypeAircraft.HawkT2 ? Waves(ship.transform) : Gun(ship.transform);
+            if (type == TypeAircraft.Swallow) SwallowWavePlay.Join((SwallowAircraft)ship);
             ship.seController = Wingman(ship.transform);
             return ship;
         }

@@ -24,6 +24,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSwallowsWaveFiresFromTheCentreMuzzleThenFromThePairsBesideIt()
+        {
+            PlayerPrefs.SetInt("player_select", (int)SkyForce.TypeAircraft.Swallow);
+            StartLevel();
+            world.Wait(0.1f);
+            var ship = (SwallowAircraft)Game.shipController;
+            var wave = (WaveShip2)((MultiBulletController)ship.shipData.bulletController).listWave[0];
+            Func<int, int> fired = i => UnityEngine.Object.FindObjectsOfType<ShipBullet>().Count(b => b.transform.position == ship.listPosShot[i].position);
+            wave.Shot();
+            Assert.Equal(new[] { 0, 0, 1, 0, 0 }, Enumerable.Range(0, 5).Select(fired));
+            wave.m_bulletNum = 4;
+            wave.Shot();
+            Assert.Equal(new[] { 1, 1, 1, 1, 1 }, Enumerable.Range(0, 5).Select(fired));
+        }
+
+        [Fact]
         public void BigBossWaveBulletsGrowTheirShockWaveAndFadeItIn()
         {
             PlayerPrefs.SetInt("level_reached", 40);

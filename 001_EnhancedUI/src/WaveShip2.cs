@@ -12,7 +12,7 @@ public class WaveShip2 : UbhBaseShot
     [Range(0f, 360f)]
     [FormerlySerializedAs("_Angle")]
     public float m_angle = 0f;
-	LinnetAircraft ship;
+	SwallowAircraft ship;
     public List<Transform> listPosShot;
     /// <summary>
     /// Scratch slots reused each shot; only the first m_bulletNum entries are valid, so stale
@@ -24,7 +24,7 @@ public class WaveShip2 : UbhBaseShot
         base.Init(character, isLobby);
         if (isLobby)
         {
-            LinnetAircraftLobby shipLobby = (LinnetAircraftLobby)character;
+            SwallowAircraftLobby shipLobby = (SwallowAircraftLobby)character;
 
             // listPosShot must hold at least five transforms in this order, since the switch
             // indexes 0 to 4.
@@ -32,7 +32,7 @@ public class WaveShip2 : UbhBaseShot
         }
         else
         {
-            LinnetAircraft ship = (LinnetAircraft)character;
+            SwallowAircraft ship = (SwallowAircraft)character;
             listPosShot = ship.listPosShot;
         }
     }

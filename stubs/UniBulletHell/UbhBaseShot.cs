@@ -20,6 +20,8 @@ public abstract class UbhBaseShot : MonoBehaviour
     protected Object character { get { return owner; } }
     protected bool isLobby;
     protected bool m_shooting;
+    /// <summary>Whether the shot fires in the hangar, under the name the Swallow's wave reads.</summary>
+    protected bool isLooby { get { return isLobby; } }
 
     public virtual void Init(Object character, bool isLobby = false)
     {
