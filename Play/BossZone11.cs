@@ -1,7 +1,7 @@
 // Host content of zone 11's boss levels: the prefabs of mini boss 1 (level 102), mini boss 2 with its
 // side ship (level 105) and the big dragon boss with its body parts (level 110), their states, guns,
-// lasers and bullets, and the main menu's boss buttons choosing those levels, as the prefab and scene
-// files would hold them.
+// lasers and bullets, and the main menu's boss buttons choosing the boss levels (these and the
+// Octopus's, the Crab's, zone 10's and zone 9's), as the prefab and scene files would hold them.
 using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;
@@ -18,6 +18,11 @@ namespace Play
             Choice(menu, "BtnBossMini1Z11", LevelMiniBoss1, new Vector3(-2f, 4f, 0));
             Choice(menu, "BtnBossMini2Z11", LevelMiniBoss2, new Vector3(0f, 4f, 0));
             Choice(menu, "BtnBigBossZ11", LevelBigBoss, new Vector3(2f, 4f, 0));
+            Choice(menu, "BtnBossOctopus", BossOctopusCrab.LevelOctopus, new Vector3(-2f, 5f, 0));
+            Choice(menu, "BtnBossCrab", BossOctopusCrab.LevelCrab, new Vector3(0f, 5f, 0));
+            Choice(menu, "BtnBossMini2Z10", BossZone9And10.LevelZone10MiniBoss2, new Vector3(2f, 5f, 0));
+            Choice(menu, "BtnBossMini2Z9", BossZone9And10.LevelZone9MiniBoss2, new Vector3(-2f, 6f, 0));
+            Choice(menu, "BtnBossTankZ9", BossZone9And10.LevelZone9Tank, new Vector3(0f, 6f, 0));
         }
 
         static void Choice(Transform menu, string name, int level, Vector3 pos)
