@@ -13,14 +13,6 @@ namespace Tests
 
         public void Dispose() { Time.timeScale = 1f; world.Dispose(); }
 
-        void OpenMainMenu()
-        {
-            PlayerPrefs.SetInt("level_reached", 2);
-            world.Start();
-            world.Wait(1.7f);
-            Assert.Equal("MainMenu", world.Scene);
-        }
-
         string Text(string name) { return world.Find<Text>(name).text; }
 
         string Sprite(string row, string image)
@@ -31,7 +23,7 @@ namespace Tests
         [Fact]
         public void OnlineRewardIsClaimedWhenDueAndCountedAsAGiftThenTheNextCountsDown()
         {
-            OpenMainMenu();
+            world.OpenMainMenu();
             world.Wait(1.1f);
             Assert.True(world.Shown("ToClaimNut"));
             Assert.NotEqual("", Play.Player.Click("BtnClaimNut"));
@@ -58,7 +50,7 @@ namespace Tests
         [Fact]
         public void EventBannerCountsDownAndTurnsFromIncomingToActiveToEnded()
         {
-            OpenMainMenu();
+            world.OpenMainMenu();
             Func<string> banner = () => Sprite("ElementBannerEvent(Clone)", "ImgBanner");
             Func<TimeSpan> left = () => TimeSpan.Parse(Text("TxtTimeBanner").Split(": ")[1]);
             Assert.StartsWith("Comming: ", Text("TxtTimeBanner"));
@@ -84,7 +76,7 @@ namespace Tests
         public void ClaimGivesTheRowsItemAndFliesItToItsPlace(string type, string key, int amount)
         {
             PlayerPrefs.SetString("gifts", "[{\"type\":" + (int)TypeGift.Gear + ",\"count\":2}]");
-            OpenMainMenu();
+            world.OpenMainMenu();
             world.Find<ElementOnlineReward>("OnlineReward" + type).SetInfo(600);
             world.Click("BtnClaim" + type);
             if (key == "gifts")
@@ -105,7 +97,7 @@ namespace Tests
         public void AClaimedRowStaysClaimedAndTheCountdownRunsToTheNextRow()
         {
             PlayerPrefs.SetInt("claimed_online_reward_0", 1);
-            OpenMainMenu();
+            world.OpenMainMenu();
             world.Wait(1.1f);
             Assert.True(world.Shown("ClaimedNut"));
             Assert.Equal("00:01:59", Text("TxtTimeReward"));

@@ -12,14 +12,6 @@ namespace Tests
 
         public void Dispose() { Time.timeScale = 1f; world.Dispose(); }
 
-        void OpenMainMenu()
-        {
-            PlayerPrefs.SetInt("level_reached", 2);
-            world.Start();
-            world.Wait(1.7f);
-            Assert.Equal("MainMenu", world.Scene);
-        }
-
         string Sprite(string row, string image)
         {
             return world.Find<Transform>(row).Find(image).GetComponent<Image>().sprite.name;
@@ -29,7 +21,7 @@ namespace Tests
         public void HangarShowsTheSavedListsTheShowcasesFireAndPatrolAndTheShipPopupsOpen()
         {
             PlayerPrefs.SetInt("level_ae_2", 1);
-            OpenMainMenu();
+            world.OpenMainMenu();
             Assert.Equal("ae2", Sprite("ElementAE2", "ImgShip"));
             Assert.Equal("ae_locked1", Sprite("ElementAE1", "ImgShip"));
 
@@ -61,7 +53,7 @@ namespace Tests
         [Fact]
         public void ParrotShowcaseFiresWavesZeroAndTwoAndDragonflyItsGun()
         {
-            OpenMainMenu();
+            world.OpenMainMenu();
             world.Find<Transform>("WingmanBee").gameObject.SetActive(false);
             world.Find<Transform>("WingmanMosquito").gameObject.SetActive(false);
             Func<int> shipBullets = () => UnityEngine.Object.FindObjectsOfType<UbhBullet>().Count(b => Mathf.Abs(b.transform.position.x) < 0.5f);
@@ -78,7 +70,7 @@ namespace Tests
         [Fact]
         public void ThunderShowcaseLightsOneBeamThenTheTwoSideBeamsSplayedAndHidesThemWithTheShip()
         {
-            OpenMainMenu();
+            world.OpenMainMenu();
             var ships = world.Find<ListShipLobby>("ListShipLobby");
             ships.ActiveAirCraft(SkyForce.TypeAircraft.Thunder);
             var thunder = world.Find<ThunderAircraftLobby>("ShipThunder");
@@ -102,7 +94,7 @@ namespace Tests
             PlayerPrefs.SetInt("level_se_1", 3);
             PlayerPrefs.SetInt("level_satellite_2", 1);
             PlayerPrefs.SetInt("rare_satellite_2", 4);
-            OpenMainMenu();
+            world.OpenMainMenu();
             Assert.Equal("se1", Sprite("ElementSE1", "ImgShip"));
             Assert.Equal("rare_B", Sprite("ElementSE1", "ImgRare"));
             Assert.Equal("se_locked0", Sprite("ElementSE0", "ImgShip"));
@@ -120,7 +112,7 @@ namespace Tests
             PlayerPrefs.SetInt("diamond", diamond);
             PlayerPrefs.SetInt("level_satellite_0", levelSatellite);
             PlayerPrefs.SetInt("level_skill_satellite_1", 1);
-            OpenMainMenu();
+            world.OpenMainMenu();
             Assert.Equal(hint, world.Find<Transform>("SkillFireRing").Find("Noti").gameObject.activeSelf);
             Assert.Equal("skill1", Sprite("SkillFireRing", "ImgSkill"));
         }
@@ -128,7 +120,7 @@ namespace Tests
         [Fact]
         public void RewardAndEnergyCountOnScaledTimeQuestsAndSalesOnUnscaledTime()
         {
-            OpenMainMenu();
+            world.OpenMainMenu();
             world.Wait(1.02f);
             var reward = world.Find<Text>("TxtTimeReward").text;
             var video = world.Find<Text>("TxtTimeVideo").text;
@@ -149,7 +141,7 @@ namespace Tests
         [Fact]
         public void BackInTheMenuClosesTheTopPanelThenAsksToExit()
         {
-            OpenMainMenu();
+            world.OpenMainMenu();
             world.Click("BtnShop");
             Assert.True(world.Shown("ShopIAP"));
             world.Key(KeyCode.Escape);

@@ -42,14 +42,6 @@ namespace Tests
 
         static int State(StepTut step) { return Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)step); }
 
-        void OpenMainMenu()
-        {
-            PlayerPrefs.SetInt("level_reached", 2);
-            world.Start();
-            world.Wait(1.8f);
-            Assert.Equal("MainMenu", world.Scene);
-        }
-
         void AssertCircleOn(string target)
         {
             Assert.True(world.Shown("TutCircle"));
@@ -60,7 +52,7 @@ namespace Tests
         public void MenuStepsShowInStepOrderTheLevelTwoStepStaysInProgressUntilPlayIsClicked()
         {
             SaveDone(StepTut.TutMoveShip, StepTut.TutUseBomb);
-            OpenMainMenu();
+            world.OpenMainMenu();
             AssertCircleOn("BtnLevel1");
             world.Click("BtnLevel1");
             AssertCircleOn("BtnLevel2");
@@ -79,7 +71,7 @@ namespace Tests
         public void DoneStepsAreSkippedBackIsTheMainMenuStepAndTheWeaponStepsWaitForAWeapon()
         {
             SaveDone(StepTut.TutMoveShip, StepTut.TutUseBomb, StepTut.TutGoMapLoaderLvl1, StepTut.TutGoLevel2, StepTut.TutClickPlay, StepTut.TutGoMapLoaderLvl2);
-            OpenMainMenu();
+            world.OpenMainMenu();
             AssertCircleOn("BtnMainMenu");
             world.Click("BtnAircraft");
             Assert.NotEqual(TutorialState.IN_PROGRESS, State(StepTut.TutGoMainAircraft));

@@ -31,6 +31,15 @@ namespace Tests
 
         public void Start() { Player.Start(); }
 
+        /// <summary>A returning player's start: the fill bar runs and the main menu opens.</summary>
+        public void OpenMainMenu()
+        {
+            PlayerPrefs.SetInt("level_reached", 2);
+            Start();
+            Wait(1.8f);
+            Assert.Equal("MainMenu", Scene);
+        }
+
         public void Click(string button) { Assert.Equal("", Play.Player.Click(button)); }
 
         public void Wait(float seconds) { EngineHost.Run(seconds); }
