@@ -27,15 +27,7 @@ namespace Play
             level.transformIsLand = Build.Object("Islands", level.transform).transform;
             level.listIsLand = new List<IslandData>();
             var pos = new Vector3(0f, 6.5f);
-            level.listPath = new List<PathData>
-            {
-                new PathData
-                {
-                    infoWave = new InfoWave { enemy = boss.GetComponent<EnemyController>(), number = 1, timeStart = 1f },
-                    listPos = new List<Vector3> { pos, pos },
-                    typeMove = SkyForce.TypeMove.FollowPath
-                }
-            };
+            level.listPath = new List<PathData> { Build.Wave(boss.gameObject, 1f, pos) };
             return level;
         }
 

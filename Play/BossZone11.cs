@@ -39,13 +39,13 @@ namespace Play
             controller.shipController.gameObject.layer = 10;
             controller.poolController.prefabBulletG1 = EngineHost.Asset(BulletG1).GetComponent<BulletGunSmallMiniBossG1>();
             controller.listLevel.Add(Level(LevelMiniBoss1, "LevelMiniBoss1Z11",
-                Wave(EngineHost.Asset(MiniBoss1), 0f, new Vector3(0f, 7f)),
-                Wave(EngineHost.Asset(BodyBoss1), 1f, new Vector3(8f, 0f))));
+                Build.Wave(EngineHost.Asset(MiniBoss1), 0f, new Vector3(0f, 7f)),
+                Build.Wave(EngineHost.Asset(BodyBoss1), 1f, new Vector3(8f, 0f))));
             controller.listLevel.Add(Level(LevelMiniBoss2, "LevelMiniBoss2Z11",
-                Wave(EngineHost.Asset(MiniBoss2), 0f, new Vector3(0f, 7f)),
-                Wave(EngineHost.Asset(BodyBoss2), 1f, new Vector3(-5.2f, 0f))));
+                Build.Wave(EngineHost.Asset(MiniBoss2), 0f, new Vector3(0f, 7f)),
+                Build.Wave(EngineHost.Asset(BodyBoss2), 1f, new Vector3(-5.2f, 0f))));
             controller.listLevel.Add(Level(LevelBigBoss, "LevelBigBossZ11",
-                Wave(EngineHost.Asset(BigBoss), 0f, new Vector3(0f, 7f))));
+                Build.Wave(EngineHost.Asset(BigBoss), 0f, new Vector3(0f, 7f))));
         }
 
         static LevelController Level(int number, string name, params PathData[] waves)
@@ -58,16 +58,6 @@ namespace Play
             level.listIsLand = new List<IslandData>();
             level.listPath = new List<PathData>(waves);
             return level;
-        }
-
-        static PathData Wave(GameObject enemy, float timeStart, Vector3 pos)
-        {
-            return new PathData
-            {
-                infoWave = new InfoWave { enemy = enemy.GetComponent<EnemyController>(), number = 1, timeStart = timeStart },
-                listPos = new List<Vector3> { pos, pos },
-                typeMove = SkyForce.TypeMove.FollowPath
-            };
         }
 
         // ---- shared parts ----

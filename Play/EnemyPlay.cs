@@ -20,24 +20,14 @@ namespace Play
         /// <summary>Level 1's waves after its gunships: a rocket warning, then a laser.</summary>
         public static void Level1Waves(LevelController level)
         {
-            level.listPath.Add(Wave(EngineHost.Asset(Rocket), 5f, new Vector3(0f, 0f)));
-            level.listPath.Add(Wave(EngineHost.Asset(Laser), 6f, new Vector3(1.5f, 0f)));
+            level.listPath.Add(Build.Wave(EngineHost.Asset(Rocket), 5f, new Vector3(0f, 0f)));
+            level.listPath.Add(Build.Wave(EngineHost.Asset(Laser), 6f, new Vector3(1.5f, 0f)));
         }
 
         /// <summary>Level 2's last wave: the B2 mini boss.</summary>
         public static void Level2Waves(LevelController level)
         {
-            level.listPath.Add(Wave(EngineHost.Asset(MiniBossB2), 6f, new Vector3(0f, 6.5f)));
-        }
-
-        static PathData Wave(GameObject enemy, float timeStart, Vector3 pos)
-        {
-            return new PathData
-            {
-                infoWave = new InfoWave { enemy = enemy.GetComponent<EnemyController>(), number = 1, timeStart = timeStart },
-                listPos = new List<Vector3> { pos, pos },
-                typeMove = SkyForce.TypeMove.FollowPath
-            };
+            level.listPath.Add(Build.Wave(EngineHost.Asset(MiniBossB2), 6f, new Vector3(0f, 6.5f)));
         }
 
         static T Mover<T>(string name, bool stop) where T : EnemyController
