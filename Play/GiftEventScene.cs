@@ -1,4 +1,4 @@
-// Host content for job 5: the online reward rows, the gift list and the game event banners of the
+// Host content: the online reward rows, the gift list and the game event banners of the
 // main menu, the online reward pack and the event config, with plain values as the asset files
 // would hold. Art is a blank placeholder.
 using System;

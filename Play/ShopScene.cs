@@ -1,4 +1,4 @@
-// Host content of the shop (job 4): the main menu's shop canvas with its pack rows, VIP row and
+// Host content of the shop: the main menu's shop canvas with its pack rows, VIP row and
 // VIP detail, the shop button and the diamond sale banner; the IAP and VIP data assets, the store's
 // prices and the remote config's diamond sale, as the asset files and services would give them.
 using System;
@@ -19,7 +19,7 @@ namespace Play
 
         public static void GameData(GameManager gameManager)
         {
-            // The IAP config and controller are shared with the gifts' host content (job 5): made once.
+            // The IAP config and controller are shared with the gifts' host content: made once.
             if (gameManager.iapConfig == null) gameManager.iapConfig = ScriptableObject.CreateInstance<IapConfig>();
             if (gameManager.iapController == null) gameManager.iapController = gameManager.gameObject.AddComponent<IapController>();
             var config = gameManager.iapConfig;

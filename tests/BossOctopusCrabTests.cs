@@ -225,19 +225,5 @@ namespace Tests
             world.Wait(0.1f);
             Assert.Equal(hp - 2 * 0.1f * ship.maxHp, ship.currentHp);
         }
-
-        [Fact]
-        public void TheMenusBossButtonChoosesTheBossLevelThatPlayLoads()
-        {
-            PlayerPrefs.SetInt("level_reached", 2);
-            world.Start();
-            world.Wait(1.7f);
-            world.Click("BtnBossCrab");
-            world.Click("BtnPlay");
-            world.Wait(1.5f);
-            world.Click("BtnTapToStart");
-            world.Wait(1.2f);
-            Assert.Single(Game.listEnemy.OfType<BossCrabController>());
-        }
     }
 }

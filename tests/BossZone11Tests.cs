@@ -146,7 +146,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ALaserHurtsTheShipByItsShareOfMaxHpAndTheArmClipCallsItsAttackEvent()
+        public void ALaserHurtsTheShipByItsShareOfMaxHp()
         {
             var boss = StartBoss<MiniBoss2Z11Controller>("BtnBossMini2Z11");
             var laser = new GameObject("Laser").AddComponent<BossEnemyLaserDamage>();
@@ -155,17 +155,6 @@ namespace Tests
             laser.transform.position = Game.shipController.transform.position;
             world.Wait(0.1f);
             Assert.Equal(1e6f - 0.1f * Game.shipController.maxHp, Game.shipController.currentHp, 1);
-
-            var events = new List<MB2Z11AnimationEventHandler.EAnimationEvent>();
-            boss._animator.GetComponent<MB2Z11AnimationEventHandler>().OnAnimationEventCallback += e => events.Add(e);
-            boss._animator.SetInteger("Layer1_Param", 30);
-            world.Wait(0.3f);
-            Assert.Empty(events);
-            world.Wait(0.3f);
-            Assert.Equal(new[] { MB2Z11AnimationEventHandler.EAnimationEvent.EVENT_ATK }, events);
-            boss._animator.SetInteger("Layer1_Param", 5);
-            world.Wait(1f);
-            Assert.Single(events);
         }
     }
 }

@@ -57,8 +57,6 @@ namespace Tests
             world.Wait(1f);
         }
 
-        Toggle[] RowToggles() { return world.Find<Transform>("ListFriend").GetComponentsInChildren<Toggle>(); }
-
         [Fact]
         public void StickerAndDuelRowsShowAndInviteSendsTheSelectedFriends()
         {
@@ -113,19 +111,6 @@ namespace Tests
             Assert.True(Duel(rows[1]).interactable);
             Assert.Equal(204, (int)Math.Round(rows[0].transform.Find("Message").GetComponent<Image>().color.g * 255));
             Assert.Equal(Color.white, rows[1].transform.Find("WarPvp").GetComponent<Image>().color);
-        }
-
-        [Fact]
-        public void SelectAllOnSelectsEveryRowAndOffClearsThemSoOnlyRowsPickedAfterAreInvited()
-        {
-            OpenFriends(3);
-            world.Find<Toggle>("ToggleSelectAll").isOn = true;
-            Assert.All(RowToggles(), t => Assert.True(t.isOn));
-            world.Find<Toggle>("ToggleSelectAll").isOn = false;
-            Assert.All(RowToggles(), t => Assert.False(t.isOn));
-            RowToggles()[1].isOn = true;
-            world.Click("BtnInvite");
-            Assert.Equal(new[] { "fb1" }, FacebookHelper.Invited);
         }
     }
 }

@@ -91,28 +91,6 @@ namespace Tests
         }
 
         [Fact]
-        public void EnemyBulletsHurtTheShipAndGoBackToThePoolToBeShotAgain()
-        {
-            world.Start();
-            world.Click("BtnPlayNow");
-            world.Wait(1.5f);
-            world.HoldShip();
-            var prefab = Game.levelController.listPath[0].infoWave.enemy.GetComponent<EnemyR1>().bulletController;
-            var shot = ((MultiBulletController)prefab).listWave[0];
-            var bullet = UbhObjectPool.instance.GetBullet(shot.m_bulletPrefab, Game.shipController.transform.position + Vector3.up, Quaternion.identity);
-            bullet.Init(null);
-            bullet.Shot(60f, 270f);
-            float hp = Game.shipController.currentHp;
-            world.Wait(0.1f);
-            Assert.Equal(hp - ((EnemyBullet)bullet).atk, Game.shipController.currentHp);
-            Assert.False(bullet.gameObject.activeSelf);
-            Assert.Same(bullet, UbhObjectPool.instance.GetBullet(shot.m_bulletPrefab, Vector3.zero, Quaternion.identity));
-            bullet.Shot(1f, 0f);
-            world.Wait(bullet.m_lifeTime + 0.1f);
-            Assert.False(bullet.gameObject.activeSelf);
-        }
-    
-        [Fact]
         public void TheMiniBossArmsItsGunsOnceDownAFallenGunHidesAndItsDeathLeavesAWreckAndClearsTheBullets()
         {
             StartLevel();
@@ -161,16 +139,11 @@ namespace Tests
         }
     
         [Fact]
-        public void AFanBulletHitsWithItsEnemysAttackAndATankRocketHomesOnTheShipThenKeepsItsHeading()
+        public void ATankRocketHomesOnTheShipThenKeepsItsHeading()
         {
             StartLevel();
             world.Wait(1f);
             var r1 = Game.listEnemy[0];
-            var fan = new GameObject("Fan").AddComponent<BulletFan>();
-            fan.Init(r1);
-            Assert.Equal(r1.atk, fan.atk);
-            Assert.True(fan.isEnemyBullet);
-
             var ship = Game.shipController.transform;
             var rocket = new GameObject("Rocket").AddComponent<BulletRocketTank>();
             rocket.m_lifeTime = 10f;

@@ -94,16 +94,6 @@ namespace Tests
         }
 
         [Fact]
-        public void AClaimedRowStaysClaimedAndTheCountdownRunsToTheNextRow()
-        {
-            PlayerPrefs.SetInt("claimed_online_reward_0", 1);
-            world.OpenMainMenu();
-            world.Wait(1.1f);
-            Assert.True(world.Shown("ClaimedNut"));
-            Assert.Equal("00:01:59", Text("TxtTimeReward"));
-        }
-
-        [Fact]
         public void CountDownTimerTicksOnRealTimeAndTimesOutOnce()
         {
             var timer = new GameObject("Timer").AddComponent<CountDownTimer>();

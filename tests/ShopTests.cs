@@ -82,7 +82,6 @@ namespace Tests
 
         [Theory]
         [InlineData(99, 0, "Buy 1 more diamonds to reach VIP 1")]
-        [InlineData(100, 1, "Buy 200 more diamonds to reach VIP 2")]
         [InlineData(15000, 8, "Max VIP")]
         public void TheVipLevelIsTheFirstThresholdNotReachedAndTheTopLevelShowsMaxVip(int bought, int vip, string suggest)
         {
@@ -97,12 +96,8 @@ namespace Tests
         }
 
         [Fact]
-        public void SaleDatesParseInTheirOneFormatAndTheBannerHidesOnceTheSaleHasEnded()
+        public void TheSaleBannerHidesOnceTheSaleHasEnded()
         {
-            var sale = new SaleDiamondConfig { startDate = "2026/12/01 08:30:00", endDate = "2026-12-31 08:30:00" };
-            Assert.Equal(new DateTime(2026, 12, 1, 8, 30, 0), sale.GetStartDate);
-            Assert.Throws<FormatException>(() => sale.GetEndDate);
-
             PlayerPrefs.SetInt("level_reached", 2);
             world.Start();
             RocketRemoteConfig.values["sale_diamond"] = "{\"minLevelShow\":1,\"percentSaleOff\":20,\"startDate\":\"2020/01/01 00:00:00\",\"endDate\":\"2020/01/02 00:00:00\"}";

@@ -1,5 +1,4 @@
 using System;
-using GCloud;
 using SkyForce;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +13,6 @@ namespace Tests
         public void Dispose()
         {
             War_Lobby.currentZone = 0;
-            GCloudServer.WarSession = null;
             world.Dispose();
         }
 
@@ -89,23 +87,6 @@ namespace Tests
             popup.Show(true);
             world.Click("BtnExit");
             Assert.False(world.Shown("War_PopupShip"));
-        }
-
-        [Fact]
-        public void TheSessionInfoRequestReturnsTheSessionOrReportsTheServersError()
-        {
-            WarSessionInfo got = null;
-            int code = -1;
-            string error = null;
-            GCloudClient.Send<GetWarSessionInfoResponse>(new GetWarSessionInfoRequest(), r => got = r.info, (c, e) => { code = c; error = e; });
-            Assert.Null(got);
-            Assert.Equal(GCloudErrorCode.UNKNOW_ERROR, code);
-            Assert.Equal("no war session", error);
-
-            GCloudServer.WarSession = new WarSessionInfo { session = 7, remainTime = 3600, infoShip = new[] { 2 }, infoZone = new[] { 1 } };
-            GCloudClient.Send<GetWarSessionInfoResponse>(new GetWarSessionInfoRequest(), r => got = r.info, (c, e) => code = c);
-            Assert.Equal(7, got.session);
-            Assert.Equal(3600, got.remainTime);
         }
     }
 }

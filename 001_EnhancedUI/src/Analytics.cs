@@ -3,7 +3,7 @@
 /// </summary>
 public static class Analytics
 {
-    // Job 8 (guild war)
+    // Guild war
     public const string WIN = "win";
     public const string PLAY_PVP_WAR = "play_pvp_war";
 

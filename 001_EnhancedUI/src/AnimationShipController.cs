@@ -12,7 +12,7 @@ public class AnimationShipController : MonoBehaviour
         isAttack = true;
     }
 
-    // Job 11 (the player's ship): the wings of a powered-up ship
+    // The wings of a powered-up ship
     public bool isPow;
 
     public void PowOn()

@@ -48,7 +48,7 @@ public class BattleShip : EnemyMoveStraight
         base.Die();
     }
 
-    // Jobs 15-20 (zone 11, 10 and 9 bosses): whether the ship's bullets can hit its body (col), and its guns with it.
+    // Whether the ship's bullets can hit its body (col), and its guns with it.
     public void ActiveCollider(bool isActive, bool isActiveGuns = true)
     {
         if (col != null) col.enabled = isActive;

@@ -14,7 +14,7 @@ public class CrabAttackPincers : FSMActionBoss
 {
     /// <summary>
     /// Pincer strike state: aim a hand at the ship, lunge to the ship's position once the animation
-    /// signals OnPincerOut, then return to the starting spot.
+    /// signals EVENT_PINCER_OUT, then return to the starting spot.
     /// </summary>
     private BossCrabController _controller;
 
@@ -40,7 +40,7 @@ public class CrabAttackPincers : FSMActionBoss
         _animEventHandler = _controller.animator.GetComponent<BossCrabAnimationEventHandler>();
         if (_animEventHandler != null)
         {
-            // Subscribed once in Init. The lunge only starts when the animation fires OnPincerOut,
+            // Subscribed once in Init. The lunge only starts when the animation fires EVENT_PINCER_OUT,
             // so the strike depends on that event being present in both pincer animations.
             _animEventHandler.OnAnimationEventCallback += OnAnimationEventCallback;
         }

@@ -11,6 +11,6 @@ public class DataGame
     /// <summary>Enemies killed in the level (the kill mission).</summary>
     public int numEnemyDie;
 
-    // Jobs 13, 15-17 (the Octopus, zone 11 bosses): the play time runs once a boss has come in.
+    // The play time runs once a boss has come in.
     public bool isActiveTimePlay;
 }

@@ -10,7 +10,7 @@ public class DataLobby
     public DataUISELobbyConfig dataUISELobby;
     public DataUISatelliteLobbyConfig dataUISatelliteLobbyConfig;
 
-    // Job 5 (online reward): by SkyForce.TypeItemOnlineReward, the minutes online each row needs
+    // By SkyForce.TypeItemOnlineReward, the minutes online each row needs
     // and its icons; the row backgrounds.
     public System.Collections.Generic.List<int> listTimeRewarded;
     public UnityEngine.Sprite[] listSpriteItemEnableOnlineReward;
@@ -18,10 +18,10 @@ public class DataLobby
     public UnityEngine.Sprite sprBgClaim;
     public UnityEngine.Sprite sprBgClaimed;
 
-    // Chests (job 3)
+    // Chests
     public UIChestData uiChestData;
     public GiftDatabase giftDatabase;
 
-    // Job 6 (chat): the sticker art, in SkyForce.IconChat's order.
+    // The sticker art, in SkyForce.IconChat's order.
     public System.Collections.Generic.List<UnityEngine.Sprite> listIconChat;
 }

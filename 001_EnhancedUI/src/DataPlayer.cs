@@ -7,7 +7,7 @@ public class DataPlayer : ScriptableObject
 {
     public float speedSE;
 
-    // Shop, VIP and sales (job 4): the icons that fly to the diamond counter after a purchase, and
+    // The icons that fly to the diamond counter after a purchase, and
     // how far from the pack they appear
     public int numberItemMove;
     public float offsetXInstanceItemMove;

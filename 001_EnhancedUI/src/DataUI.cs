@@ -13,7 +13,7 @@ public class DataUI : ScriptableObject
     public float percentBackupDiamon = 1;
     public float percentBackupVideo = 0.5f;
 
-    // Chests (job 3): the button backgrounds by state (0 free, 2 diamonds, 4 locked, 5 video), the
+    // The button backgrounds by state (0 free, 2 diamonds, 4 locked, 5 video), the
     // diamond icon and its locked form, the close button on and off.
     public Sprite[] listSpriteButton;
     public Sprite diamond;

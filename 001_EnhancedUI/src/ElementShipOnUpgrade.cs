@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty for now; it only serves as a component on upgrade-screen objects.
+/// Empty; it only serves as a component on upgrade-screen objects.
 /// </summary>
 public class ElementShipOnUpgrade : MonoBehaviour
 {

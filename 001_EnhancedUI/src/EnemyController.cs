@@ -60,7 +60,7 @@ public class EnemyController : MonoBehaviour, IHealth
         HP(damage);
     }
 
-    // Job 12 (enemies): moving, firing, damage and death.
+    // Moving, firing, damage and death.
     public float moveSpeed = 1;
     /// <summary>The chance out of 100 that a due shot is fired.</summary>
     public float shootPercent = 100;
@@ -138,7 +138,7 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
-    // Jobs 13-17 (the Octopus, the Crab and the zone 11 bosses): the wave it came in (the crab's
+    // The wave it came in (the crab's
     // mini crabs join it), the transform it turns (its own unless set), and the path animator a
     // boss moves on.
     [HideInInspector] public InfoWave infoWave;

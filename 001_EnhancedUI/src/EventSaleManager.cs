@@ -25,7 +25,7 @@ public class EventSaleManager : Singleton<EventSaleManager>
         txtTimeEvent.text = Helper.FormatTime((int)span.TotalHours, span.Minutes, span.Seconds);
     }
 
-    // Shop, VIP and sales (job 4): the diamond sale's banner, from the remote config's
+    // The diamond sale's banner, from the remote config's
     // "sale_diamond" (a SaleDiamondConfig as JSON), shown from the player's level minLevelShow
     // while now is between its dates; it opens the shop
     [SerializeField] private ElementEventSale elementSaleDiamond;

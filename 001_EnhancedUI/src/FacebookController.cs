@@ -16,7 +16,7 @@ public class FacebookController : MonoBehaviour
         });
     }
 
-    // Job 6 (friends)
+    // Friends
     public void GetFriends(System.Action<System.Collections.Generic.List<FacebookHelper.FbUserInfo>> callback)
     {
         FacebookHelper.GetFriends(callback);

@@ -207,7 +207,7 @@ public class GameController : Singleton<GameController>
         fsmController.ChangeState(GameState.PrepareRevive);
     }
 
-    // Tutorial (job 9)
+    // Tutorial
     public TutorialController tutorialController;
 
     /// <summary>True while the level is in play (the InGame state).</summary>
@@ -216,7 +216,7 @@ public class GameController : Singleton<GameController>
         get { return fsmController.GameFSM.currentState == fsmController.inGameState; }
     }
 
-    // Job 12 (enemies): the wrecks of battleships falling off the screen.
+    // The wrecks of battleships falling off the screen.
     public List<BattleBreakeMove> listBattleBreakMove = new List<BattleBreakeMove>();
 
     /// <summary>A battleship's wreck falls with the map until it has left the screen.</summary>
@@ -234,14 +234,14 @@ public class GameController : Singleton<GameController>
         }
     }
 
-    // Job 8 (guild war): the battle's coins and score, and Back held off while the victory shows
+    // The battle's coins and score, and Back held off while the victory shows
     public DataGame data = new DataGame();
     public bool noBackHome;
 
-    // Jobs 18-20 (zone 10 and 9 bosses): the support ship called in as backup (tag "PlayerSupport"), hurt as the ship is.
+    // The support ship called in as backup (tag "PlayerSupport"), hurt as the ship is.
     public ShipController playerSupport;
 
-    // Jobs 19-20 (zone 9 bosses): coins and score of a kill, the kill combo.
+    // Coins and score of a kill, the kill combo.
     public ComboController comboController = new ComboController();
 
     public void AddCoin(int coin)
@@ -249,11 +249,11 @@ public class GameController : Singleton<GameController>
         data.coin += coin;
     }
 
-    // Job 11 (the player's ship): the items and what the player gathers in the level
+    // The items and what the player gathers in the level
     public ItemController itemController;
     public SkillBombController skillBombController;
     public UnityEngine.UI.Button btnBomb;
 
-    // Jobs 13 and 14 (the Octopus and the Crab): the clouds held still while a boss fights.
+    // The clouds held still while a boss fights.
     public bool isStopMovingCloud;
 }

@@ -48,14 +48,14 @@ public class GameManager : Singleton<GameManager>
         }
     }
 
-    // Job 12 (enemies): the enemies' shared tuning.
+    // The enemies' shared tuning.
     public EnemyConfig enemyConfig = new EnemyConfig();
 
-    // Job 8 (guild war): the lobby the main menu opens on, and the rate prompt's flag
+    // The lobby the main menu opens on, and the rate prompt's flag
     public SkyForce.TypeModeLobby typeModeLobby;
     public bool isShowRateGame;
 
-    // Shop, VIP and sales (job 4)
+    // Shop, VIP and sales
     public IapConfig iapConfig;
     public IapController iapController;
     public DataVip dataVip;
@@ -78,12 +78,12 @@ public class GameManager : Singleton<GameManager>
         }
     }
 
-    // Job 11 (the player's ship): the passive skills' data
+    // The passive skills' data
     public InfoPassiveSkill GetInfoPassiveSkill(SkyForce.TypeSkillPassive type)
     {
         return dataLevelPlayer.infoPassiveSkill.Find(info => info.typeSkillPassive == type);
     }
 
-    // PvP 1v1 (job 7):
+    // PvP 1v1:
     public ListAEData listAEData;
 }

@@ -100,15 +100,15 @@ public class Helper
         return string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, seconds);
     }
 
-    // Job 12 (enemies): the enemies' sounds and the gun's animator trigger.
+    // The enemies' sounds and the gun's animator trigger.
     public const string Sound_Enemy_Explosion = "enemy-explosion";
     public const string Sound_Battle_Explosion = "battle-explosion";
     public const string gun = "gun";
 
-    // Job 8 (guild war): the war's configuration as the server's remote config gives it
+    // The war's configuration as the server's remote config gives it
     public static WarConfig WarConfig = new WarConfig();
 
-    // Job 5 (gifts, online reward, game events):
+    // Gifts, online reward, game events:
     /// <summary>
     /// Runs the action, then again every interval seconds (every frame with 0), until isStop is
     /// true; then runs onStop.
@@ -154,7 +154,7 @@ public class Helper
             .OnComplete(() => UnityEngine.Object.Destroy(item));
     }
 
-    // Chests (job 3)
+    // Chests
     /// <summary>
     /// A chest's price in diamonds from its base price.
     /// </summary>
@@ -218,13 +218,13 @@ public class Helper
         return Enum.TryParse(type.ToString(), out info) ? info : TypeTitleInfo.NONE;
     }
 
-    // Job 6 (chat): the text each sticker is sent as, in SkyForce.IconChat's order.
+    // The text each sticker is sent as, in SkyForce.IconChat's order.
     public static readonly System.Collections.Generic.List<string> listIconChat = new System.Collections.Generic.List<string>
     {
         ":hello:", ":laugh:", ":angry:", ":cry:"
     };
 
-    // Jobs 15-17 (zone 11 bosses): delayed actions and turning toward a direction.
+    // Delayed actions and turning toward a direction.
     /// <summary>
     /// Runs the action after delay seconds.
     /// </summary>
@@ -234,7 +234,7 @@ public class Helper
         action();
     }
 
-    // Jobs 13 and 14 (the Octopus and the Crab): the crab's animator parameters.
+    // The crab's animator parameters.
     public const string Boss_Body_Move = "Boss_Body_Move";
     public const string Boss_Body_Attack = "Boss_Body_Attack";
     public const string Boss_Bullle_Attack = "Boss_Bullle_Attack";

@@ -72,7 +72,7 @@ public class ItemController : MonoBehaviour
         shipPow.ActiveWing(false);
     }
 
-    // Leftovers (the device box item):
+    // The device box item:
     /// <summary>The box that flies from a picked-up device box to the top panel, by box type.</summary>
     public List<DestroyTextItem> listBoxDevicePrefab = new List<DestroyTextItem>();
     /// <summary>The device boxes the ship holds in this level.</summary>

@@ -33,6 +33,6 @@ public class MapController : MonoBehaviour
         Instantiate(cloundStart, Singleton<GameManager>.Instance.tranSideTop.position, Quaternion.identity).SetActive(true);
     }
 
-    // Job 13 (the Octopus): the background held still by a boss until it lets it run again.
+    // The background held still by a boss until it lets it run again.
     public bool isStopRunBGByBoss;
 }

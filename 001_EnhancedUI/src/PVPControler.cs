@@ -17,7 +17,7 @@ public class PVPControler : Singleton<PVPControler>
         Debug.Log("PvP: joining the challenge room " + nameRoom);
     }
 
-    // PvP 1v1 (job 7):
+    // PvP 1v1:
     public void ShowLobbyFromMainMenu()
     {
         Debug.Log(LocalizePvp.joining_room);

@@ -100,7 +100,7 @@ public class PartEnemy : EnemyController
         }
     }
 
-    // Jobs 13 and 14 (the Octopus and the Crab): the transform that carries the part (its own
+    // The transform that carries the part (its own
     // unless set).
     public Transform transformEnemy;
 }

@@ -8,9 +8,9 @@ public class PlayerData
 {
     public string name;
 
-    // Job 8 (guild war): the ship's picture
+    // The ship's picture
     public UnityEngine.Sprite icon;
 
-    // Job 11 (the player's ship): the ship's top level
+    // The ship's top level
     public int maxLevel;
 }

@@ -88,7 +88,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         return PlayerPrefs.GetInt("level_skill_satellite_" + typeSkill, 0);
     }
 
-    // Tutorial (job 9)
+    // Tutorial
     /// <summary>
     /// A tutorial step's state (a StageTut); 0 until the step is started.
     /// </summary>
@@ -102,7 +102,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         PlayerPrefs.SetInt("state_tutorial_" + idStep, state);
     }
 
-    // Job 8 (guild war): the best score of each game mode
+    // The best score of each game mode
     public int GetBestScore(byte gameMode)
     {
         return PlayerPrefs.GetInt("best_score_" + gameMode, 0);
@@ -113,7 +113,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         PlayerPrefs.SetInt("best_score_" + gameMode, score);
     }
 
-    // Job 5 (gifts, online reward, game events):
+    // Gifts, online reward, game events:
     /// <summary>
     /// Whether the online reward row (a SkyForce.TypeItemOnlineReward) has been claimed.
     /// </summary>
@@ -127,7 +127,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         PlayerPrefs.SetInt("claimed_online_reward_" + type, isClaimed ? 1 : 0);
     }
 
-    // Chests (job 3)
+    // Chests
     /// <summary>
     /// When the one-chest video (or VIP) opening was last used; empty before the first.
     /// </summary>
@@ -141,7 +141,7 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         PlayerPrefs.SetString("time_video_open_chest_rare", time);
     }
 
-    // PvP 1v1 (job 7): the coupons owned towards unlocking an item in PvP.
+    // The coupons owned towards unlocking an item in PvP.
     public int GetNumberCouponOwendAEPvP(int id)
     {
         return PlayerPrefs.GetInt("coupon_ae_pvp_" + id, 0);

@@ -18,7 +18,7 @@ public class PoolController : MonoBehaviour
         listEnemy.Clear();
     }
 
-    // Job 12 (enemies): the explosion effects, one prefab per TypeEffectExploision.
+    // The explosion effects, one prefab per TypeEffectExploision.
     public List<GameObject> listFxExploision = new List<GameObject>();
     public float timeFxExploision = 1f;
 
@@ -63,7 +63,7 @@ public class PoolController : MonoBehaviour
 
     public List<BattleBreakeMove> listBattleBreak = new List<BattleBreakeMove>();
 
-    // Job 14 (the Crab): the enemies spawned on demand, one prefab per TypeEnemy.
+    // The enemies spawned on demand, one prefab per TypeEnemy.
     public List<EnemyController> listEnemyPrefab = new List<EnemyController>();
 
     /// <summary>A new enemy of the type at the position, shown.</summary>
@@ -74,7 +74,7 @@ public class PoolController : MonoBehaviour
         return enemy;
     }
 
-    // Job 20 (zone 9 tank): the tank's cluster bullets and the random bullets they split into.
+    // The tank's cluster bullets and the random bullets they split into.
     private readonly List<BulletMoveRandom> listBulletMoveRandom = new List<BulletMoveRandom>();
     private readonly List<BulletMoveTarget> listBulletMoveTarget = new List<BulletMoveTarget>();
 
@@ -112,7 +112,7 @@ public class PoolController : MonoBehaviour
         return obj;
     }
 
-    // Jobs 15-17 (zone 11 bosses): the mini bosses' small gun bullets, from the bullet pool.
+    // The mini bosses' small gun bullets, from the bullet pool.
     public BulletGunSmallMiniBossG1 prefabBulletG1;
 
     public BulletGunSmallMiniBossG1 GetPoolBulletG1(Vector3 position)
@@ -120,7 +120,7 @@ public class PoolController : MonoBehaviour
         return (BulletGunSmallMiniBossG1)UbhObjectPool.instance.GetBullet(prefabBulletG1.gameObject, position, Quaternion.identity);
     }
 
-    // Job 11 (the player's ship): the bomb skill's bombs
+    // The bomb skill's bombs
     public ElementBomb elementBombPrefab;
 
     public ElementBomb SpawnElementBomb(Vector3 position)

@@ -104,12 +104,12 @@ public class Profile
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
 
-    // Tutorial (job 9)
+    // Tutorial
     /// <summary>
     /// The ship chosen to fly (a SkyForce.TypeAircraft); 0 until another is chosen.
     /// </summary>
 
-    // Job 11 (the player's ship): the ship chosen to fly (a SkyForce.TypeAircraft)
+    // The ship chosen to fly (a SkyForce.TypeAircraft)
     public int GetCurrentPlayerSelect()
     {
         return PlayerPrefs.GetInt("player_select", 0);
@@ -123,13 +123,13 @@ public class Profile
         get { return PlayerPrefs.GetInt("num_ae", 0); }
     }
 
-    // Job 8 (guild war): war medals
+    // War medals
     public void AddWarMedal(int number)
     {
         PlayerPrefs.SetInt("war_medal", PlayerPrefs.GetInt("war_medal", 0) + number);
     }
 
-    // Job 5 (gifts, online reward, game events):
+    // Gifts, online reward, game events:
     public int GetCoin()
     {
         return PlayerPrefs.GetInt("coin", 0);
@@ -165,7 +165,7 @@ public class Profile
         PlayerPrefs.SetString("gifts", Newtonsoft.Json.JsonConvert.SerializeObject(gifts));
     }
 
-    // Chests (job 3)
+    // Chests
     /// <summary>
     /// Free openings left of a chest (a ChestType); SetQuantityFreeOpenChest adds number to them.
     /// </summary>
@@ -192,7 +192,7 @@ public class Profile
         PlayerPrefs.SetInt("key_chest", GetNumKeyChest() + number);
     }
 
-    // Shop, VIP and sales (job 4)
+    // Shop, VIP and sales
     public TypeVip GetTypeVip()
     {
         return (TypeVip)PlayerPrefs.GetInt("type_vip", 0);
@@ -216,7 +216,7 @@ public class Profile
         PlayerPrefs.SetInt("diamonds_bought", GetNumberDiamondsBought() + number);
     }
 
-    // Job 6 (chat and friends)
+    // Chat and friends
     private const string KEY_USERNAME = "username";
 
     /// <summary>
@@ -245,7 +245,7 @@ public class Profile
         return PlayerPrefs.GetInt("se_select", 0);
     }
 
-    // PvP 1v1 (job 7):
+    // PvP 1v1:
     public int GetPvpPoint()
     {
         return PlayerPrefs.GetInt("pvp_point", 0);
@@ -282,7 +282,7 @@ public class Profile
         return PlayerPrefs.GetString("country_code", "unknown");
     }
 
-    // Leftovers (Thunder's lightning):
+    // Thunder's lightning:
     /// <summary>Whether sound effects play; on until the player turns them off.</summary>
     public bool GetOnSoundFX()
     {

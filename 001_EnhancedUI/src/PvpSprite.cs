@@ -7,6 +7,6 @@ public class PvpSprite : Singleton<PvpSprite>
 {
     public Sprite[] rankSprites;
 
-    // PvP 1v1 (job 7): the flag shown for an unknown country.
+    // The flag shown for an unknown country.
     public Texture2D unknownFlag;
 }

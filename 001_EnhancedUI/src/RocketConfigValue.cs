@@ -15,13 +15,13 @@ public struct RocketConfigValue
         get { return value == "true"; }
     }
 
-    // Chests (job 3)
+    // Chests
     public long LongValue
     {
         get { long number; long.TryParse(value, out number); return number; }
     }
 
-    // Shop, VIP and sales (job 4)
+    // Shop, VIP and sales
     public string StringValue
     {
         get { return value; }

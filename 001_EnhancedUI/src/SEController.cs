@@ -16,7 +16,7 @@ public class SEController : MonoBehaviour
         }
     }
 
-    // Job 11 (the player's ship): the wingman's gun
+    // The wingman's gun
     public BaseBulletController bulletController;
     public float timeShot = 0.5f;
     private float tmpTimeShot;

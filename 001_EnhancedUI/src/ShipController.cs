@@ -65,10 +65,10 @@ public class ShipController : MonoBehaviour
         }
     }
 
-    // Job 8 (guild war): the ship's skin; 0 is the plain ship, above 0 an owned skin
+    // The ship's skin; 0 is the plain ship, above 0 an owned skin
     public int idSkin;
 
-    // Job 11 (the player's ship): its gun, damage, power-up and passive skills
+    // Its gun, damage, power-up and passive skills
     public ParameterShip parameterShip = new ParameterShip();
     /// <summary>Its index in the ship data (TypeAircraft).</summary>
     public int id;
@@ -160,7 +160,7 @@ public class ShipController : MonoBehaviour
         EventManager.Instance.Raise(new EventUpdateHp(Mathf.Max(currentHp, 0) / maxHp));
     }
 
-    // Job 13 (the Octopus): the ink the ship flies through slows its moves for a while.
+    // The ink the ship flies through slows its moves for a while.
     public float speedAffectSpecial = 0.5f;
     private float timeAffectSpecialEnd;
 

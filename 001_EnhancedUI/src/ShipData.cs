@@ -41,6 +41,6 @@ public class ShipData : MonoBehaviour
     /// <summary>The ship's body, where the lasers look for it.</summary>
     public Transform transformShip { get { return transform; } }
 
-    // Job 11 (the player's ship): its gun
+    // Its gun
     public BaseBulletController bulletController;
 }

@@ -25,7 +25,7 @@ public class TopUIMenuPanel : MonoBehaviour
         txtTimeReward.text = Helper.FormatTime(time.Hours, time.Minutes, time.Seconds);
     }
 
-    // Job 5 (online reward): the rows, set each second from the seconds online in the menu. The
+    // The rows, set each second from the seconds online in the menu. The
     // countdown runs to the first row not claimed (TimeCountDownReward takes its second off after
     // this) and shows the reward ready while that row is due.
     [SerializeField] private Transform avatar;
@@ -55,7 +55,7 @@ public class TopUIMenuPanel : MonoBehaviour
         }
     }
 
-    // Chests (job 3)
+    // Chests
     [SerializeField] private GameObject objNotiChest;
     [SerializeField] private GameObject objNotiChestVideo;
 

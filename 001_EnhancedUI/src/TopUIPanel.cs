@@ -49,13 +49,13 @@ public class TopUIPanel : MonoBehaviour
         txtCountDown.gameObject.SetActive(false);
     }
 
-    // Jobs 19-20 (zone 9 bosses): a kill's score goes to the level's score.
+    // A kill's score goes to the level's score.
     public void ShowScore(int score)
     {
         Singleton<GameController>.Instance.data.score.Value += score;
     }
 
-    // Leftovers (the device box item): the box icon, shown once a picked-up box has flown to it.
+    // The box icon, shown once a picked-up box has flown to it.
     public GameObject objBoxDevice;
 
     public void ActiveBoxDevice(bool isActive)

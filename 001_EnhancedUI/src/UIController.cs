@@ -38,6 +38,6 @@ public class UIController : MonoBehaviour
         txtNotEnoughDiamonds.text = diamond.ToString();
     }
 
-    // Jobs 19-20 (zone 9 bosses): the mission's progress.
+    // The mission's progress.
     public UIMissionIngame uiMissionIngame;
 }

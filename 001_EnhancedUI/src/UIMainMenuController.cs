@@ -119,7 +119,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         popupInfoRewardShip.Show(isShow);
     }
 
-    // Tutorial (job 9)
+    // Tutorial
     public TutorialController tutorialController;
     /// <summary>Where each tutorial step points in the menu, by StepTut; none for a step of GamePlay.</summary>
     public Transform[] listTargetTut;
@@ -189,7 +189,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         }
     }
 
-    // Chests (job 3)
+    // Chests
     public UIChestController chestController;
     [SerializeField] private UIOpenChestController uiOpenChestController;
     [SerializeField] private GameObject panelNotEnoughDiamond;
@@ -230,7 +230,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         panelNotEnoughDiamond.SetActive(isShow);
     }
 
-    // Shop, VIP and sales (job 4)
+    // Shop, VIP and sales
     [SerializeField] private ShopIAP shopIAP;
 
     /// <summary>
@@ -249,7 +249,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
         Singleton<GameManager>.Instance.PopStack();
     }
 
-    // PvP 1v1 (job 7): the start popup and its lists of weapons, wingmen and satellites
+    // The start popup and its lists of weapons, wingmen and satellites
     [SerializeField] private PopUpStartPvP popUpStartPvP;
     [SerializeField] private ElementAEPVP elementAEPVP;
     [SerializeField] private ElementSEPVP elementSEPVP;

@@ -35,7 +35,7 @@ public class UITopMainMenu : MonoBehaviour
         txtEnergy.text = string.Format("{0}/{1}", profile.GetEnergy(), maxEnergy);
     }
 
-    // Job 5 (online reward): where won coins and diamonds fly to.
+    // Where won coins and diamonds fly to.
     [SerializeField] private Transform iconCoin;
     [SerializeField] private Transform iconDiamond;
 

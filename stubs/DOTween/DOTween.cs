@@ -208,7 +208,7 @@ namespace DG.Tweening
             return Make(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b, (a, b) => a - b);
         }
 
-        // Leftovers (the device box item): a sequence to append tweens to.
+        // A sequence to append tweens to.
         public static Sequence Sequence() { return new Sequence(); }
 
         public static int PauseAll() { foreach (var t in tweens) t.Pause(); return tweens.Count; }

@@ -49,7 +49,7 @@ namespace DG.Tweening
             }, 1f, duration).SetEase(Ease.Linear).SetTarget(target);
         }
     
-        // Jobs 13 and 14 (the Octopus and the Crab): the x scale.
+        // The x scale.
         public static TweenerCore<float> DOScaleX(this Transform target, float endValue, float duration)
         {
             return DOTween.To(() => target.localScale.x, v => target.localScale = new Vector3(v, target.localScale.y, target.localScale.z), endValue, duration).SetTarget(target);

@@ -156,7 +156,7 @@ public class UbhBullet : MonoBehaviour
         shooting = false;
     }
 
-    // Jobs 13 and 14 (the Octopus and the Crab): damage as a share of the ship's max HP.
+    // Damage as a share of the ship's max HP.
     /// <summary>The share of the ship's max HP a hit takes.</summary>
     public float percentDamageOfPlayer;
     /// <summary>Handed out by UbhObjectPool (whose bullets move each frame, shot or not).</summary>

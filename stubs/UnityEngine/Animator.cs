@@ -79,7 +79,7 @@ namespace UnityEngine
             }
         }
 
-        // Jobs 13 and 14 (the Octopus and the Crab): the clips this animator is playing.
+        // The clips this animator is playing.
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
             return playing.FindAll(p => p.animator == this).ConvertAll(p => new AnimatorClipInfo { clip = p.clip }).ToArray();

@@ -63,7 +63,7 @@ namespace UnityEngine
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public int sortingOrder;
-        // Job 12 (enemies): the renderer's own material.
+        // The renderer's own material.
         public Material material = new Material();
     }
 

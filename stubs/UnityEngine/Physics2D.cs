@@ -105,7 +105,7 @@ namespace UnityEngine
             return Live().FirstOrDefault(c => c.Overlaps(Probe(point, radius)));
         }
 
-        // Job 12 (enemies): the first collider along a ray, found in steps of 0.05 along it.
+        // The first collider along a ray, found in steps of 0.05 along it.
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
         {
             var colliders = Live();
@@ -119,7 +119,7 @@ namespace UnityEngine
             return new RaycastHit2D();
         }
 
-        // Leftovers (Thunder's lightning): the first collider on the mask's layers that a circle of
+        // The first collider on the mask's layers that a circle of
         // the radius touches as it moves along the ray, in steps of 0.05.
         public static RaycastHit2D CircleCast(Vector2 origin, float radius, Vector2 direction, float distance, int layerMask)
         {
