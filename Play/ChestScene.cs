@@ -111,9 +111,9 @@ namespace Play
             panel.btnOneChest = Build.Button("BtnOneChest", t, "Open 1");
             panel.imgBtnOneChest = panel.btnOneChest.GetComponent<Image>();
             panel.btnTenChest = Build.Button("BtnTenChest", t, "Open many");
-            panel.btnSpecialChest = Build.Button("BtnSpecialChest", t, "Special");
-            panel.btnInfoSpecialChest = Build.Button("BtnInfoSpecialChest", t, "?");
             panel.gEnoughKey = Build.Object("EnoughKey", t);
+            panel.btnSpecialChest = Build.Button("BtnSpecialChest", panel.gEnoughKey.transform, "Special");
+            panel.btnInfoSpecialChest = Build.Button("BtnInfoSpecialChest", t, "?");
             panel.gNotEnoughKey = Build.Object("NotEnoughKey", t);
             panel.imgProgressKeyChest = Build.Add<Image>("ImgProgressKey", panel.gNotEnoughKey.transform);
             panel.txtProgressKeyChest = Build.Text("TxtProgressKey", panel.gNotEnoughKey.transform);

@@ -157,6 +157,7 @@ namespace Tests
             world.Wait(25f);
             Assert.Single(Gifts());
             Assert.True(world.Find<Button>("BtnCloseOpenChest").interactable);
+            Assert.NotEqual("", Play.Player.Click("BtnSpecialChest"));
         }
     }
 }

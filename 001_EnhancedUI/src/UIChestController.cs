@@ -371,10 +371,11 @@ public class UIChestController : UIPopup
     {
         Singleton<SoundManager>.Instance.PlayFxSound("button-click 1");
 
-        // Opens the chest first and then takes 20 keys; no key count is checked here.
+        // Opens the chest first and then takes 20 keys; the button shows only at 20 keys (gEnoughKey).
         OpenOneChest(1, TypeSpin.SPECIAL_CHEST);
 
         Singleton<GameManager>.Instance.profileUser.AddKeyChest(-20);
+        UpdateUIKeyChest();
     }
 
     private void OpenOneChest(int count, TypeSpin typeSpin)
