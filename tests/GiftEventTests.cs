@@ -24,7 +24,6 @@ namespace Tests
         public void OnlineRewardIsClaimedWhenDueAndCountedAsAGiftThenTheNextCountsDown()
         {
             world.OpenMainMenu();
-            world.Wait(1.1f);
             Assert.True(world.Shown("ToClaimNut"));
             Assert.NotEqual("", Play.Player.Click("BtnClaimNut"));
             Assert.Equal("00:01:00", world.Find<Transform>("OnlineRewardNut").Find("TxtTime").GetComponent<Text>().text);

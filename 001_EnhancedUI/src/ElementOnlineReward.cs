@@ -61,6 +61,7 @@ public class ElementOnlineReward : MonoBehaviour
     void Awake()
     {
         Init();
+        SetInfo(0);
     }
 
     void Start()
