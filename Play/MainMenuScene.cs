@@ -62,7 +62,7 @@ namespace Play
         {
             var menu = Build.Canvas<UIMainMenuController>("MainMenu");
             var t = menu.transform;
-            menu.gameObject.AddComponent<EventSaleManager>().Set("txtTimeEvent", Build.Text("TxtTimeEvent", t)).Set("timeEvent", 3600f).Set("isEventActive", true);
+            menu.gameObject.AddComponent<EventSaleManager>();
             menu.Set("updateMainMenuController", menu.gameObject.AddComponent<UpdateMainMenuController>());
 
             var aeConfig = ScriptableObject.CreateInstance<DataUIAELobbyConfig>();

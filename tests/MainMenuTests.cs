@@ -124,13 +124,13 @@ namespace Tests
             world.Wait(1.02f);
             var reward = world.Find<Text>("TxtTimeReward").text;
             var video = world.Find<Text>("TxtTimeVideo").text;
-            var sale = world.Find<Text>("TxtTimeEvent").text;
+            var sale = world.Find<Text>("TxtTimeEnd").text;
 
             Time.timeScale = 0f;
             world.Wait(2f);
             Assert.Equal(reward, world.Find<Text>("TxtTimeReward").text);
             Assert.NotEqual(video, world.Find<Text>("TxtTimeVideo").text);
-            Assert.NotEqual(sale, world.Find<Text>("TxtTimeEvent").text);
+            Assert.NotEqual(sale, world.Find<Text>("TxtTimeEnd").text);
 
             Time.timeScale = 1f;
             world.Wait(62f);

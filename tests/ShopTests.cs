@@ -27,6 +27,8 @@ namespace Tests
         public void ShopListsThePacksAnUnpaidPurchaseGrantsNothingTheVipDetailTogglesAndTheSaleBannerShows()
         {
             OpenShop();
+            world.Wait(1f);
+            Assert.StartsWith("71:59:5", Text("TxtTimeEnd"));
             Assert.Equal("Sale: 30% off Diamonds", Text("TxtDesSale"));
             Assert.Equal("-30%", Text("TxtNotiSale"));
             var row = world.Find<Transform>("ElementShopPurchase1");

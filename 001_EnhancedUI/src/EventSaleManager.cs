@@ -8,7 +8,6 @@ using UnityEngine.UI;
 [Singleton("EventSaleManager", false)]
 public class EventSaleManager : Singleton<EventSaleManager>
 {
-    [SerializeField] private Text txtTimeEvent;
     public float timeEvent;
     public bool isEventActive;
 
@@ -22,12 +21,12 @@ public class EventSaleManager : Singleton<EventSaleManager>
             isEventActive = false;
         }
         var span = TimeSpan.FromSeconds(timeEvent);
-        txtTimeEvent.text = Helper.FormatTime((int)span.TotalHours, span.Minutes, span.Seconds);
+        elementSaleDiamond.timeEnd.text = Helper.FormatTime((int)span.TotalHours, span.Minutes, span.Seconds);
     }
 
     // Shop, VIP and sales (job 4): the diamond sale's banner, from the remote config's
     // "sale_diamond" (a SaleDiamondConfig as JSON), shown from the player's level minLevelShow
-    // while now is between its dates; it opens the shop
+    // while now is between its dates, with the time left to the end date; it opens the shop
     [SerializeField] private ElementEventSale elementSaleDiamond;
 
     private void Start()
@@ -38,6 +37,8 @@ public class EventSaleManager : Singleton<EventSaleManager>
             && DateTime.Now >= config.GetStartDate && DateTime.Now < config.GetEndDate;
         if (isSale)
         {
+            timeEvent = (float)(config.GetEndDate - DateTime.Now).TotalSeconds;
+            isEventActive = true;
             elementSaleDiamond.InitDes(config.percentSaleOff, Localization.Get("lb_diamonds"));
             elementSaleDiamond.btnEvent.onClick.AddListener(Singleton<UIMainMenuController>.Instance.OpenPanelIAP);
         }
