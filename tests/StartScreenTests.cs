@@ -81,6 +81,17 @@ namespace Tests
         }
 
         [Fact]
+        public void FacebookSyncAsksSyncOrKeepAfterItsLogin()
+        {
+            AlroRex.Sdk.Helper.FacebookHelper.Server = () => true;
+            world.Start();
+            world.Click("BtnSyncFacebook");
+            world.Wait(0.8f);
+            Assert.False(world.Shown("WaitingCanvas"));
+            Assert.Equal("Sync", world.Find<Button>("BtnYes").GetComponentInChildren<Text>().text);
+        }
+
+        [Fact]
         public void AFailedLoginOnlyHidesTheWaitingCanvas()
         {
             PlayfabHelper.Server = id => new PlayFabError { Error = PlayFabErrorCode.AccountNotFound };

@@ -1,4 +1,5 @@
 using AlroRex.Sdk.Helper;
+using AlroRex.Sdk.Utility;
 using UnityEngine;
 
 /// <summary>
@@ -12,6 +13,14 @@ public class FacebookController : MonoBehaviour
         FacebookHelper.Login(success =>
         {
             Debug.Log(success ? "Facebook login succeeded" : "Facebook login failed");
+            if (success)
+            {
+                SingletonUIPopup<DialogBehaviour>.Instance.ShowDialog(TypeTitlePopup.Warning, TypeContentPopup.Sync, () =>
+                {
+                    PlayfabHelper.SysncDataFromCloud();
+                    Singleton<GameManager>.Instance.isSyncFirstLogin = false;
+                }, null, Localization.Get("btn_sync"), Localization.Get("btn_keep"), TypeButtonPopup.Orange, TypeButtonPopup.Blue);
+            }
             SingletonUICanvas<WaitingCanvas>.Instance.Hide();
         });
     }
