@@ -142,6 +142,9 @@ namespace Tests
         public void BackInTheMenuClosesTheTopPanelThenAsksToExit()
         {
             world.OpenMainMenu();
+            world.Click("BtnInfoFragShip");
+            world.Key(KeyCode.Escape);
+            Assert.False(world.Shown("PopupInfoFragShip"));
             world.Click("BtnShop");
             Assert.True(world.Shown("ShopIAP"));
             world.Key(KeyCode.Escape);

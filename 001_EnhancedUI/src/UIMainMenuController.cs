@@ -197,12 +197,10 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     public void ShowPanelChest()
     {
         chestController.Show(true);
-        Singleton<GameManager>.Instance.m_objectCloseStack.Push(ClosePanelChest);
     }
 
     public void ClosePanelChest()
     {
-        Singleton<GameManager>.Instance.PopStack();
         chestController.Show(false);
     }
 
@@ -211,17 +209,12 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     /// </summary>
     public void ShowPanelGiftChestNew(int count, TypeSpin typeSpin)
     {
-        if (!uiOpenChestController.isShow)
-        {
-            Singleton<GameManager>.Instance.m_objectCloseStack.Push(ClosePanelGiftChestNew);
-        }
         uiOpenChestController.SetType(count, typeSpin);
         uiOpenChestController.Show(true);
     }
 
     public void ClosePanelGiftChestNew()
     {
-        Singleton<GameManager>.Instance.PopStack();
         uiOpenChestController.Show(false);
     }
 
