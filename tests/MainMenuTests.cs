@@ -21,7 +21,11 @@ namespace Tests
         public void HangarShowsTheSavedListsTheShowcasesFireAndPatrolAndTheShipPopupsOpen()
         {
             PlayerPrefs.SetInt("level_ae_2", 1);
+            PlayerPrefs.SetInt("player_select", 2);
+            PlayerPrefs.SetInt("se_select", 1);
             world.OpenMainMenu();
+            Assert.True(world.Shown("ShipDragonfly"));
+            Assert.True(world.Find<Transform>("ElementSE1").Find("Select").gameObject.activeSelf);
             Assert.Equal("ae2", Sprite("ElementAE2", "ImgShip"));
             Assert.Equal("ae_locked1", Sprite("ElementAE1", "ImgShip"));
 

@@ -30,21 +30,19 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     [SerializeField] private AELobby[] listAEShowcase;
 
     public int idAESelect;
-    public int idSESelect;
     public int idSatelliteSelect;
-    public TypeAircraft typeAircraftSelect;
 
     private void Start()
     {
         AddRows(elementAE, contentAE, dataLobby.dataUIAELobby.imgEnableAE.Length, idAESelect);
-        AddRows(elementSE, contentSE, dataLobby.dataUISELobby.imgEnableSE.Length, idSESelect);
+        AddRows(elementSE, contentSE, dataLobby.dataUISELobby.imgEnableSE.Length, Singleton<GameManager>.Instance.profileUser.GetCurrentSESelect());
         AddRows(elementSatellite, contentSatellite, dataLobby.dataUISatelliteLobbyConfig.imgEnableSatellite.Length, idSatelliteSelect);
         for (int i = 0; i < listSkillSatellite.Length; i++)
         {
             listSkillSatellite[i].SetInfo(idSatelliteSelect);
         }
 
-        listShipLobby.ActiveAirCraft(typeAircraftSelect);
+        listShipLobby.ActiveAirCraft((TypeAircraft)Singleton<GameManager>.Instance.profileUser.GetCurrentPlayerSelect());
         for (int i = 0; i < listSEShowcase.Length; i++)
         {
             listSEShowcase[i].SetInfo(true);
@@ -260,7 +258,7 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
             foreach (Transform row in content) Destroy(row.gameObject);
         }
         AddRows(elementAEPVP, contentAEPVP, dataLobby.dataUIAELobby.imgEnableAE.Length, idAESelect);
-        AddRows(elementSEPVP, contentSEPVP, dataLobby.dataUISELobby.imgEnableSE.Length, idSESelect);
+        AddRows(elementSEPVP, contentSEPVP, dataLobby.dataUISELobby.imgEnableSE.Length, Singleton<GameManager>.Instance.profileUser.GetCurrentSESelect());
         AddRows(elementSatellitePvP, contentSatellitePvP, dataLobby.dataUISatelliteLobbyConfig.imgEnableSatellite.Length, idSatelliteSelect);
         popUpStartPvP.Show(true);
         Singleton<GameManager>.Instance.m_objectCloseStack.Push(popUpStartPvP.ClosePopup);
