@@ -21,18 +21,21 @@ namespace Tests
         }
 
         [Fact]
-        public void NewPlayerIsShownTheMoveHandOnTheShipTheFirstTouchSavesItAndItIsNotShownAgain()
+        public void NewPlayerIsShownTheMoveHandOnTheShipTheFirstTouchSavesItThenTheBombCircleTheBombSavesThatAndNeitherShowsAgain()
         {
             StartLevel();
             Assert.True(world.Shown("TutHand"));
             Assert.Equal(Singleton<GameController>.Instance.shipController.transform.position, world.Find<Transform>("TutHand").position);
             world.Player.Execute("touch 540 1500");
+            Assert.Equal(TutorialState.DONE, State(StepTut.TutMoveShip));
+            AssertCircleOn("BtnBomb");
+            world.Click("BtnBomb");
+            Assert.Equal(TutorialState.DONE, State(StepTut.TutUseBomb));
             Assert.False(world.Shown("TutorialView"));
-            Assert.Equal(TutorialState.DONE, Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutMoveShip));
 
             EngineHost.Reset();
             StartLevel();
-            Assert.False(world.Shown("TutHand"));
+            Assert.False(world.Shown("TutorialView"));
         }
     
         static void SaveDone(params StepTut[] steps)

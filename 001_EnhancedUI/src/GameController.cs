@@ -225,12 +225,20 @@ public class GameController : Singleton<GameController>
         listBattleBreakMove.Add(battleBreakMove);
     }
 
-    /// <summary>Play has begun: the move-ship step shows its hand on the ship.</summary>
+    /// <summary>
+    /// Play has begun: the move-ship step shows its hand on the ship; once it is done, the use-bomb
+    /// step shows its circle on the bomb button, and using the bomb saves it.
+    /// </summary>
     public void CheckTutorialStartGame()
     {
         if (tutorialController != null && tutorialController.IsRunTut(StepTut.TutMoveShip))
         {
             tutorialController.CheckTutorial((int)StepTut.TutMoveShip, shipController.transform.position);
+        }
+        else if (tutorialController != null && tutorialController.IsRunTut(StepTut.TutUseBomb))
+        {
+            tutorialController.CheckTutorial((int)StepTut.TutUseBomb, btnBomb.transform.position);
+            btnBomb.onClick.AddListener(() => tutorialController.SaveStageTut((int)StepTut.TutUseBomb));
         }
     }
 

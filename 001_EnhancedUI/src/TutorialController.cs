@@ -66,6 +66,7 @@ public class TutorialController : MonoBehaviour
             {
                 isDoneTutMoveShip = true;
                 SaveStageTut((int)StepTut.TutMoveShip);
+                Singleton<GameController>.Instance.CheckTutorialStartGame();
             }
         }
     }
