@@ -80,6 +80,7 @@ namespace Tests
             Assert.NotEqual(TutorialState.IN_PROGRESS, State(StepTut.TutGoMainAircraft));
             world.Key(KeyCode.Escape);
             Assert.Equal(TutorialState.DONE, State(StepTut.TutGoMainMenu));
+            Assert.False(world.Shown("DialogBehaviour"));
             AssertCircleOn("BtnAircraft");
             world.Click("BtnAircraft");
             AssertCircleOn("BtnUpgradeShip");

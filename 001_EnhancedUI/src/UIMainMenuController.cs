@@ -72,8 +72,8 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
     {
         updateMainMenuController.UpdateGame();
         listAEShowcase[idAESelect].Shoot();
-        CheckBackTutorial();
-        BackAndroid();
+        if (tutorialController.isCheckBackMenu) CheckBackTutorial();
+        else BackAndroid();
     }
 
     /// <summary>
