@@ -22,7 +22,7 @@ namespace Play
         {
             var t = menu.transform;
             var ranks = Play.Build.Add<PvpSprite>("PvpSprite");
-            ranks.rankSprites = new Sprite[5];
+            ranks.rankSprites = new Sprite[PvpScene.Tiers];
             for (int i = 0; i < ranks.rankSprites.Length; i++) ranks.rankSprites[i] = Play.Build.Sprite("rank" + i);
             var stickers = (IconChat[])Enum.GetValues(typeof(IconChat));
             menu.dataLobby.listIconChat = new System.Collections.Generic.List<Sprite>(Array.ConvertAll(stickers, s => Play.Build.Sprite("sticker_" + s)));

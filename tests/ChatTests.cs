@@ -18,11 +18,12 @@ namespace Tests
 
         public ChatTests()
         {
-            ChatServer.Directory = chat;
+            ChatServer.Directory = PhotonNetwork.Directory = chat;
             FacebookHelper.Friends.Clear();
             FacebookHelper.Invited.Clear();
             PlayerPrefs.SetInt("level_reached", 2);
             PlayerPrefs.SetString("username", "Alice");
+            PlayerPrefs.SetInt("pvp_point", 350);
             world.Start();
             world.Wait(1.7f);
             Assert.Equal("MainMenu", world.Scene);
@@ -30,6 +31,7 @@ namespace Tests
 
         public void Dispose()
         {
+            ClientRoom.getCurrentRoom()?.Leave();
             world.Dispose();
             Directory.Delete(chat, true);
         }
@@ -72,15 +74,18 @@ namespace Tests
             Assert.Equal(2, rows.Length);
             Assert.Equal("sticker_Laugh", rows[0].transform.Find("Icon").GetComponent<Image>().sprite.name);
             Assert.Equal("Bob", rows[1].transform.Find("TxtName").GetComponent<Text>().text);
+            Assert.Equal("rank1", rows[0].transform.Find("ImgRank").GetComponent<Image>().sprite.name);
             Assert.True(Shown(rows[1], "WarPvp"));
-            world.Click("BtnWarPvp");
-            Assert.Equal("RoomBob", Singleton<PVPControler>.Instance.nameRoomChallenge);
 
             OpenFriends(3);
             Assert.Equal(new[] { "Friend0", "Friend1", "Friend2" }, world.Find<Transform>("ListFriend").GetComponentsInChildren<Text>().Select(t => t.text));
             Assert.Equal("", Play.Player.Click("ToggleSelectAll"));
             world.Click("BtnInvite");
             Assert.Equal(new[] { "fb0", "fb1", "fb2" }, FacebookHelper.Invited);
+            world.Click("BtnWarPvp");
+            world.Wait(3f);
+            Assert.Equal("GamePlay", world.Scene);
+            Assert.Equal("RoomBob", ClientRoom.getCurrentRoom().name);
         }
 
         [Fact]
@@ -104,7 +109,7 @@ namespace Tests
         [Fact]
         public void OnlyAnotherPlayersInvitationCanBeJoinedAndOwnRowsAreTinted()
         {
-            world.Click("BtnChallenge");
+            world.Find<ChatController>("Chat").SendChatMessage("Alice", TypeChat.Challenge);
             FromOtherPlayer(TypeChat.Challenge, "RoomBob");
             world.Wait(1f);
             var rows = Rows();
@@ -113,6 +118,8 @@ namespace Tests
             Assert.True(Duel(rows[1]).interactable);
             Assert.Equal(204, (int)Math.Round(rows[0].transform.Find("Message").GetComponent<Image>().color.g * 255));
             Assert.Equal(Color.white, rows[1].transform.Find("WarPvp").GetComponent<Image>().color);
+            world.Click("BtnChallenge");
+            Assert.Equal("Alice", ClientRoom.getCurrentRoom().name);
         }
 
         [Fact]

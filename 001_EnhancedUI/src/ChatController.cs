@@ -31,8 +31,9 @@ public class ChatController : MonoBehaviour
             listElementIconChat[i].Init(this);
         }
         btnIconChat.onClick.AddListener(() => objIconChat.SetActive(!objIconChat.activeSelf));
-        // A duel invitation names the room of the player who sends it.
+        // A duel invitation names the room of the player who sends it, who then waits in that room.
         btnChallenge.onClick.AddListener(() => SendChatMessage(Singleton<GameManager>.Instance.profileUser.username, TypeChat.Challenge));
+        btnChallenge.onClick.AddListener(() => Singleton<PVPControler>.Instance.LoginAndJoinRoomChallenge(Singleton<GameManager>.Instance.profileUser.username));
         position = ChatServer.Subscribe(CHANNEL);
         InvokeRepeating("GetMessages", timeGetMessages, timeGetMessages);
     }
@@ -40,8 +41,8 @@ public class ChatController : MonoBehaviour
     public void SendChatMessage(string msg, TypeChat typeChat)
     {
         Profile profile = Singleton<GameManager>.Instance.profileUser;
-        // The PvP rank comes with the PvP job; until then every player shows rank 0.
-        var info = new MessageInfo { typeChat = typeChat, msg = msg, idAvatar = profile.GetIdAvatar(), rank = 0 };
+        // The row shows the sender's current PvP rank (below the first tier, the first tier's badge).
+        var info = new MessageInfo { typeChat = typeChat, msg = msg, idAvatar = profile.GetIdAvatar(), rank = Mathf.Max((int)profile.GetCurrentRank(), 0) };
         ChatServer.Publish(CHANNEL, profile.username, JsonConvert.SerializeObject(info));
     }
 
