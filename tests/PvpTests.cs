@@ -102,6 +102,23 @@ namespace Tests
             Assert.Equal("Failed", Text("PvpIngameController/TxtPvpResult"));
         }
 
+        [Theory]
+        [InlineData(true, "Failed")]
+        [InlineData(false, "Victory!")]
+        public void ALeaveAtTheMatchsEndDecidesNothingButALeaveMidMatchLoses(bool atEnd, string result)
+        {
+            world.Click("BtnPvp");
+            world.Click("BtnPlayPvp");
+            world.Wait(3f);
+            string error;
+            int bob = PhotonNetwork.JoinOrCreateRoom("pvp1vs1", "Bob|us", out error);
+            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "1|40");
+            if (atEnd) PhotonNetwork.RaiseEvent("pvp1vs1", bob, PvpIngameController.EvEndMatch, "");
+            PhotonNetwork.LeaveRoom("pvp1vs1", bob);
+            world.Wait(0.2f);
+            Assert.Equal(result, Text("PvpIngameController/TxtPvpResult"));
+        }
+
         [Fact]
         public void PointsFillTheRewardTiersInOrderAndTheLastFullTierIsTheCurrentRank()
         {

@@ -5,12 +5,13 @@ using UnityEngine.UI;
 /// <summary>
 /// Runs a 1v1 match in the gameplay scene when a PvP room is joined: shows the match canvas,
 /// sends the local pilot's HP and score through the room's stream, shows the opponent's, its
-/// faces, and the result (a pilot down or leaving; at time up the higher score, then HP).
+/// faces, and the result (a pilot down or leaving mid-match loses; at time up the higher score, then
+/// HP). The one whose match ends first tells the other, who then ends it by the same rule.
 /// </summary>
 [Singleton("PvpIngameController", false)]
 public class PvpIngameController : Singleton<PvpIngameController>, IPunObservable
 {
-    public const byte EvEmotionFace = 1;
+    public const byte EvEmotionFace = 1, EvEndMatch = 2;
 
     [SerializeField] private Text txtResult;
     [SerializeField] private float sendInterval = 0.1f;
@@ -58,7 +59,12 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
             {
                 canvas.RunEmotionFaceOpponent(1, int.Parse(e.Item3));
             }
-            else if (e.Item2 == PhotonNetwork.EvLeave)
+            else if (e.Item2 == EvEndMatch)
+            {
+                // The opponent's match has ended: this one ends now by the rule below; its leave decides nothing.
+                timeLeft = 0;
+            }
+            else if (e.Item2 == PhotonNetwork.EvLeave && timeLeft > 0)
             {
                 EndMatch(true);
                 return;
@@ -124,6 +130,7 @@ public class PvpIngameController : Singleton<PvpIngameController>, IPunObservabl
         txtResult.text = isWin ? Localization.Get("lb_victory") : LocalizePvp.failed;
         txtResult.gameObject.SetActive(true);
         Debug.Log("PvP: " + txtResult.text);
+        room.RaiseEvent(EvEndMatch, "");
         room.Leave();
     }
 
