@@ -46,6 +46,8 @@ namespace Play
             var enemy = Mover<EnemyR1>("EnemyR1", false);
             enemy.maxHp = 10;
             enemy.atk = 10;
+            enemy.score = 10;
+            enemy.coin = 2;
             enemy.shootPercent = 100;
             enemy.listItem.Add(EngineHost.Asset(() => Build.Object("ItemCoin")));
             enemy.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;

@@ -166,6 +166,8 @@ namespace Play
         {
             var enemy = Build.Add<EnemyController>("Enemy");
             enemy.maxHp = 10;
+            enemy.score = 10;
+            enemy.coin = 2;
             enemy.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
             var mover = enemy.gameObject.AddComponent<SplineAnimatorChangePath>();
             mover.speed = 0.25f;

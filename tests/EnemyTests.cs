@@ -76,6 +76,7 @@ namespace Tests
             r1.HP(6);
             Assert.True(r1.isDie);
             Assert.DoesNotContain(r1, Game.listEnemy);
+            Assert.Equal((10, 2, 1), (Game.data.score.Value, Game.data.coin, Game.data.numEnemyDie));
             Assert.True(world.Shown("Fx_EffectE_xploision_Enemy_Sky3(Clone)"));
             Assert.Equal(r1.transform.position, world.Find<Transform>("ItemCoin(Clone)").position);
 

@@ -42,9 +42,9 @@ namespace Tests
             Assert.False(world.Shown("UIWin"));
             Assert.Equal("x5", Text("RewardMedal"));
             Assert.Equal("x100", Text("RewardCoin"));
-            Assert.Equal("+100", world.Find<Text>("TxtCurrentCoin").text);
+            Assert.Equal("+118", world.Find<Text>("TxtCurrentCoin").text);
             Assert.Equal(5, PlayerPrefs.GetInt("war_medal"));
-            Assert.Equal(100, PlayerPrefs.GetInt("coin"));
+            Assert.Equal(118, PlayerPrefs.GetInt("coin"));
             Assert.True(world.Shown("RewardGroup"));
 
             world.Click("BtnHome");
@@ -57,7 +57,7 @@ namespace Tests
         public void AnOwnedSkinAddsATenthToTheZoneCoinsAndAgainToTheTotalAndTheBestScoreStays()
         {
             War_Lobby.currentZone = 1;
-            PlayerPrefs.SetInt("best_score_" + (int)GameMode.PVP_War, 50);
+            PlayerPrefs.SetInt("best_score_" + (int)GameMode.PVP_War, 500);
             PlayerPrefs.SetInt("game_mode_select", (int)GameMode.PVP_War);
             world.Start();
             world.Click("BtnPlayNow");
@@ -68,9 +68,9 @@ namespace Tests
             world.Wait(14f);
             Assert.Equal("x10", Text("RewardMedal"));
             Assert.Equal("x220", Text("RewardCoin"));
-            Assert.Equal("+242", world.Find<Text>("TxtCurrentCoin").text);
-            Assert.Equal(222, PlayerPrefs.GetInt("coin"));
-            Assert.Equal("50", world.Find<Text>("TxtBestScore").text);
+            Assert.Equal("+261", world.Find<Text>("TxtCurrentCoin").text);
+            Assert.Equal(241, PlayerPrefs.GetInt("coin"));
+            Assert.Equal("500", world.Find<Text>("TxtBestScore").text);
         }
 
         [Fact]

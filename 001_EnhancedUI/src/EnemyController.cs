@@ -105,13 +105,21 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
-    /// <summary>Leaves its items and the level, once (a boss marks itself dead first and leaves later).</summary>
+    /// <summary>Leaves its items, adds its score and coins (and, unless spawned by an enemy, a kill), and leaves
+    /// the level, once (a boss marks itself dead first and leaves later).</summary>
     protected virtual void Die()
     {
         if (isGone) return;
         isGone = true;
         isDie = true;
         DropItem();
+        Singleton<GameController>.Instance.uiController.topUIPanel.ShowScore(score);
+        Singleton<GameController>.Instance.AddCoin(coin);
+        if (!isSpawnByEnemy)
+        {
+            Singleton<GameController>.Instance.data.numEnemyDie++;
+            Singleton<GameController>.Instance.uiController.uiMissionIngame.ShowMission(TypeUIMission.Kill_All_Enemy, Singleton<GameController>.Instance.data.numEnemyDie);
+        }
         Singleton<GameController>.Instance.RemoveEnemy(this);
         Destroy(gameObject);
     }
