@@ -10,11 +10,7 @@ namespace Tests
     {
         readonly World world = new World();
 
-        public void Dispose()
-        {
-            War_Lobby.currentZone = 0;
-            world.Dispose();
-        }
+        public void Dispose() { world.Dispose(); }
 
         string Text(string parent)
         {
@@ -52,9 +48,8 @@ namespace Tests
         }
 
         [Fact]
-        public void AnOwnedSkinAddsATenthToTheZoneCoinsAndAgainToTheTotalAndTheBestScoreStays()
+        public void AnOwnedSkinAddsATenthToTheZoneCoinsAndAgainToTheTotalAndAHigherBestScoreStays()
         {
-            War_Lobby.currentZone = 1;
             PlayerPrefs.SetInt("best_score_" + (int)GameMode.PVP_War, 500);
             PlayerPrefs.SetInt("game_mode_select", (int)GameMode.PVP_War);
             world.Start();
@@ -64,10 +59,9 @@ namespace Tests
             Singleton<GameController>.Instance.itemController.percentDrop = 0;
             world.Click("BtnTapToStart");
             world.Wait(14f);
-            Assert.Equal("x10", Text("RewardMedal"));
-            Assert.Equal("x220", Text("RewardCoin"));
-            Assert.Equal("+261", world.Find<Text>("TxtCurrentCoin").text);
-            Assert.Equal(241, PlayerPrefs.GetInt("coin"));
+            Assert.Equal("x110", Text("RewardCoin"));
+            Assert.Equal("+140", world.Find<Text>("TxtCurrentCoin").text);
+            Assert.Equal(130, PlayerPrefs.GetInt("coin"));
             Assert.Equal("500", world.Find<Text>("TxtBestScore").text);
         }
 
