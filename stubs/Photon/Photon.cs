@@ -45,8 +45,7 @@ public static class PhotonNetwork
     {
         var path = PathOf(room);
         if (!File.Exists(path)) yield break;
-        string text;
-        using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) text = new StreamReader(s).ReadToEnd();
+        string text = Turn(() => { using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) return new StreamReader(s).ReadToEnd(); });
         // A line another process is still writing is left for the next read.
         foreach (var line in text.Substring(0, text.LastIndexOf('\n') + 1).Split('\n'))
             if (line.Length > 0) yield return line.Split('\t');
@@ -81,7 +80,18 @@ public static class PhotonNetwork
 
     public static void RaiseEvent(string room, int actor, byte code, string content)
     {
-        File.AppendAllText(PathOf(room), actor + "\t" + code + "\t" + Uri.EscapeDataString(content) + "\n");
+        var line = actor + "\t" + code + "\t" + Uri.EscapeDataString(content) + "\n";
+        Turn(() => { using (var w = new StreamWriter(new FileStream(PathOf(room), FileMode.Append, FileAccess.Write, FileShare.None))) w.Write(line); return 0; });
+    }
+
+    /// <summary>Two processes' appends and reads of one room take turns: while one holds the file the other waits.</summary>
+    static T Turn<T>(Func<T> io)
+    {
+        while (true)
+        {
+            try { return io(); }
+            catch (IOException) { System.Threading.Thread.Sleep(1); }
+        }
     }
 
     /// <summary>Sends what the observable writes to its stream now.</summary>
