@@ -76,8 +76,13 @@ namespace Tests
             Ship.Damage = 1;
             Ship.HP(5);
             Assert.Equal(hp, enemy.hp);
+            // A body shut to hits (a boss's hull) takes no blast.
+            var shut = Game.listEnemy[1];
+            shut.GetComponent<Collider2D>().enabled = false;
+            float shutHp = shut.hp;
             Ship.HP(10);
             Assert.Equal(hp - 2, enemy.hp);
+            Assert.Equal(shutHp, shut.hp);
         }
 
         [Fact]

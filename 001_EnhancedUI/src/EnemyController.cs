@@ -55,9 +55,11 @@ public class EnemyController : MonoBehaviour, IHealth
         }
     }
 
+    // A hit lands only on a body open to hits, as a bullet does (a boss's shut hull is not).
     public void CollisionBomb(float damage)
     {
-        HP(damage);
+        Collider2D body = GetComponent<Collider2D>();
+        if (body != null && body.enabled) HP(damage);
     }
 
     // Job 12 (enemies): moving, firing, damage and death.
