@@ -64,6 +64,10 @@ namespace Tests
             Assert.IsType<MB2Z10MoveStartAction>(seen[0]);
             Assert.Equal(7, seen.Skip(1).Take(7).Distinct().Count());
             Assert.DoesNotContain(seen[0], seen.Skip(1));
+            // Its hand attack may take it past the screen's edge: it is not lost there.
+            boss.transform.position = new Vector3(-5f, 3f);
+            world.Wait(0.1f);
+            Assert.Contains(boss, Game.listEnemy);
 
             Assert.False(boss._colliderBody.enabled);
             boss.listGuns.ToList().ForEach(g => g.HP(g.maxHp));

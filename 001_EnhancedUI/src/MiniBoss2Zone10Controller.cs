@@ -80,6 +80,9 @@ public class MiniBoss2Zone10Controller : BattleShip {
         Move();
     }
 
+    // Its hand attack takes it to the ship's x, which may be at the screen's edge.
+    public override void CheckEnemyOutScreen() { }
+
     protected override void Die() {
         isDie = true;
         _explosion.ActiveExplosion();
