@@ -99,6 +99,11 @@ namespace Tests
             Assert.True(se.isDie);
             Assert.False(se.gameObject.activeSelf);
             Assert.Single(Game.listBattleBreakMove);
+            // A fallen part no longer shoots.
+            var counter = typeof(MB2Z11SEShipLaser).GetField("counter", BindingFlags.NonPublic | BindingFlags.Instance);
+            object time = counter.GetValue(se);
+            world.Wait(0.5f);
+            Assert.Equal(time, counter.GetValue(se));
             KillAndWin(boss);
         }
 

@@ -42,6 +42,7 @@ public class PartEnemy : EnemyController
 
     public override void UpdateEnemy(Vector3 dir)
     {
+        if (isDie) return;
         RotationToShip();
         Shoot();
     }
