@@ -47,10 +47,17 @@ namespace DG.Tweening
             if (complete) Finish();
             active = false;
             DOTween.Remove(this);
-            onKill?.Invoke();
+            Call(onKill);
         }
 
         public void Complete() { if (active) { elapsed = Total; Apply(); Finish(); if (autoKill) Kill(); } }
+
+        // A callback's exception is logged, as Unity does, and the frame goes on.
+        static void Call(TweenCallback callback)
+        {
+            try { callback?.Invoke(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
 
         float Total { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
 
@@ -59,7 +66,7 @@ namespace DG.Tweening
             elapsed = Total;
             Apply();
             playing = false;
-            onComplete?.Invoke();
+            Call(onComplete);
         }
 
         internal void Update(float dt)
@@ -76,7 +83,7 @@ namespace DG.Tweening
             {
                 started = true;
                 Startup();
-                onStart?.Invoke();
+                Call(onStart);
             }
             elapsed += dt;
             if (elapsed >= Total)
@@ -86,7 +93,7 @@ namespace DG.Tweening
                 return;
             }
             Apply();
-            onUpdate?.Invoke();
+            Call(onUpdate);
         }
 
         void Apply()
