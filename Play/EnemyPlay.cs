@@ -47,7 +47,7 @@ namespace Play
             enemy.maxHp = 10;
             enemy.atk = 10;
             enemy.shootPercent = 100;
-            enemy.listItem.Add(EngineHost.Asset(() => Build.Object("ItemCoin")));
+            enemy.listItem.Add(EngineHost.Asset(() => ShipPlay.Item<CoinItem>("ItemCoin").gameObject));
             enemy.gameObject.AddComponent<CircleCollider2D>().radius = 0.4f;
             enemy.Set("animatorRotation", enemy.gameObject.AddComponent<Animator>());
             var bullets = Build.Add<MultiBulletController>("Guns", enemy.transform);

@@ -160,7 +160,7 @@ namespace Play
             return items;
         }
 
-        static T Item<T>(string name) where T : BaseItem
+        public static T Item<T>(string name) where T : BaseItem
         {
             var item = Build.Add<T>(name);
             item.gameObject.AddComponent<CircleCollider2D>().radius = 0.3f;

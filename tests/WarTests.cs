@@ -30,6 +30,7 @@ namespace Tests
             world.Click("BtnPlayNow");
             world.Wait(1.5f);
             Singleton<GameController>.Instance.itemController.percentDrop = 0;
+            Singleton<GameController>.Instance.GetLevel(1).listPath[0].infoWave.enemy.listItem.Clear();
             world.Click("BtnTapToStart");
             world.Wait(14f);
         }
@@ -64,6 +65,7 @@ namespace Tests
             world.Wait(1.5f);
             Singleton<GameController>.Instance.shipController.idSkin = 1;
             Singleton<GameController>.Instance.itemController.percentDrop = 0;
+            Singleton<GameController>.Instance.GetLevel(1).listPath[0].infoWave.enemy.listItem.Clear();
             world.Click("BtnTapToStart");
             world.Wait(14f);
             Assert.Equal("x10", Text("RewardMedal"));
