@@ -38,6 +38,7 @@ namespace Play
             boss.moveSpeed = 0;
             var mover = boss.gameObject.AddComponent<SplineAnimatorChangePath>();
             mover.isStop = true;
+            Build.Add<WarningBoss>("WarningBoss", boss.transform);
             return boss;
         }
 

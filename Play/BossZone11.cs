@@ -74,6 +74,7 @@ namespace Play
             var col = boss.gameObject.AddComponent<BoxCollider2D>();
             col.size = new Vector2(2f, 1.5f);
             boss.col = col;
+            Build.Add<WarningBoss>("WarningBoss", boss.transform);
             return boss;
         }
 

@@ -117,6 +117,7 @@ namespace Play
         {
             var boss = Boss<MiniBoss2Zone10Controller>("MiniBoss2Zone10", 300f);
             var t = boss.transform;
+            Build.Add<WarningBoss>("WarningBoss", t);
             boss.Set("TIME_DELAY_RANDOM_ATTACK", 1f);
             var body = boss.gameObject.AddComponent<BoxCollider2D>();
             body.size = new Vector2(2f, 1.5f);
@@ -209,6 +210,7 @@ namespace Play
                 EngineHost.Asset(() => Zone9Body<PartMiniboss2Zone9>("PartMiniboss2Zone9Right", 80f, false).gameObject).GetComponent<EnemyController>(),
             };
             var boss = Zone9Body<Miniboss2Zone9Controller>("Miniboss2Zone9", 200f, false);
+            Build.Add<WarningBoss>("WarningBoss", boss.transform);
             boss.listPartEnemy = halves;
             return boss.gameObject;
         }
@@ -309,6 +311,7 @@ namespace Play
         {
             var tank = Boss<BigbossTankZone9>("BigbossTankZone9", 10f);
             var t = tank.transform;
+            Build.Add<WarningBoss>("WarningBoss", t);
             tank.moveSpeed = 1f;
             tank.score = 500;
             tank.coin = 100;
