@@ -22,24 +22,15 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool independentUpdate, autoKill = true, playing = true, active = true, started;
-        internal object target, id;
-        internal TweenCallback onComplete, onUpdate, onStart, onKill;
+        internal bool independentUpdate, playing = true, active = true, started;
+        internal object target;
+        internal TweenCallback onComplete, onUpdate, onStart;
 
         internal Tween() { DOTween.Add(this); }
 
         public bool IsActive() { return active; }
-        public bool IsPlaying() { return active && playing; }
         public void Play() { if (active) playing = true; }
         public void Pause() { playing = false; }
-
-        public void Restart()
-        {
-            if (!active) return;
-            elapsed = 0f;
-            delayLeft = delay;
-            playing = true;
-        }
 
         public void Kill(bool complete = false)
         {
@@ -47,10 +38,9 @@ namespace DG.Tweening
             if (complete) Finish();
             active = false;
             DOTween.Remove(this);
-            Call(onKill);
         }
 
-        public void Complete() { if (active) { elapsed = Total; Apply(); Finish(); if (autoKill) Kill(); } }
+        public void Complete() { if (active) { elapsed = Total; Apply(); Finish(); Kill(); } }
 
         // A callback's exception is logged, as Unity does, and the frame goes on.
         static void Call(TweenCallback callback)
@@ -89,7 +79,7 @@ namespace DG.Tweening
             if (elapsed >= Total)
             {
                 Finish();
-                if (autoKill) Kill();
+                Kill();
                 return;
             }
             Apply();
@@ -205,11 +195,6 @@ namespace DG.Tweening
             return Make(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b, (a, b) => a - b);
         }
 
-        public static TweenerCore<int> To(DOGetter<int> getter, DOSetter<int> setter, int endValue, float duration)
-        {
-            return Make(getter, setter, endValue, duration, (a, b, t) => (int)Math.Round(a + (b - a) * t), (a, b) => a + b, (a, b) => a - b);
-        }
-
         public static TweenerCore<Vector3> To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
         {
             return Make(getter, setter, endValue, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b, (a, b) => a - b);
@@ -231,7 +216,7 @@ namespace DG.Tweening
 
         public static int Kill(object targetOrId, bool complete = false)
         {
-            var list = tweens.Where(t => Equals(t.target, targetOrId) || Equals(t.id, targetOrId)).ToArray();
+            var list = tweens.Where(t => Equals(t.target, targetOrId)).ToArray();
             foreach (var t in list) t.Kill(complete);
             return list.Length;
         }
@@ -245,12 +230,9 @@ namespace DG.Tweening
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = t.delayLeft = delay; return t; }
         public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKill) where T : Tween { t.autoKill = autoKill; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
-        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
     }
 
     static class EaseCurve

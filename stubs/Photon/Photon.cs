@@ -15,7 +15,6 @@ public class PhotonStream
     public PhotonStream(bool write, List<object> data) { IsWriting = write; this.data = data ?? new List<object>(); }
 
     public bool IsWriting { get; private set; }
-    public bool IsReading { get { return !IsWriting; } }
     public List<object> Data { get { return data; } }
     public void SendNext(object value) { data.Add(value); }
     public object ReceiveNext() { return data[read++]; }

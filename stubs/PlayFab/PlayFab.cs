@@ -11,7 +11,6 @@ namespace PlayFab
         public PlayFabErrorCode Error;
         public string ErrorMessage;
         public int HttpCode;
-        public string GenerateErrorReport() { return Error + ": " + ErrorMessage; }
     }
 }
 
@@ -24,7 +23,7 @@ namespace PlayFab.SharedModels
 namespace PlayFab.ClientModels
 {
     [Serializable] public class UserSettings { }
-    [Serializable] public class EntityTokenResponse { public string EntityToken; }
+    [Serializable] public class EntityTokenResponse { }
     [Serializable] public class GetPlayerCombinedInfoResultPayload { }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for UniRx: Observable timers and intervals on the engine's scaled time, Subscribe,
+// Stand-in for UniRx: Observable timers on the engine's scaled time, Subscribe,
 // and ObservableWWW web reads. The machine has no outside network, so a read is answered from
 // the responses the host registers (ObservableWWW.Responses), and fails for any other address.
 using System;
@@ -9,27 +9,23 @@ namespace UniRx
 {
     public static class Observable
     {
-        public static IObservable<long> Timer(TimeSpan dueTime) { return new TimerObservable(dueTime, null); }
-        public static IObservable<long> Timer(TimeSpan dueTime, TimeSpan period) { return new TimerObservable(dueTime, period); }
-        public static IObservable<long> Interval(TimeSpan period) { return new TimerObservable(period, period); }
+        public static IObservable<long> Timer(TimeSpan dueTime) { return new TimerObservable(dueTime); }
     }
 
     public static class ObservableExtensions
     {
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) { return source.Subscribe(new AnonymousObserver<T>(onNext, null, null)); }
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError) { return source.Subscribe(new AnonymousObserver<T>(onNext, onError, null)); }
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted) { return source.Subscribe(new AnonymousObserver<T>(onNext, null, onCompleted)); }
+        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) { return source.Subscribe(new AnonymousObserver<T>(onNext, null)); }
+        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError) { return source.Subscribe(new AnonymousObserver<T>(onNext, onError)); }
     }
 
     class AnonymousObserver<T> : IObserver<T>
     {
         readonly Action<T> next;
         readonly Action<Exception> error;
-        readonly Action completed;
-        public AnonymousObserver(Action<T> next, Action<Exception> error, Action completed) { this.next = next; this.error = error; this.completed = completed; }
+        public AnonymousObserver(Action<T> next, Action<Exception> error) { this.next = next; this.error = error; }
         public void OnNext(T value) { next?.Invoke(value); }
         public void OnError(Exception e) { if (error != null) error(e); else Debug.LogException(e); }
-        public void OnCompleted() { completed?.Invoke(); }
+        public void OnCompleted() { }
     }
 
     /// <summary>Runs the timers once a frame on scaled time, as UniRx's main-thread scheduler does.</summary>
@@ -60,15 +56,12 @@ namespace UniRx
     class TimerRun : IDisposable
     {
         readonly IObserver<long> observer;
-        readonly TimeSpan? period;
         double left;
-        long count;
         bool disposed;
 
-        public TimerRun(IObserver<long> observer, TimeSpan due, TimeSpan? period)
+        public TimerRun(IObserver<long> observer, TimeSpan due)
         {
             this.observer = observer;
-            this.period = period;
             left = due.TotalSeconds;
             MainThreadScheduler.Add(this);
         }
@@ -77,10 +70,9 @@ namespace UniRx
         {
             left -= dt;
             if (disposed || left > 1e-6) return;
-            if (period.HasValue) left += Math.Max(period.Value.TotalSeconds, 1e-3);
-            else Dispose();
-            observer.OnNext(count++);
-            if (!period.HasValue) observer.OnCompleted();
+            Dispose();
+            observer.OnNext(0);
+            observer.OnCompleted();
         }
 
         public void Dispose() { disposed = true; MainThreadScheduler.Remove(this); }
@@ -89,9 +81,8 @@ namespace UniRx
     class TimerObservable : IObservable<long>
     {
         readonly TimeSpan due;
-        readonly TimeSpan? period;
-        public TimerObservable(TimeSpan due, TimeSpan? period) { this.due = due; this.period = period; }
-        public IDisposable Subscribe(IObserver<long> observer) { return new TimerRun(observer, due, period); }
+        public TimerObservable(TimeSpan due) { this.due = due; }
+        public IDisposable Subscribe(IObserver<long> observer) { return new TimerRun(observer, due); }
     }
 
     public class WWWErrorException : Exception
@@ -117,7 +108,7 @@ namespace UniRx
                     byte[] bytes;
                     if (Responses.TryGetValue(url, out bytes)) { observer.OnNext(new WWW(url, bytes)); observer.OnCompleted(); }
                     else observer.OnError(new WWWErrorException(url));
-                }, null, null), TimeSpan.Zero, null);
+                }, null), TimeSpan.Zero);
                 return timer;
             }
         }
@@ -132,8 +123,6 @@ namespace UnityEngine
         public readonly string url;
         public readonly byte[] bytes;
         public WWW(string url, byte[] bytes) { this.url = url; this.bytes = bytes; }
-        public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-        public string error { get { return null; } }
         public Texture2D texture { get { var t = new Texture2D(2, 2) { name = url }; t.LoadImage(bytes); return t; } }
     }
 }

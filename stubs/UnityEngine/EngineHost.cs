@@ -113,13 +113,6 @@ namespace UnityEngine
             if (assetDepth == 0) objects.Add(go);
         }
 
-        internal static Scene SceneOf(GameObject go)
-        {
-            KeyValuePair<string, Action> s;
-            if (go.sceneHandle == DontDestroyScene) return new Scene(DontDestroyScene, "DontDestroyOnLoad");
-            return scenes.TryGetValue(go.sceneHandle, out s) ? new Scene(go.sceneHandle, s.Key) : new Scene(go.sceneHandle, "");
-        }
-
         internal static void MoveToDontDestroy(GameObject root) { SetScene(root, DontDestroyScene); }
 
         internal static void Reparented(GameObject go, GameObject parent)
@@ -471,8 +464,6 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == (object)owner && i.method == method); }
-
         static void RunInvokes()
         {
             foreach (var i in invokes.Where(i => i.at <= Time.time).ToList())
@@ -495,8 +486,6 @@ namespace UnityEngine
             foreach (var s in scenes) if (s.Value.Key == name) return s.Key;
             throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
         }
-
-        internal static bool HasScene(int index) { return scenes.ContainsKey(index); }
 
         internal static AsyncOperation QueueLoad(int index, bool immediate)
         {

@@ -35,7 +35,6 @@ namespace UnityEngine
         {
             get { return active && sceneHandle != EngineHost.AssetScene && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
-        public Scene scene { get { return EngineHost.SceneOf(this); } }
 
         public void SetActive(bool value)
         {
@@ -44,8 +43,6 @@ namespace UnityEngine
             active = value;
             if (was != activeInHierarchy) EngineHost.HierarchyActivation(this, !was);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -97,11 +94,6 @@ namespace UnityEngine
         {
             return EngineHost.LiveObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineHost.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
     }
 
     public class Component : Object
@@ -113,7 +105,6 @@ namespace UnityEngine
 
         public bool CompareTag(string t) { return gameObject.tag == t; }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }

@@ -8,35 +8,21 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
 
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera") && c.enabled); } }
 
         float UnitsPerPixel { get { return 2f * orthographicSize / Screen.height; } }
-
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            var d = p - transform.position;
-            return new Vector3(d.x / UnitsPerPixel + Screen.width / 2f, d.y / UnitsPerPixel + Screen.height / 2f, p.z);
-        }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             var c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * UnitsPerPixel, c.y + (p.y - Screen.height / 2f) * UnitsPerPixel, p.z);
         }
-
-        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
-        public Vector3 WorldToViewportPoint(Vector3 p) { var s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
     }
-
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
     public class Canvas : Behaviour
     {
         public Camera worldCamera;
-        public int sortingOrder;
-        public RenderMode renderMode;
     }
 
     public class Texture : Object
@@ -75,15 +61,12 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class LineRenderer : Renderer
     {
         public int positionCount;
-        public float startWidth = 1f, endWidth = 1f;
         public float widthMultiplier = 1f;
-        public bool useWorldSpace = true;
         [SerializeField] Vector3[] positions = new Vector3[0];
         public void SetPosition(int index, Vector3 p) { if (index >= positions.Length) System.Array.Resize(ref positions, System.Math.Max(index + 1, positionCount)); positions[index] = p; }
         public Vector3 GetPosition(int index) { return index < positions.Length ? positions[index] : Vector3.zero; }
@@ -102,11 +85,8 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
-        public float volume = 1f;
-        public bool loop, mute;
+        public bool mute;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { }
     }

@@ -6,14 +6,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
-        public float gravityScale = 1f;
-        public RigidbodyType2D bodyType = RigidbodyType2D.Kinematic;
-        public bool simulated = true;
     }
 
     public class Collider2D : Behaviour
@@ -75,10 +69,6 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value;
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int GetMask(params string[] names) { return 0; }
         /// <summary>The project's layers by index, as the tag manager holds them.</summary>
         public static readonly System.Collections.Generic.List<string> layers = new System.Collections.Generic.List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
         public static int NameToLayer(string name) { return layers.IndexOf(name); }
@@ -98,11 +88,6 @@ namespace UnityEngine
         static Collider2D[] Live()
         {
             return Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToArray();
-        }
-
-        public static Collider2D OverlapCircle(Vector2 point, float radius)
-        {
-            return Live().FirstOrDefault(c => c.Overlaps(Probe(point, radius)));
         }
 
         // The first collider along a ray, found in steps of 0.05 along it.

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
 
         internal static void Advance(float dt)
@@ -34,75 +33,43 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogFormat(string format, params object[] args) { Console.WriteLine(format, args); }
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { EngineHost.Report(e); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, B = 98, D = 100, S = 115, W = 119, Mouse0 = 323 }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public int fingerId;
-        public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
-    }
-
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> pressQueue = new HashSet<KeyCode>();
-        static bool touching, touchBegan, touchEnded;
-        static Vector2 touchPos, lastTouchPos;
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+        static bool touching, touchBegan;
+        static Vector2 touchPos;
 
         public static Vector3 mousePosition { get { return touchPos; } }
-        public static int touchCount { get { return touching || touchEnded ? 1 : 0; } }
-        public static bool touchSupported { get { return true; } }
-
-        public static Touch GetTouch(int index)
-        {
-            var phase = touchBegan ? TouchPhase.Began : touchEnded ? TouchPhase.Ended : touchPos == lastTouchPos ? TouchPhase.Stationary : TouchPhase.Moved;
-            return new Touch { fingerId = 0, position = touchPos, deltaPosition = touchPos - lastTouchPos, phase = phase };
-        }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && touchBegan; }
         public static bool GetMouseButton(int button) { return button == 0 && touching; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && touchEnded; }
 
-        /// <summary>Host: the key goes down for the next frame and up the frame after.</summary>
-        public static void PressKey(KeyCode key) { pressQueue.Add(key); down.Add(key); held.Add(key); }
+        /// <summary>Host: the key goes down for the next frame.</summary>
+        public static void PressKey(KeyCode key) { down.Add(key); }
 
         /// <summary>Host: the finger touches (or moves to) a screen point.</summary>
         public static void SetTouch(Vector2 screenPosition)
         {
-            if (!touching) { touchBegan = true; lastTouchPos = screenPosition; }
+            if (!touching) touchBegan = true;
             touching = true;
             touchPos = screenPosition;
         }
 
-        /// <summary>Host: the finger lifts.</summary>
-        public static void ReleaseTouch() { if (touching) { touching = false; touchEnded = true; } }
-
         internal static void EndFrame()
         {
-            up.Clear();
-            foreach (var k in pressQueue) { held.Remove(k); up.Add(k); }
-            pressQueue.Clear();
             down.Clear();
             touchBegan = false;
-            touchEnded = false;
-            lastTouchPos = touchPos;
         }
 
-        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); pressQueue.Clear(); touching = touchBegan = touchEnded = false; }
+        internal static void Reset() { down.Clear(); touching = touchBegan = false; }
     }
 
     public static class PlayerPrefs
@@ -136,13 +103,10 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { object v; return Values.TryGetValue(key, out v) && !(v is string) ? Convert.ToInt32(v) : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { object v; return Values.TryGetValue(key, out v) && !(v is string) ? Convert.ToSingle(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
     }
 
@@ -155,22 +119,15 @@ namespace UnityEngine
     public static class JsonUtility
     {
         public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json); }
-        public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj); }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-    public enum RuntimePlatform { Android = 11, IPhonePlayer = 8, LinuxPlayer = 13 }
 
     public static class Application
     {
         /// <summary>Host-set; the machine has no outside network, the local one is reachable.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; } = 60;
         public static void Quit() { EngineHost.QuitRequested = true; Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     public static class Screen

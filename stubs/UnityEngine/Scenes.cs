@@ -15,8 +15,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle, string name) { this.handle = handle; sceneName = name; }
         public string name { get { return sceneName; } }
         public int buildIndex { get { return handle < 0 ? -1 : handle; } }
-        public bool isLoaded { get { return EngineHost.ActiveScene().handle == handle || handle == EngineHost.DontDestroyScene; } }
-        public GameObject[] GetRootGameObjects() { var h = handle; return EngineHost.LiveObjects().Where(g => g.sceneHandle == h && g.transform.parent == null).ToArray(); }
     }
 
     public static class SceneManager
@@ -25,6 +23,5 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { EngineHost.QueueLoad(sceneBuildIndex, true); }
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { LoadScene(EngineHost.SceneIndex(sceneName), mode); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) { return EngineHost.QueueLoad(sceneBuildIndex, false); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) { return LoadSceneAsync(EngineHost.SceneIndex(sceneName), mode); }
     }
 }
