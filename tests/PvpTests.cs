@@ -86,15 +86,22 @@ namespace Tests
             Assert.False(world.Shown("PVP_CanvasIngame1vs1"));
         }
 
-        [Fact]
-        public void AtTimeUpTheHigherScoreWinsOverTheHigherHp()
+        /// <summary>The match starts, Bob joins and sends his HP and score.</summary>
+        int MeetBob(string view)
         {
             world.Click("BtnPvp");
             world.Click("BtnPlayPvp");
             world.Wait(3f);
             string error;
             int bob = PhotonNetwork.JoinOrCreateRoom("pvp1vs1", "Bob|us", out error);
-            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "0.5|40");
+            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, view);
+            return bob;
+        }
+
+        [Fact]
+        public void AtTimeUpTheHigherScoreWinsOverTheHigherHp()
+        {
+            MeetBob("0.5|40");
             world.Wait(59f);
             Assert.Equal("1", Text("PVP_CanvasIngame1vs1/TxtTimeWarning"));
             Assert.False(world.Shown("TxtPvpResult"));
@@ -107,12 +114,7 @@ namespace Tests
         [InlineData(false, "Victory!")]
         public void ALeaveAtTheMatchsEndDecidesNothingButALeaveMidMatchLoses(bool atEnd, string result)
         {
-            world.Click("BtnPvp");
-            world.Click("BtnPlayPvp");
-            world.Wait(3f);
-            string error;
-            int bob = PhotonNetwork.JoinOrCreateRoom("pvp1vs1", "Bob|us", out error);
-            PhotonNetwork.RaiseEvent("pvp1vs1", bob, PhotonNetwork.EvSerialize, "1|40");
+            int bob = MeetBob("1|40");
             if (atEnd) PhotonNetwork.RaiseEvent("pvp1vs1", bob, PvpIngameController.EvEndMatch, "");
             PhotonNetwork.LeaveRoom("pvp1vs1", bob);
             world.Wait(0.2f);
