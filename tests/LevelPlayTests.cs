@@ -191,27 +191,21 @@ namespace Tests
             Assert.Equal(11f, Game.listEnemy[0].maxHp);
         }
 
-        [Fact]
-        public void BossModeLocksTheBossesOnANewDayAndReopensTheReachedOnes()
+        [Theory]
+        [InlineData(-1, 0)]
+        [InlineData(0, 1)]
+        public void BossModeLocksTheBossesOnANewDayAndReopensTheReachedOnes(int daysSinceLogin, int boss5)
         {
+            PlayerPrefs.SetInt("level_reached", 12);
+            PlayerPrefs.SetInt("level_boss_5", 1);
+            PlayerPrefs.SetString("time_login_mode_boss", DateTime.Now.AddDays(daysSinceLogin).ToString());
             world.Start();
+            world.Wait(3f);
+            Assert.Equal("MainMenu", world.Scene);
             var data = Singleton<PlayerDataManager>.Instance;
-            var modeBoss = Singleton<GameManager>.Instance.GetComponent<ModeBossController>();
-            modeBoss.Init();
-            data.SetLevelReached(12);
-            data.SetLevelBoss(5, 1);
-            data.SetTimeLoginModeBoss(DateTime.Now.ToString());
-
-            modeBoss.SetupLevelModeBoss();
-            Assert.Equal(1, data.GetLevelBoss(5));
+            Assert.Equal(boss5, data.GetLevelBoss(5));
             Assert.Equal(0, data.GetLevelBoss(10));
-            Assert.Equal(-1, data.GetLevelBoss(15));
-            Assert.Equal(1, modeBoss.IndexLevelBossOpen());
-
-            data.SetTimeLoginModeBoss(DateTime.Now.AddDays(-1).ToString());
-            modeBoss.SetupLevelModeBoss();
-            Assert.Equal(0, data.GetLevelBoss(5));
-            Assert.Equal(0, data.GetLevelBoss(10));
+            Assert.False(PlayerPrefs.HasKey("level_boss_15"));
             Assert.False(Helper.CheckNewDay(data.GetTimeLoginModeBoss()));
         }
     }

@@ -97,13 +97,18 @@ namespace Tests
             Assert.Equal(Math.Min(1f, bought / (float)Play.ShopScene.DiamondsVip[Math.Min(vip, 7)]), world.Find<Image>("ProgressVip").fillAmount, 3);
         }
 
-        [Fact]
-        public void TheSaleBannerHidesOnceTheSaleHasEnded()
+        [Theory]
+        [InlineData(-86400, false)]
+        [InlineData(5, true)]
+        public void TheSaleBannerHidesOnceTheSaleHasEnded(int secondsToEnd, bool shownAtStart)
         {
             PlayerPrefs.SetInt("level_reached", 2);
             world.Start();
-            RocketRemoteConfig.values["sale_diamond"] = "{\"minLevelShow\":1,\"percentSaleOff\":20,\"startDate\":\"2020/01/01 00:00:00\",\"endDate\":\"2020/01/02 00:00:00\"}";
+            RocketRemoteConfig.values["sale_diamond"] = "{\"minLevelShow\":1,\"percentSaleOff\":20,\"startDate\":\"2020/01/01 00:00:00\",\"endDate\":\""
+                + DateTime.Now.AddSeconds(secondsToEnd).ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "\"}";
             world.Wait(1.7f);
+            Assert.Equal(shownAtStart, world.Shown("BtnEventSale"));
+            world.Wait(6f);
             Assert.False(world.Shown("BtnEventSale"));
         }
     }

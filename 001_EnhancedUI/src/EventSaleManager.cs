@@ -18,6 +18,7 @@ public class EventSaleManager : Singleton<EventSaleManager>
         {
             timeEvent = 0f;
             isEventActive = false;
+            elementSaleDiamond.ActiveEvent(false);
         }
         var span = TimeSpan.FromSeconds(timeEvent);
         elementSaleDiamond.timeEnd.text = Helper.FormatTime((int)span.TotalHours, span.Minutes, span.Seconds);

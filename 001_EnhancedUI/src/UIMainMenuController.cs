@@ -34,6 +34,9 @@ public class UIMainMenuController : Singleton<UIMainMenuController>
 
     private void Start()
     {
+        var modeBoss = Singleton<GameManager>.Instance.GetComponent<ModeBossController>();
+        modeBoss.Init();
+        modeBoss.SetupLevelModeBoss();
         AddRows(elementAE, contentAE, dataLobby.dataUIAELobby.imgEnableAE.Length, idAESelect);
         AddRows(elementSE, contentSE, dataLobby.dataUISELobby.imgEnableSE.Length, Singleton<GameManager>.Instance.profileUser.GetCurrentSESelect());
         AddRows(elementSatellite, contentSatellite, dataLobby.dataUISatelliteLobbyConfig.imgEnableSatellite.Length, idSatelliteSelect);
