@@ -161,6 +161,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AnOctopusKilledWhileItsNextAttackIsPendingStartsNoAttack()
+        {
+            var boss = StartBoss<BossOctopusController>(Play.BossOctopusCrab.LevelOctopus);
+            world.Wait(12f);
+            boss.ChangeAttackState();
+            boss.HP(boss.hp);
+            Assert.True(boss.isDie);
+            Assert.Equal(2, Run(2f, boss._fsm, boss._fsmTentacle).Count);
+        }
+
+        [Fact]
         public void CrabBagDrawsTheSevenAttacksOnceEachBeforeAnyRepeats()
         {
             var boss = StartBoss<BossCrabController>(Play.BossOctopusCrab.LevelCrab);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Play;
 using Xunit;
 
 namespace Tests
@@ -15,8 +16,9 @@ namespace Tests
 
         GameController Game { get { return Singleton<GameController>.Instance; } }
 
-        /// <summary>From the main menu: the boss button, Play, then tap to start; the ship can take a long fight.</summary>
-        T StartBoss<T>(string button) where T : EnemyController
+        /// <summary>From the main menu: the boss button, Play, then tap to start; the ship can take a long fight.
+        /// A quiet boss waits (nearly) for ever before each attack it picks itself.</summary>
+        T StartBoss<T>(string button, bool quiet = false) where T : EnemyController
         {
             PlayerPrefs.SetInt("level_reached", 40);
             world.Start();
@@ -26,6 +28,7 @@ namespace Tests
             world.Wait(1.5f);
             Assert.Equal("GamePlay", world.Scene);
             world.HoldShip();
+            if (quiet) Game.levelController.listPath[0].infoWave.enemy.Set("TIME_DELAY_RANDOM_ATTACK", 1000f);
             world.Click("BtnTapToStart");
             Game.shipController.currentHp = 1e6f;
             world.Wait(0.2f);
@@ -148,6 +151,89 @@ namespace Tests
             var bigRound = Enumerable.Range(0, 12).Select(i => (int)bigDraw.Invoke(big, null)).ToList();
             Assert.Equal(Enumerable.Range(1, 6), bigRound.Take(6).OrderBy(a => a));
             Assert.Equal(Enumerable.Range(1, 6), bigRound.Skip(6).OrderBy(a => a));
+        }
+
+        [Fact]
+        public void MiniBoss2KilledWhileItsNextAttackIsPendingStartsNoAttack()
+        {
+            var boss = StartBoss<MiniBoss2Z11Controller>("BtnBossMini2Z11");
+            world.Wait(5f);
+            boss.ChangeAttackState();
+            boss.HP(boss.maxHp);
+            Assert.True(boss.isDie);
+            Assert.Single(Fight(boss._fsm, 1.5f));
+        }
+
+        [Fact]
+        public void TheTrapsOfASideStandApartByTheStepAndATrapAttackEnteredAgainKeepsItsNewLinks()
+        {
+            var boss = StartBoss<MiniBoss1Z11Controller>("BtnBossMini1Z11", true);
+            world.Wait(3f);
+            var trap = boss._fsm.listAction.OfType<MB1Z11ElectricTrapAction>().Single();
+            var electrics = (List<ElectricTrapBullet>)typeof(MB1Z11ElectricTrapAction).GetField("electrics", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(trap);
+            boss._fsm.ChangeToStateId((int)MiniBoss1Z11Controller.EAttackAction.ElectricTrap);
+            world.Wait(0.75f);
+            Assert.Equal(0.3f, Math.Abs(electrics[2].transform.position.y - electrics[0].transform.position.y), 3);
+            world.Wait(4.25f);
+            boss._fsm.ChangeToStateId((int)MiniBoss1Z11Controller.EAttackAction.ElectricTrap);
+            world.Wait(6f);
+            Assert.True(electrics[3].gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void AnElectricLinkHurtsOncePerIntervalWhileItTouchesTheShipAndNotWhereItHasWithdrawn()
+        {
+            PlayerPrefs.SetInt("level_select", Play.BossZone11.LevelMiniBoss1);
+            world.Start();
+            world.Click("BtnPlayNow");
+            world.Wait(1.5f);
+            world.PassivesOff();
+            var prefab = Game.GetLevel(Play.BossZone11.LevelMiniBoss1).listPath[0].infoWave.enemy.GetComponentInChildren<ElectricTrapBullet>(true);
+            var from = UnityEngine.Object.Instantiate(prefab);
+            var to = UnityEngine.Object.Instantiate(prefab);
+            from.Init(0f, 10f, new Vector3(-2f, 0f));
+            to.Init(0f, 10f, new Vector3(2f, 0f));
+            world.Wait(0.5f);
+            var ship = Game.shipController;
+            ship.transform.position = new Vector3(0f, 0.25f);
+            float hp = ship.currentHp;
+            from.EnableElectric(true, 25, to.sprite.transform);
+            world.Wait(1f);
+            Assert.InRange(hp - ship.currentHp, 10f, 30f);
+
+            // The ship leaves the link, then the link withdraws toward its end: the part it has left
+            // no longer hurts.
+            ship.transform.position = new Vector3(0f, 3f);
+            world.Wait(0.05f);
+            ship.transform.position = new Vector3(-1.2f, 0f);
+            hp = ship.currentHp;
+            from.EnableElectric(false, 25, to.sprite.transform);
+            world.Wait(0.3f);
+            Assert.Equal(hp, ship.currentHp);
+        }
+
+        [Fact]
+        public void TheZigzagLasersTurnByTheGunsAngleAndHurtOnlyAlongTheirSegments()
+        {
+            var boss = StartBoss<MiniBoss1Z11Controller>("BtnBossMini1Z11", true);
+            world.Wait(3f);
+            var zigzag = boss._fsm.listAction.OfType<MB1Z11ZigzacLaserAction>().Single();
+            boss._fsm.ChangeToStateId((int)MiniBoss1Z11Controller.EAttackAction.ZigzacLaser);
+            world.Wait(0.1f);
+            var gun = zigzag.startPoints[1].transform.position;
+            float wall = Singleton<GameManager>.Instance.tranSideRight.position.x;
+            Assert.Equal(gun.y - (wall - gun.x) * Mathf.Tan(30f * Mathf.Deg2Rad), zigzag.sidePoints[1].y, 3);
+
+            var line = world.Find<LineRenderer>("ZigzagLaser1");
+            Vector3 start = line.GetPosition(0), side = line.GetPosition(1);
+            var ship = Game.shipController;
+            float hp = ship.currentHp;
+            ship.transform.position = start + 2f * (start - side).normalized;
+            for (int i = 0; i < 40; i++) zigzag.CheckColliderWithPlayer(line);
+            Assert.Equal(hp, ship.currentHp);
+            ship.transform.position = (start + side) / 2f;
+            for (int i = 0; i < 40; i++) zigzag.CheckColliderWithPlayer(line);
+            Assert.True(ship.currentHp < hp);
         }
 
         [Fact]

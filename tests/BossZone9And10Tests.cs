@@ -155,6 +155,25 @@ namespace Tests
         }
 
         [Fact]
+        public void Zone9MiniBoss2sBeamsHurtTheShipAlongTheirSegmentsAndNotOnTheirLinesBeyond()
+        {
+            var boss = StartBossLevel<Miniboss2Zone9Controller>(Play.BossZone9And10.LevelZone9MiniBoss2);
+            WaitUntil(() => boss.shieldBoss.isActive, 5f);
+            var states = boss.fsmController.listAction;
+            boss.fsmController.ChangeToStateId(states.IndexOf(states.OfType<Boss2Z9GunLaze>().Single()));
+            world.Wait(0.6f);
+            Vector3 emitter = boss.lineLazeL1.GetPosition(0), edge = boss.lineLazeL1.GetPosition(1);
+            var ship = Game.shipController;
+            float hp = ship.currentHp;
+            ship.transform.position = emitter + 2f * (emitter - edge).normalized;
+            for (int i = 0; i < 40; i++) boss.CheckColliderWithPlayer(emitter, edge);
+            Assert.Equal(hp, ship.currentHp);
+            ship.transform.position = (emitter + edge) / 2f;
+            for (int i = 0; i < 40; i++) boss.CheckColliderWithPlayer(emitter, edge);
+            Assert.True(ship.currentHp < hp);
+        }
+
+        [Fact]
         public void Zone9MiniBoss2DrawsItsAttacksWithoutRepeatsFromThreeWhileWholeAndFromFourOnceItsHalvesAreDown()
         {
             var boss = StartBossLevel<Miniboss2Zone9Controller>(Play.BossZone9And10.LevelZone9MiniBoss2);

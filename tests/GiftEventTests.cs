@@ -111,6 +111,11 @@ namespace Tests
             timer.StartCount(1);
             world.Wait(1.1f);
             Assert.Equal(2, timeouts);
+            // With no tick callback, the count still times out.
+            timer.SetTickCallback(null);
+            timer.StartCount(1);
+            world.Wait(1.1f);
+            Assert.Equal(3, timeouts);
         }
     }
 }

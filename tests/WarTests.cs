@@ -49,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AnOwnedSkinAddsATenthToTheZoneCoinsAndAgainToTheTotalAndAHigherBestScoreStays()
+        public void AnOwnedSkinAddsATenthToTheZoneCoinsAndToTheMatchCoinsOnceAsCreditedAndAHigherBestScoreStays()
         {
             PlayerPrefs.SetInt("best_score_" + (int)GameMode.PVP_War, 500);
             PlayerPrefs.SetInt("game_mode_select", (int)GameMode.PVP_War);
@@ -61,9 +61,10 @@ namespace Tests
             Singleton<GameController>.Instance.GetLevel(1).listPath[0].infoWave.enemy.listItem.Clear();
             world.Click("BtnTapToStart");
             world.Wait(14f);
+            // 18 match coins and 100 zone coins, each with its tenth, truncated: 19 + 110.
             Assert.Equal("x110", Text("RewardCoin"));
-            Assert.Equal("+140", world.Find<Text>("TxtCurrentCoin").text);
-            Assert.Equal(130, PlayerPrefs.GetInt("coin"));
+            Assert.Equal("+129", world.Find<Text>("TxtCurrentCoin").text);
+            Assert.Equal(129, PlayerPrefs.GetInt("coin"));
             Assert.Equal("500", world.Find<Text>("TxtBestScore").text);
         }
 

@@ -432,7 +432,7 @@ public class BigBossZone11Controller : BattleShip
         Spline path = ((SplineAnimatorChangePath)splineAnimator).InitPath(nodePoints);
         float time = path.Length / moveSpeed;
         // This path tween stays paused and only serves as a curve to sample. ForceInit builds its
-        // path data so PathGetPoint works without playing it.
+        // path data so PathGetPoint works without playing it. It goes with the tween that samples it.
         Tween t = transform.DOPath(nodePoints.ToArray(), time, PathType.CatmullRom, PathMode.TopDown2D, 10)
         .SetLoops(-1);
         t.Pause();
@@ -449,6 +449,7 @@ public class BigBossZone11Controller : BattleShip
             {
                 OnStartPath();
             })
+            .OnKill(() => t.Kill())
             .OnComplete(() =>
             {
                 // One last trailing step runs before the skill starts, since Move stops trailing

@@ -134,7 +134,7 @@ public class BigBossZone11FakeDragon : BigBossZone11Part
     /// </summary>
     public override void DieAndHide()
     {
-        if (explosion.objExploDie != null)
+        if (explosion != null && explosion.objExploDie != null)
         {
             for (int i = 0; i < _bodyGunParts.Count; i++)
             {

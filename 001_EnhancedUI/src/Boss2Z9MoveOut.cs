@@ -27,6 +27,7 @@ public class Boss2Z9MoveOut : FSMActionBoss
           _controller.moveLineBody.SetupBeforMove();
           targetOut = new Vector3(0, Singleton<GameManager>.Instance.tranSideTop.position.y + 3f, 0);
           isSpawn = false;
+          time = 0;
      }
 
      public override void OnUpdate()

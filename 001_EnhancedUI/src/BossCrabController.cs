@@ -111,8 +111,9 @@ public class BossCrabController : BattleShip
     protected override void Die()
 	{
 		// Set before the delayed base.Die so ResetAnimation and ChangeStateAttack stop acting on
-		// the dying boss.
+		// the dying boss; a pending attack pick is dropped.
 		isDie = true;
+		if (coroutineChangeState != null) StopCoroutine(coroutineChangeState);
 		explosion.ActiveExplosion();
 		EventManager.Instance.Raise(new EventShakingCamera());
 

@@ -132,10 +132,12 @@ public class BossOctopusController : BattleShip
 
     /// <summary>
     /// Removal from the game list is immediate, but base.Die waits 2.5 s so the explosion can play.
+    /// A pending attack pick is dropped.
     /// </summary>
     protected override void Die()
     {
         isDie = true;
+        if (coroutineChangeState != null) StopCoroutine(coroutineChangeState);
         _explosion.ActiveExplosion();
         EventManager.Instance.Raise(new EventShakingCamera());
         Singleton<GameController>.Instance.RemoveEnemy(this);

@@ -14,6 +14,8 @@ public class BulletElectricBallOctopus : EnemyBullet
 
     protected override void OnDisable()
     {
+        // Stops the move too, so a pooled bullet reused within the second is not carried on.
+        transform.DOKill();
         if (coroutineExplosion != null)
         {
             // Stops a pending explosion so a pooled bullet cannot explode after it is reused.

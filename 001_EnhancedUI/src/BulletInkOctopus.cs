@@ -35,9 +35,8 @@ public class BulletInkOctopus : UbhBullet
         counter = 0;
         isStartCounting = false;
         animator.Play("inkSpawn");
-        // This is the number of clips playing on layer 0, not a clip length, so one clip gives a
-        // one-second move.
-        int time = animator.GetCurrentAnimatorClipInfo(0).Length;
+        // The move lasts as long as the spawn animation.
+        float time = System.Array.Find(animator.runtimeAnimatorController.animationClips, x => x.name == "inkSpawn").length;
         transform.DOMove(destination, time).OnComplete(
             () =>
             {

@@ -27,7 +27,10 @@ public class BulletSliceWave : MonoBehaviour
 
     private void OnDisable()
     {
-        // Resetting on disable means a pooled wave never shows at its final size.
+        // Resetting on disable, with its tweens stopped, means a pooled wave never shows at its
+        // final size.
+        sprite.transform.DOKill();
+        sprite.DOKill();
         sprite.transform.localScale = scaleStart;
         sprite.SetAlpha(0);
     }

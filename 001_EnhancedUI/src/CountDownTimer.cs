@@ -33,13 +33,13 @@ public class CountDownTimer : MonoBehaviour
                 currentTime = checkTime;
                 if (_tickCallback != null) {
                     _tickCallback();
+                }
 
-                    if (currentTime >= maxTime) {
-                        state = CountDownState.TIMEOUT;
+                if (currentTime >= maxTime) {
+                    state = CountDownState.TIMEOUT;
 
-                        if(_timeoutCallback != null) {
-                            _timeoutCallback();
-                        }
+                    if(_timeoutCallback != null) {
+                        _timeoutCallback();
                     }
                 }
             }

@@ -103,7 +103,7 @@ public class ElectricTrapBullet : MonoBehaviour
                     // Ray length follows the drawn beam end, so the player is only hit by the
                     // visible part.
                     currentLenghtLaser = electricRenderer.GetPosition(1);
-                    CheckColliderWithPlayer();
+                    CheckColliderWithPlayer(sprite.transform.position);
                 }, () => rendererIsBack == true));
             }
             else
@@ -115,12 +115,12 @@ public class ElectricTrapBullet : MonoBehaviour
                 StartCoroutine(Helper.StartThread(() =>
                 {
                     // The retract stops at 0.5 from the point and hides the beam, ending the loop
-                    // through isEnd.
+                    // through isEnd. Rays cover only the part still drawn, from the start to the point.
                     if (Vector2.Distance(electricRenderer.GetPosition(0), pointConnect.transform.position) > 0.5f)
                     {
                         electricRenderer.SetPosition(0, Vector3.Lerp(electricRenderer.GetPosition(0), pointConnect.transform.position, speed * Time.deltaTime));
-                        currentLenghtLaser = electricRenderer.GetPosition(0);
-                        CheckColliderWithPlayer();
+                        currentLenghtLaser = pointConnect.transform.position;
+                        CheckColliderWithPlayer(electricRenderer.GetPosition(0));
                     }
                     else
                     {
@@ -141,29 +141,26 @@ public class ElectricTrapBullet : MonoBehaviour
 
     bool isCheckOneHitPlayer = false;
     private Vector3 currentLenghtLaser;
-    private void CheckColliderWithPlayer()
+    private void CheckColliderWithPlayer(Vector3 start)
     {
-        // Three parallel rays 0.5 apart give the beam some thickness.
-        CastingRay(sprite.transform.position + 0.5f * Vector3.up);
-        CastingRay(sprite.transform.position);
-        CastingRay(sprite.transform.position - 0.5f * Vector3.up);
-    }
-
-    private void CastingRay(Vector2 origin)
-    {
-        RaycastHit2D rayHit = Physics2D.Raycast(origin, currentLenghtLaser - (Vector3)origin, Vector2.Distance(currentLenghtLaser, origin));
-        // Layer 10 is treated as the player ship.
-        if (rayHit.collider != null && rayHit.collider.gameObject.layer == 10)
+        // Three rays 0.5 apart at the start give the beam some thickness. The ship is hurt when any
+        // of them reaches it; when none does, the timer resets and the first-contact hit re-arms.
+        if (CastingRay(start + 0.5f * Vector3.up) || CastingRay(start) || CastingRay(start - 0.5f * Vector3.up))
         {
             SetDamPersecond();
         }
         else
         {
-            // Any ray that misses resets the timer and re-arms the first-contact hit, so one
-            // missed ray in a frame restarts the damage cycle.
             time = 0;
             isCheckOneHitPlayer = true;
         }
+    }
+
+    private bool CastingRay(Vector2 origin)
+    {
+        RaycastHit2D rayHit = Physics2D.Raycast(origin, currentLenghtLaser - (Vector3)origin, Vector2.Distance(currentLenghtLaser, origin));
+        // Layer 10 is treated as the player ship.
+        return rayHit.collider != null && rayHit.collider.gameObject.layer == 10;
     }
     float time = 0;
     private void SetDamPersecond()

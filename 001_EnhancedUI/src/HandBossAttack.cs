@@ -54,11 +54,10 @@ public class HandBossAttack : PartEnemy
     }
 
     /// <summary>
-    /// True when the part is dead or when in-game action is on, so a dead hand still passes this
-    /// check.
+    /// True while the part is alive and in-game action is on.
     /// </summary>
     bool IsShoot(){
-        return isDie || Singleton<GameController>.Instance.isActionIngame;
+        return !isDie && Singleton<GameController>.Instance.isActionIngame;
     }
 
     public override void FXExploision(){

@@ -89,6 +89,11 @@ public class InvisibleMoveAttackAction : FSMAction
     {
         base.OnExit();
         enemyController.ActiveBoxCollider(true);
+        // The HP bar comes back if it was showing before the invisible phase.
+        if (isActiveHp)
+        {
+            enemyController.g_Hp.SetActive(true);
+        }
 
 
     }

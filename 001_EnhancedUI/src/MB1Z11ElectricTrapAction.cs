@@ -33,9 +33,9 @@ public class MB1Z11ElectricTrapAction : FSMActionBoss
     public override void OnEnter()
     {
         base.OnEnter();
-        // Stops a laser sequence still running from an earlier entry into this state.
-        if (coroutineAttack != null)
-            StopCoroutine(coroutineAttack);
+        // Stops the spawning, laser sequence and links still running from an earlier entry into
+        // this state.
+        StopAllCoroutines();
         // Hides links left active by a previous run before the traps are reused.
         electrics.ForEach(x => { 
             if (x.gameObject.activeInHierarchy)
@@ -60,6 +60,8 @@ public class MB1Z11ElectricTrapAction : FSMActionBoss
             originSpawnPos = new Vector3(UnityEngine.Random.Range(0.6f * Screen.width, 1 * Screen.width), UnityEngine.Random.Range(0.6f * Screen.height, 0.3f * Screen.height), 0);
         
         Vector3 target = Camera.main.ScreenToWorldPoint(originSpawnPos);
+        // The first trap of a side keeps its random height; a later one takes the earlier one's.
+        if (index >= 2) target.y = 0;
         target += new Vector3(0, posY, 0);
         return target; 
     }

@@ -103,9 +103,8 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
     {
         for (int i = 0; i < startPoints.Length; i++)
         {
-            // This is the quaternion's z component, a value in [-1, 1], not an Euler angle. The
-            // Tan calls below treat it as radians.
-            rotation = startPoints[i].transform.rotation.z;
+            // The gun's angle about z, in radians for the Tan calls below.
+            rotation = startPoints[i].transform.eulerAngles.z * Mathf.Deg2Rad;
             // Only the first start point aims at the left wall. Every other start point aims
             // right.
             if (i < 1)
@@ -175,7 +174,9 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
         float distanceLine = subTractPoint.sqrMagnitude;
         //Khoảng cách giữa điểm đến đường thng
         float disPlayerTotarget = distan * distan * 4f / distanceLine;
-        if (disPlayerTotarget < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL)
+        // Only a ship beside the segment itself, between its two points, is in the laser.
+        float along = Vector3.Dot(Singleton<GameController>.Instance.shipController.shipData.transformShip.position - (Vector3)point2, subTractPoint);
+        if (disPlayerTotarget < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL && along >= 0 && along <= distanceLine)
         {
             return true;
         }

@@ -88,8 +88,8 @@ public class MB2Z10SlashAction : FSMActionBoss {
     private void OnAnimationEventCallback(MB2Z10AnimationEventHandler.EAnimationEvent animEvent)
     {
         // Events arriving outside the acting window are ignored, so the arm-close animation cannot
-        // switch hit areas on.
-        if (!isActing)
+        // switch hit areas on; a slash's end still switches them off.
+        if (!isActing && animEvent != MB2Z10AnimationEventHandler.EAnimationEvent.EVENT_SLASH_ATTACK_END)
         {
             return;
         }

@@ -125,7 +125,7 @@ public class MB2Z11ArmAttackAction : FSMActionBoss
 
         hand.transform.DOMove(targetPosition, timeMoveDown).OnComplete(() =>
         {
-            float timeMoveBack = Vector2.Distance(cachedPosition, transform.position) / speedHandAttack;
+            float timeMoveBack = Vector2.Distance(cachedPosition, hand.transform.position) / speedHandAttack;
             hand.transform.DOMove(cachedPosition, timeMoveBack).OnComplete(() =>
             {
                 // Restoring localPosition compensates for any boss movement during the world-space

@@ -135,13 +135,14 @@ public class MiniBoss1Z11Controller : BattleShip
     #endregion
 
     /// <summary>
-    /// isDie is set first so ChangeAttackState and OnResumeIngame stop scheduling attacks. The
-    /// enemy leaves GameController at once, while base.Die runs 2.5 s later, after the explosion
-    /// has started.
+    /// isDie is set first so ChangeAttackState and OnResumeIngame stop scheduling attacks, and a
+    /// pending attack pick is dropped. The enemy leaves GameController at once, while base.Die runs
+    /// 2.5 s later, after the explosion has started.
     /// </summary>
     protected override void Die()
     {
         isDie = true;
+        if (coroutineChangeState != null) StopCoroutine(coroutineChangeState);
         _explosion.ActiveExplosion();
         EventManager.Instance.Raise(new EventShakingCamera());
         Singleton<GameController>.Instance.RemoveEnemy(this);

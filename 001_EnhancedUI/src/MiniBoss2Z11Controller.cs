@@ -136,12 +136,13 @@ public class MiniBoss2Z11Controller : BattleShip
     }
 
     /// <summary>
-    /// isDie first stops new attacks. Removal from GameController is immediate, while base.Die
-    /// waits 2.5 s.
+    /// isDie first stops new attacks, and a pending attack pick is dropped. Removal from
+    /// GameController is immediate, while base.Die waits 2.5 s.
     /// </summary>
     protected override void Die()
     {
         isDie = true;
+        if (coroutineChangeState != null) StopCoroutine(coroutineChangeState);
         _explosion.ActiveExplosion();
         EventManager.Instance.Raise(new EventShakingCamera());
         Singleton<GameController>.Instance.RemoveEnemy(this);

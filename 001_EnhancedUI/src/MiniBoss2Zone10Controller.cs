@@ -85,11 +85,12 @@ public class MiniBoss2Zone10Controller : BattleShip {
 
     protected override void Die() {
         isDie = true;
+        if (coroutineChangeState != null) StopCoroutine(coroutineChangeState);
         _explosion.ActiveExplosion();
         EventManager.Instance.Raise(new EventShakingCamera());
         Singleton<GameController>.Instance.RemoveEnemy(this, false);
-        // base.Die waits 2.5 s so the explosion can play. isDie is set first, so ChangeAttackState
-        // and OnResumeIngame start nothing during that delay.
+        // base.Die waits 2.5 s so the explosion can play. isDie is set first and the pending attack
+        // pick is stopped, so ChangeAttackState and OnResumeIngame start nothing during that delay.
         StartCoroutine(Helper.StartAction(() => {
             base.Die();
         }, 2.5f));

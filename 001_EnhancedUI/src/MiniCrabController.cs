@@ -82,11 +82,11 @@ public class MiniCrabController : EnemyMoveStraight
             isAlive = true;
 
             // The self-destruct countdown starts only after the fly-in ends, so timeAutoExplosion
-            // counts chase time only.
-            Helper.StartActionNotUseCorutines(() =>
+            // counts chase time only. It runs on the crab, so it ends with the crab's life.
+            StartCoroutine(Helper.StartAction(() =>
             {
                 currentState = EStateMiniCrab.Explosion;
-            }, timeAutoExplosion);
+            }, timeAutoExplosion));
         });
     }
 

@@ -403,8 +403,8 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
 
     /// <summary>
     /// a is the area of the triangle made by the ship and the two points, so 2a/|p1p2| is the
-    /// ship's distance from the line through them. a*a*4/|p1p2|² is that distance squared. The test
-    /// uses the whole infinite line, not just the segment, and p1 must differ from p2.
+    /// ship's distance from the line through them. a*a*4/|p1p2|² is that distance squared. Only a
+    /// ship beside the segment itself, between p1 and p2, is in the laser; p1 must differ from p2.
     /// </summary>
     public void CheckColliderWithPlayer(Vector2 point1, Vector2 point2)
     {
@@ -416,8 +416,9 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
         float distanceP1P2Sqr = Vector3.SqrMagnitude(b);
         
         float distancePsqrMultiply4 = a * a * 4 / distanceP1P2Sqr;
+        float along = Vector3.Dot(Singleton<GameController>.Instance.shipController.shipData.transformShip.position - (Vector3)point2, b);
 
-        if (distancePsqrMultiply4 < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL)
+        if (distancePsqrMultiply4 < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL && along >= 0 && along <= distanceP1P2Sqr)
         {
             SetDamPersecond();
         }

@@ -68,7 +68,11 @@ public class MovingSplitLaserBullet : BBZ11CustomStopHomingAfterTime
             {
                 counter = 0;
                 isMoving = false;
-                OnMoveCompleted();
+                // A scatter already started by the fallback is not started again.
+                if (!isAttackDone)
+                {
+                    OnMoveCompleted();
+                }
             }
 
             counter += Time.deltaTime;

@@ -19,7 +19,7 @@ public class MultiBulletController : BaseBulletController {
 		countWave = listWave.Count;
 		for(int i=0;i<countWave;i++)
 		{
-			// Null entries are skipped here, but Shoot() does not skip them.
+			// Null entries are skipped here and in Shoot().
 			if (listWave[i] != null)
 			{
 				listWave[i].Init(character,isLobby);
@@ -31,7 +31,10 @@ public class MultiBulletController : BaseBulletController {
 	{
 		for(int i=0;i< countWave; i++)
 		{
-			listWave[i].Shot();
+			if (listWave[i] != null)
+			{
+				listWave[i].Shot();
+			}
 		}
 	}
 

@@ -135,7 +135,7 @@ public class WaveBulletCustomOrbit : UbhBaseShot
             }
 
             // timeRunningBeforeCallback sets when the second movement starts.
-            ShotBulletCustom(i, bullet, m_bulletSpeed, m_startAngle, false, null, 0f, false, 0f, 0f, null, false, callback, timeRunningBeforeCallback);
+            ShotBulletCustom(i, bullet, m_bulletSpeed, angle, false, null, 0f, false, 0f, 0f, null, false, callback, timeRunningBeforeCallback);
             AutoReleaseBullet(bullet);
         }
 
@@ -173,12 +173,13 @@ public class WaveBulletCustomOrbit : UbhBaseShot
             float newAccelTurn = accelTurn2 * (m_bulletNum - indexOrder) * 0.7f;
             bullet.SetCallbackCondition(timeCondition, () =>
             {
-                bullet.ApplyNewMovement(speed2, angle2, newAccelSpeed, accelTurn2,
+                bullet.ApplyNewMovement(speed2, angle2, newAccelSpeed, newAccelTurn,
                     false, null, 0f,
                     false, 0f, 0f,
                     false, 0f, 0f,
                     UbhUtil.AXIS.X_AND_Y,
                     null, true);
+                if (callback != null) callback();
             }, true);
         }
     }

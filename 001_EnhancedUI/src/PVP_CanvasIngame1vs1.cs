@@ -240,8 +240,8 @@ public class PVP_CanvasIngame1vs1 : SingletonUICanvas<PVP_CanvasIngame1vs1>
 		if (time <= 0)
 		{
 			txtTimeWarning.text = Localization.Get("lb_waiting_other_player");
-			// This tween loops without end and nothing here keeps or kills it, so each call at
-			// zero or below adds another loop.
+			// The pulse loops without end, so the one from an earlier call is stopped first.
+			txtTimeWarning.transform.DOKill();
 			txtTimeWarning.transform.DOScale(v3Target, 0.5f).SetLoops(-1, LoopType.Yoyo);
 		}
 		else

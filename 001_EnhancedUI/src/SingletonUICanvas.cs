@@ -20,10 +20,11 @@ public class SingletonUICanvas<T> : UICanvas where T : UICanvas
         isShow = false;
         canvas.worldCamera = Camera.main;
         isDestroy = false;
-        // A second T already in the scene means this copy is extra. It destroys itself and sets
-        // isDestroy so subclasses can skip their own setup.
+        // A second T in the scene means one copy is extra: any copy but the instance already taken,
+        // or with none taken, the first found. It destroys itself and sets isDestroy so subclasses
+        // can skip their own setup.
         var objs = FindObjectsOfType<T>();
-        if (objs.Length > 1)
+        if (objs.Length > 1 && this != (_instantiated ? _instance : objs[0]))
         {
             isDestroy = true;
             Destroy(gameObject);

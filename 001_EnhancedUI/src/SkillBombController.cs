@@ -112,14 +112,13 @@ public class SkillBombController : MonoBehaviour
     public void DestroyBomb(ElementBomb bomb)
     {
         gameController.poolController.DestroyElementBomb(bomb);
-        // The caller's list shrinks here; in a forward loop the next element shifts into the
-        // removed index.
+        // The caller's list shrinks here, so a loop over it runs backwards.
         listElementBomb.Remove(bomb);
     }
 
     private void CheckDestroyBomb()
     {
-        for (int i = 0; i < listElementBomb.Count; i++)
+        for (int i = listElementBomb.Count - 1; i >= 0; i--)
         {
             // Two units of margin above the top edge so a bomb is fully off-screen before it is
             // pooled.

@@ -69,10 +69,11 @@ public class TestCurveWayBullet : UbhNwayShot
 
         bullet.Init(character);
         // The timer is registered before Shot. Its body re-shoots the bullet at a fixed angle of
-        // 180 and keeps the original speed.
+        // 180, keeping the original speed, then tells the caller.
         bullet.SetCallbackCondition(timeBeforeCallback, () =>
         {
             bullet.ApplyNewMovement(speed, 180, 0f, 0f, false, null, 0.0f, false, 0.0f, 0.0f, false, 0.0f, 0.0f, UbhUtil.AXIS.X_AND_Y, null, true);
+            if (callback != null) callback();
 
         }, true);
         bullet.Shot(speed, angle, m_accelerationSpeed, m_accelerationTurn, homing, homingTarget, homingAngleSpeed, wave, waveSpeed, waveRangeSize, m_usePauseAndResume, m_pauseTime, m_resumeTime, (shotCtrl != null) ? shotCtrl.m_axisMove : UbhUtil.AXIS.X_AND_Y, targetTurn, isTurnTarget);

@@ -196,13 +196,13 @@ public class UIChestController : UIPopup
                     txtTimeVideo.text = String.Format(Localization.Get("lb_watchvideoopenchest_Wait"), Helper.FormatTime(timeSpan.Minutes, timeSpan.Seconds, true));
                 }
 
-                // When the countdown ends the button is not rebuilt here; the ad mode shows the
-                // next time CheckStatusOneChest runs.
+                // When the countdown ends the button is rebuilt for the ad mode.
                 if (tmpTimeResetVideo <= 0)
                 {
                     isWaitingWatchVideoAds = false;
                     tmpTimeResetVideo = timeResetVideo;
                     txtTimeVideo.text = Localization.Get("lb_watchvideoopenchest_Open");
+                    CheckStatusOneChest();
                 }
                 _time = 0;
             }

@@ -23,6 +23,11 @@ public class WaitingCanvas : SingletonUICanvas<WaitingCanvas>
         text.text = txt;
         Show(true, false);
         this.timeoutAction = timeoutAction;
+        // A new Show restarts the timeout.
+        if (timeoutObservableShow != null)
+        {
+            timeoutObservableShow.Dispose();
+        }
         timeoutObservableShow = Observable
             .Timer(TimeSpan.FromSeconds(timeout))
             .Subscribe(i =>

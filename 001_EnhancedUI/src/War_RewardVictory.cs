@@ -22,14 +22,14 @@ public class War_RewardVictory : MonoBehaviour
                 break;
             case TypeGift.Coin:
                 int coinBonus = Helper.WarConfig.zones[War_Lobby.currentZone].coin;
-                
-                Singleton<GameManager>.Instance.profileUser.AddCoin(coinBonus, Analytics.PLAY_PVP_WAR);
                                 
                 // An owned skin (idSkin above 0) adds 10%, truncated: 25 becomes 27.
                 if (Singleton<GameController>.Instance.shipController.idSkin > 0)
                 {
                     coinBonus += (int)(coinBonus * 0.1f);
                 }
+                
+                Singleton<GameManager>.Instance.profileUser.AddCoin(coinBonus, Analytics.PLAY_PVP_WAR);
                 // This adds to data.coin, which the victory panel reads after every reward entry
                 // has run.
                 Singleton<GameController>.Instance.data.coin += coinBonus;

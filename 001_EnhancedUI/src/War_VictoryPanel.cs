@@ -78,18 +78,20 @@ public class War_VictoryPanel : MonoBehaviour
         txtBestScore.text = bestScore.ToString();
         txtCurrentScore.text = Singleton<GameController>.Instance.data.score.ToString();
         
-        // A Coin entry raises data.coin here, so the skin bonus below is computed on that total.
+        // A Coin entry adds the zone coins, with their own skin bonus, to data.coin here, so the
+        // skin bonus below is computed on the match coins alone.
+        int matchCoin = Singleton<GameController>.Instance.data.coin;
         for (int i = 0; i < listElementRewad.Count; i++)
         {
             listElementRewad[i].SetInfo();
         }
         
-        // 10% skin bonus, truncated, is credited and added to data.coin: 105 coins gives 10 more,
-        // shown as +115.
+        // 10% skin bonus on the match coins, truncated, is credited and added to data.coin: 105
+        // match coins give 10 more.
         if(Singleton<GameController>.Instance.shipController.idSkin > 0)
         {
-            Singleton<GameManager>.Instance.profileUser.AddCoin((int)(Singleton<GameController>.Instance.data.coin * 0.1f), "skin_ship");
-            Singleton<GameController>.Instance.data.coin += (int)(Singleton<GameController>.Instance.data.coin * 0.1f);
+            Singleton<GameManager>.Instance.profileUser.AddCoin((int)(matchCoin * 0.1f), "skin_ship");
+            Singleton<GameController>.Instance.data.coin += (int)(matchCoin * 0.1f);
         }
 
         txtCurrentCoin.text = string.Format("+{0}", Singleton<GameController>.Instance.data.coin);

@@ -320,16 +320,16 @@ internal sealed class ImpressionTracker : MonoBehaviour
         List<RaycastResult> results = new List<RaycastResult>();
         raycaster.Raycast(pointerData, results);
 
-        int lowestDepth = int.MaxValue;
+        int highestDepth = int.MinValue;
         GameObject topObject = null;
         bool containsThis = false;
         foreach (RaycastResult result in results)
         {
-            // The result with the smallest depth is treated as topmost; on a tie the earlier
-            // result wins.
-            if (result.depth < lowestDepth)
+            // The result with the greatest depth is drawn last, so it is topmost; on a tie the
+            // earlier result wins.
+            if (result.depth > highestDepth)
             {
-                lowestDepth = result.depth;
+                highestDepth = result.depth;
                 topObject = result.gameObject;
             }
 

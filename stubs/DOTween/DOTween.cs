@@ -24,7 +24,7 @@ namespace DG.Tweening
         internal Ease ease = Ease.OutQuad;
         internal bool independentUpdate, playing = true, active = true, started;
         internal object target;
-        internal TweenCallback onComplete, onUpdate, onStart;
+        internal TweenCallback onComplete, onUpdate, onStart, onKill;
 
         internal Tween() { DOTween.Add(this); }
 
@@ -38,6 +38,7 @@ namespace DG.Tweening
             if (complete) Finish();
             active = false;
             DOTween.Remove(this);
+            Call(onKill);
         }
 
         public void Complete() { if (active) { elapsed = Total; Apply(); Finish(); Kill(); } }
@@ -233,6 +234,7 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
         public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
+        public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
     }
 
     static class EaseCurve

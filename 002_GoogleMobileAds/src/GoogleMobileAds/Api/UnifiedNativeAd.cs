@@ -103,7 +103,9 @@ namespace GoogleMobileAds.Api
                 // never reaches zero and OnAdAssetsLoaded is not raised.
                 if (texture == null)
                 {
-                    // Failed to download image.
+                    // Failed to download image. The textures already downloaded are destroyed
+                    // before they are dropped.
+                    Destroy();
                     _ReleaseTextures();
                     AdFailedToLoadEventArgs args = new AdFailedToLoadEventArgs();
                     args.Message = string.Format("Could not update texture for field {0}", field.ToString());
