@@ -16,17 +16,17 @@ using UnityEngine.UI;
 internal sealed class ImpressionTracker : MonoBehaviour
 {
     private const float VisibilityPollingFrequencySeconds = 0.1f;
-    private const int StepSizePixels = 5;
-    private float _visibleAreaFraction;
-    private float _pollingTimeB;
-    private bool _isActivated = false;
+    private const int ProbeSpansPerAxis = 5;
+    private float _frameRate;
+    private float _smoothedFrameTime;
+    private bool _isStopped = false;
 
-    private PositionRadius _eventDetails;
-    private string _adViewPixelSizes;
-    private bool _displayingRectangle = false;
-    private bool _reportImpressions = false;
+    private PositionRadius _pressDetails;
+    private string _impressionId;
+    private bool _uses2DCollider = false;
+    private bool _isPressOnObject = false;
     private EventHandler<EventArgs> _impressionHandler;
-    private EventHandler<AssetLoadFailedEventArgs> _visibilityChangedHandler;
+    private EventHandler<AssetLoadFailedEventArgs> _pointerGestureHandler;
 
     internal event EventHandler<EventArgs> ImpressionRecorded
     {
@@ -65,27 +65,27 @@ internal sealed class ImpressionTracker : MonoBehaviour
         add
         {
             EventHandler<AssetLoadFailedEventArgs> handler;
-            EventHandler<AssetLoadFailedEventArgs> currentVisibilityChangedHandler = this._visibilityChangedHandler;
+            EventHandler<AssetLoadFailedEventArgs> currentPointerGestureHandler = this._pointerGestureHandler;
             do
             {
-                handler = currentVisibilityChangedHandler;
+                handler = currentPointerGestureHandler;
                 EventHandler<AssetLoadFailedEventArgs> newHandler = (EventHandler<AssetLoadFailedEventArgs>)Delegate.Combine(handler, value);
-                currentVisibilityChangedHandler = System.Threading.
-                    Interlocked.CompareExchange(ref this._visibilityChangedHandler, newHandler, handler);
-            } while (currentVisibilityChangedHandler != handler);
+                currentPointerGestureHandler = System.Threading.
+                    Interlocked.CompareExchange(ref this._pointerGestureHandler, newHandler, handler);
+            } while (currentPointerGestureHandler != handler);
         }
 
         remove
         {
             EventHandler<AssetLoadFailedEventArgs> handler;
-            EventHandler<AssetLoadFailedEventArgs> currentVisibilityChangedHandler = this._visibilityChangedHandler;
+            EventHandler<AssetLoadFailedEventArgs> currentPointerGestureHandler = this._pointerGestureHandler;
             do
             {
-                handler = currentVisibilityChangedHandler;
+                handler = currentPointerGestureHandler;
                 EventHandler<AssetLoadFailedEventArgs> newHandler = (EventHandler<AssetLoadFailedEventArgs>)Delegate.Remove(handler, value);
-                currentVisibilityChangedHandler = System.Threading.
-                    Interlocked.CompareExchange(ref this._visibilityChangedHandler, newHandler, handler);
-            } while (currentVisibilityChangedHandler != handler);
+                currentPointerGestureHandler = System.Threading.
+                    Interlocked.CompareExchange(ref this._pointerGestureHandler, newHandler, handler);
+            } while (currentPointerGestureHandler != handler);
         }
     }
 
@@ -94,7 +94,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
         // Returns 1 divided by the smoothed frame time kept in Update, not an area.
         get
         {
-            return this._visibleAreaFraction;
+            return this._frameRate;
         }
     }
 
@@ -102,15 +102,15 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         get
         {
-            return this._adViewPixelSizes;
+            return this._impressionId;
         }
     }
 
     public void Start()
     {
-        this._pollingTimeB = 0.0f;
+        this._smoothedFrameTime = 0.0f;
 
-        this._isActivated = false;
+        this._isStopped = false;
     }
 
     public void Initialize(string impressionId)
@@ -125,10 +125,10 @@ internal sealed class ImpressionTracker : MonoBehaviour
                     "component.");
             }
 
-            this._displayingRectangle = true;
+            this._uses2DCollider = true;
         }
 
-        this._adViewPixelSizes = impressionId;
+        this._impressionId = impressionId;
 
         Renderer _renderer = this.GetComponent<Renderer> ();
         // With no Renderer, polling starts at once. With a Renderer that is not yet visible,
@@ -148,41 +148,40 @@ internal sealed class ImpressionTracker : MonoBehaviour
         // Moving average of frame time that moves 10% of the way toward each new deltaTime.
         // Starting from 0, a first frame of 0.016 s gives 0.0016 and a reading of 625, which
         // settles toward 1/deltaTime over later frames.
-        this._pollingTimeB += (Time.deltaTime - this._pollingTimeB) * VisibilityPollingFrequencySeconds;
-        this._visibleAreaFraction = 1.0f / this._pollingTimeB;
+        this._smoothedFrameTime += (Time.deltaTime - this._smoothedFrameTime) * VisibilityPollingFrequencySeconds;
+        this._frameRate = 1.0f / this._smoothedFrameTime;
 
         if (Input.GetMouseButtonDown(0))
         {
-            HitResult pressTrack = this._displayingRectangle ?
+            HitResult pressTrack = this._uses2DCollider ?
                 this.RaycastScreenPoint2D(Input.mousePosition) : this.RaycastScreenPoint3D(Input.mousePosition);
 
             if (pressTrack == HitResult.UnobstructedHit)
             {
                 // The release counts only if this press landed unobstructed on the object.
-                this._reportImpressions = true;
+                this._isPressOnObject = true;
                 PositionRadius pressDetails = default(PositionRadius);
                 pressDetails.Center = Input.mousePosition;
-                // Radius carries the press time in milliseconds, not a distance.
-                pressDetails.Radius = Time.time * 1000.0f;
-                this._eventDetails = pressDetails;
+                pressDetails.TimeMilliseconds = Time.time * 1000.0f;
+                this._pressDetails = pressDetails;
             }
         }
 
         if (Input.GetMouseButtonUp(0))
         {
-            HitResult releaseTrack = this._displayingRectangle ?
+            HitResult releaseTrack = this._uses2DCollider ?
                 this.RaycastScreenPoint2D(Input.mousePosition) : this.RaycastScreenPoint3D(Input.mousePosition);
 
-            if (this._reportImpressions && releaseTrack == HitResult.UnobstructedHit)
+            if (this._isPressOnObject && releaseTrack == HitResult.UnobstructedHit)
             {
                 PositionRadius releaseDetails = default(PositionRadius);
                 releaseDetails.Center = Input.mousePosition;
-                releaseDetails.Radius = Time.time * 1000.0f;
-                this.ReportVisibility(this._eventDetails, releaseDetails);
+                releaseDetails.TimeMilliseconds = Time.time * 1000.0f;
+                this.ReportPointerGesture(this._pressDetails, releaseDetails);
             }
 
             // Cleared on every release, so a later release without a fresh press never reports.
-            this._reportImpressions = false;
+            this._isPressOnObject = false;
         }
     }
 
@@ -194,7 +193,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
     public void OnBecameVisible()
     {
         // After StopTracking, becoming visible again does not restart polling.
-        if (!this._isActivated)
+        if (!this._isStopped)
         {
             this.InvokeRepeating("CheckForImpression", 0.0f, VisibilityPollingFrequencySeconds);
         }
@@ -208,20 +207,21 @@ internal sealed class ImpressionTracker : MonoBehaviour
     public void StopTracking()
     {
         this.CancelInvoke();
-        this._isActivated = true;
+        this._isStopped = true;
     }
 
     /// <summary>
-    /// Width is the fraction of the screen the bounds cover after clipping to the screen. Height is
-    /// the fraction of probes on this object that are unobstructed. Both stay 0 without a collider.
+    /// ScreenCoverage is the fraction of the screen the bounds cover after clipping to the screen.
+    /// UnobstructedFraction is the fraction of probes on this object that are unobstructed. Both stay 0
+    /// without a collider.
     /// </summary>
     internal Dimensions MeasureScreenCoverage()
     {
         Camera camera = CameraUtility.GetCurrentCamera();
         GameObject trackedObject = this.gameObject;
         Dimensions retVal = default(Dimensions);
-        retVal.Width = 0.0f;
-        retVal.Height = 0.0f;
+        retVal.ScreenCoverage = 0.0f;
+        retVal.UnobstructedFraction = 0.0f;
 
         if (trackedObject == null)
         {
@@ -233,11 +233,11 @@ internal sealed class ImpressionTracker : MonoBehaviour
             return retVal;
         }
 
-        Bounds boundsOfGameObject = this._displayingRectangle ?
+        Bounds boundsOfGameObject = this._uses2DCollider ?
             trackedObject.GetComponent<Collider2D>().bounds : trackedObject.GetComponent<Collider>().bounds;
 
-        Vector3 boundsMinInPixels = CameraUtility.WorldToScreenPoint(trackedObject, camera, boundsOfGameObject);
-        Vector3 boundsMaxInPixels = CameraUtility.WorldToUIScreenPoint(trackedObject, camera, boundsOfGameObject);
+        Vector3 boundsMinInPixels = CameraUtility.GetScreenMin(trackedObject, camera, boundsOfGameObject);
+        Vector3 boundsMaxInPixels = CameraUtility.GetScreenMax(trackedObject, camera, boundsOfGameObject);
 
         // The two projected corners are clamped to the screen before measuring.
         float minX = Math.Max(0.0f, boundsMinInPixels.x);
@@ -254,18 +254,18 @@ internal sealed class ImpressionTracker : MonoBehaviour
         }
 
         // Example: 200 x 100 px visible on a 1000 x 500 screen gives 20000 / 500000 = 0.04.
-        retVal.Width = visibleArea / (Screen.width * Screen.height);
+        retVal.ScreenCoverage = visibleArea / (Screen.width * Screen.height);
 
         // These are step lengths of one fifth of the span, so each axis gets about six probes (200
-        // px gives steps of 40). A span under 5 px gives 0, and Height stays 0.
-        int stepSizeX = (int)((maxX - minX) / StepSizePixels);
-        int stepSizeY = (int)((maxY - minY) / StepSizePixels);
+        // px gives steps of 40). A span under 5 px gives 0, and UnobstructedFraction stays 0.
+        int stepSizeX = (int)((maxX - minX) / ProbeSpansPerAxis);
+        int stepSizeY = (int)((maxY - minY) / ProbeSpansPerAxis);
 
         if (stepSizeX > 0 && stepSizeY > 0)
         {
-            retVal.Height = this._displayingRectangle ?
-                calcVisibleAreaClippedWithProbes(minX, maxX, minY, maxY, stepSizeX, stepSizeY) :
-                calcVisibleAreaFractionWithMouse(minX, maxX, minY, maxY, stepSizeX, stepSizeY);
+            retVal.UnobstructedFraction = this._uses2DCollider ?
+                calcUnobstructedFraction2D(minX, maxX, minY, maxY, stepSizeX, stepSizeY) :
+                calcUnobstructedFraction3D(minX, maxX, minY, maxY, stepSizeX, stepSizeY);
         }
 
         return retVal;
@@ -372,7 +372,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
         return this.RaycastUserInterface(screenPoint);
     }
 
-    private float calcVisibleAreaClippedWithProbes(
+    private float calcUnobstructedFraction2D(
         float minX,
         float maxX,
         float minY,
@@ -382,7 +382,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         float x;
         float y = minY;
-        float probes = 0.0f;
+        float unobstructedHits = 0.0f;
         float hits = 0.0f;
         HitResult track;
 
@@ -402,7 +402,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
                 else if (track == HitResult.UnobstructedHit)
                 {
                     hits++;
-                    probes++;
+                    unobstructedHits++;
                 }
 
                 x += stepSizeX;
@@ -412,10 +412,10 @@ internal sealed class ImpressionTracker : MonoBehaviour
         }
 
         // Misses are left out of both counts. If every probe misses, this is 0/0 and gives NaN.
-        return probes / hits;
+        return unobstructedHits / hits;
     }
 
-    private float calcVisibleAreaFractionWithMouse(
+    private float calcUnobstructedFraction3D(
         float minX,
         float maxX,
         float minY,
@@ -425,7 +425,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         float x;
         float y = minY;
-        float probes = 0.0f;
+        float unobstructedHits = 0.0f;
         float hits = 0.0f;
         HitResult track;
 
@@ -444,7 +444,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
                 else if (track == HitResult.UnobstructedHit)
                 {
                     hits++;
-                    probes++;
+                    unobstructedHits++;
                 }
 
                 x += stepSizeX;
@@ -454,7 +454,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
         }
 
         // Same ratio as the 2D variant. If every probe misses, it is NaN.
-        return probes / hits;
+        return unobstructedHits / hits;
     }
 
     private bool _collidesWithCanvas()
@@ -483,11 +483,11 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         Camera camera = CameraUtility.GetCurrentCamera();
         Plane[] planes = GeometryUtility.CalculateFrustumPlanes(camera);
-        Bounds boundsOfGameObject = this._displayingRectangle ?
+        Bounds boundsOfGameObject = this._uses2DCollider ?
             this.GetComponent<Collider2D>().bounds : this.GetComponent<Collider>().bounds;
 
-        Vector3 min = CameraUtility.WorldToScreenPoint(this.gameObject, camera, boundsOfGameObject);
-        Vector3 max = CameraUtility.WorldToUIScreenPoint(this.gameObject, camera, boundsOfGameObject);
+        Vector3 min = CameraUtility.GetScreenMin(this.gameObject, camera, boundsOfGameObject);
+        Vector3 max = CameraUtility.GetScreenMax(this.gameObject, camera, boundsOfGameObject);
         float xOffset = Math.Min(Screen.width, max.x) - Math.Max(0.0f, min.x);
         float yOffset = Math.Min(Screen.height, max.y) - Math.Max(0.0f, min.y);
         // The clamped on-screen span must exceed 1% of the screen on each axis. On a 1080 px wide
@@ -513,7 +513,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
 
     private void CheckForImpression()
     {
-        if (this._isActivated)
+        if (this._isStopped)
         {
             return;
         }
@@ -525,7 +525,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
         }
     }
 
-    private void ReportVisibility(
+    private void ReportPointerGesture(
         PositionRadius oldDetails,
         PositionRadius newDetails)
     {
@@ -533,6 +533,6 @@ internal sealed class ImpressionTracker : MonoBehaviour
         gestureArgs.End = newDetails;
         // Start is the press and End is the release.
         gestureArgs.Start = oldDetails;
-        _visibilityChangedHandler(this, gestureArgs);
+        _pointerGestureHandler(this, gestureArgs);
     }
 }

@@ -12,9 +12,9 @@ static class ObjectExporter
         var delta = new Dictionary<string, string>();
         delta.Add(Module.r<string>(1503444470), CameraUtility.ConvertPixels(current.Center.x).ToString());
         delta.Add(Module.t<string>(2772661687), CameraUtility.ConvertPixels(current.Center.y).ToString());
-        // Only the radius is a difference (current minus previous, e.g. 40 then 55 gives 15); the
+        // Only the time is a difference (current minus previous, e.g. 40 then 55 gives 15); the
         // x and y entries are the current center, not a movement.
-        delta.Add(Module.t<string>(782709285), (current.Radius - previous.Radius).ToString());
+        delta.Add(Module.t<string>(782709285), (current.TimeMilliseconds - previous.TimeMilliseconds).ToString());
         return delta;
     }
 
@@ -76,8 +76,8 @@ static class ObjectExporter
         report.Add(Module.u<string>(1742251129), alpha.ToString());
         report.Add(Module.r<string>(2245326565), BuildVisibleAreaReport(target));
         var coverage = tracker.MeasureScreenCoverage();
-        report.Add(Module.t<string>(3335869505), coverage.Height.ToString());
-        report.Add(Module.u<string>(3874240554), coverage.Width.ToString());
+        report.Add(Module.t<string>(3335869505), coverage.UnobstructedFraction.ToString());
+        report.Add(Module.u<string>(3874240554), coverage.ScreenCoverage.ToString());
         return report;
     }
 

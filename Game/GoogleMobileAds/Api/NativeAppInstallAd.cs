@@ -45,7 +45,7 @@ namespace GoogleMobileAds.Api
         {
             this.adClient = nativeAdClient;
             this.trackers = new List<ImpressionTracker>();
-            CameraUtility._5asdMDBUBqEVcRv54SyWjHL8ZIG();
+            CameraUtility.CheckInitialization();
         }
 
         // Summary:
@@ -53,7 +53,7 @@ namespace GoogleMobileAds.Api
         internal void LoadAssets()
         {
             var actions = new List<System.Action>();
-            var imageUrls = adClient.GetKeywords();
+            var imageUrls = adClient.GetImageUrls();
 
             foreach (var imageUrl in imageUrls)
             {
@@ -69,8 +69,8 @@ namespace GoogleMobileAds.Api
                 });
             }
 
-            var iconUrl = adClient.GetSource();
-            var adChoicesUrl = adClient.GetAdUnitId();
+            var iconUrl = adClient.GetIconUrl();
+            var adChoicesUrl = adClient.GetAdChoicesLogoUrl();
 
             if (!String.IsNullOrEmpty(iconUrl))
             {
@@ -102,7 +102,7 @@ namespace GoogleMobileAds.Api
         private void LoadAsset(Field field, string url)
         {
 #pragma warning disable CS0618 // Type or member is obsolete
-            MobileAdsEventExecutor.instance.StartCoroutine(CameraUtility._dhMWkAHseuIc1F3Oi4GMBMob8We(url, (texture) =>
+            MobileAdsEventExecutor.instance.StartCoroutine(CameraUtility.DownloadTexture(url, (texture) =>
             {
                 // A failed asset never decrements pendingAssetCount, so after any failure the
                 // count cannot reach zero and OnAdAssetsLoaded is not raised for this ad.
@@ -209,7 +209,7 @@ namespace GoogleMobileAds.Api
         //     The star rating for the ad.
         public double GetStarRating()
         {
-            return adClient.GetDuration();
+            return adClient.GetStarRating();
         }
 
         // Summary:
@@ -219,7 +219,7 @@ namespace GoogleMobileAds.Api
         //     The headline text for the ad.
         public string GetHeadlineText()
         {
-            return adClient.GetMediationId();
+            return adClient.GetHeadlineText();
         }
 
         // Summary:
@@ -229,7 +229,7 @@ namespace GoogleMobileAds.Api
         //     The body text for the ad.
         public string GetBodyText()
         {
-            return adClient.GetRequestAgent();
+            return adClient.GetBodyText();
         }
 
         // Summary:
@@ -239,7 +239,7 @@ namespace GoogleMobileAds.Api
         //     The call to action text for the ad.
         public string GetCallToActionText()
         {
-            return adClient.GetVersion();
+            return adClient.GetCallToActionText();
         }
 
         // Summary:
@@ -251,7 +251,7 @@ namespace GoogleMobileAds.Api
         //     A string price.
         public string GetPrice()
         {
-            return adClient.GetNetwork();
+            return adClient.GetPrice();
         }
 
         // Summary:
@@ -261,7 +261,7 @@ namespace GoogleMobileAds.Api
         //     A store name.
         public string GetStore()
         {
-            return adClient.GetPlacement();
+            return adClient.GetStore();
         }
 
         // Summary:
@@ -272,7 +272,7 @@ namespace GoogleMobileAds.Api
         //     null if it doesn't mediate the ad request.
         public string MedationAdapterClassName()
         {
-            return adClient.GetLabel();
+            return adClient.GetMediationAdapterClassName();
         }
 
         // Summary:
@@ -453,7 +453,7 @@ namespace GoogleMobileAds.Api
                 // The impression is reported once across all registered objects. If the client
                 // accepts the summary, every tracker stops tracking, so no second impression is
                 // reported.
-                if (adClient.TryApplyConfig(summary))
+                if (adClient.TryRecordImpression(summary))
                 {
                     foreach (var registeredTracker in trackers)
                     {
@@ -472,10 +472,10 @@ namespace GoogleMobileAds.Api
             {
                 var tracker = (ImpressionTracker) sender;
 
-                var report = ObjectExporter.BuildObjectReport(tracker, trackers, gestureArgs._6Y494oFDy8PfUE7lbR5bzxWfcBQ, gestureArgs._cN0WN8ktJHvrYJfbEQHrh9bETvV);
-                var delta = ObjectExporter.GetPositionDelta(gestureArgs._6Y494oFDy8PfUE7lbR5bzxWfcBQ, gestureArgs._cN0WN8ktJHvrYJfbEQHrh9bETvV);
-                adClient.ApplyConfig(report);
-                adClient.ApplyExtras(delta);
+                var report = ObjectExporter.BuildObjectReport(tracker, trackers, gestureArgs.Start, gestureArgs.End);
+                var delta = ObjectExporter.GetPositionDelta(gestureArgs.Start, gestureArgs.End);
+                adClient.RecordClick(report);
+                adClient.RecordClickDelta(delta);
             }
         }
     }

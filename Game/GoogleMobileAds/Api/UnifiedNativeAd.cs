@@ -15,7 +15,7 @@ namespace GoogleMobileAds.Api
     public class UnifiedNativeAd
     {
         // Lists of all the native components trackers that have been attached in this class instance.
-        private List<ImpressionTracker> _gameObjects;
+        private List<ImpressionTracker> _trackers;
 
         private IAdRecord _client;
         private Texture2D _texIcon;
@@ -39,7 +39,7 @@ namespace GoogleMobileAds.Api
         internal UnifiedNativeAd(IAdRecord client)
         {
             this._client = client;
-            this._gameObjects = new List<ImpressionTracker>();
+            this._trackers = new List<ImpressionTracker>();
             CameraUtility.CheckInitialization();
         }
 
@@ -61,7 +61,7 @@ namespace GoogleMobileAds.Api
         {
             List<Action> actions = new List<Action>();
 
-            foreach (var imageUrl in _client.GetKeywords())
+            foreach (var imageUrl in _client.GetImageUrls())
             {
                 if (!String.IsNullOrEmpty(imageUrl))
                 {
@@ -70,12 +70,12 @@ namespace GoogleMobileAds.Api
                     actions.Add(() => _UpdateTexture(Field.MainImages, imageUrl));
                 }
             }
-            String iconURL = _client.GetSource();
+            String iconURL = _client.GetIconUrl();
             if (!String.IsNullOrEmpty(iconURL))
             {
                 actions.Add(() => _UpdateTexture(Field.Icon, iconURL));
             }
-            String adChoicesLogoURL = _client.GetAdUnitId();
+            String adChoicesLogoURL = _client.GetAdChoicesLogoUrl();
             if (!String.IsNullOrEmpty(adChoicesLogoURL))
             {
                 actions.Add(() => _UpdateTexture(Field.AdChoicesLogo, adChoicesLogoURL));
@@ -201,7 +201,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public double GetStarRating()
         {
-            return _client.GetDuration();
+            return _client.GetStarRating();
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public string GetHeadlineText()
         {
-            return _client.GetMediationId();
+            return _client.GetHeadlineText();
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public string GetBodyText()
         {
-            return _client.GetRequestAgent();
+            return _client.GetBodyText();
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public string GetCallToActionText()
         {
-            return _client.GetVersion();
+            return _client.GetCallToActionText();
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public string GetAdvertiserText()
         {
-            return _client.GetTag();
+            return _client.GetAdvertiserText();
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public string GetPrice()
         {
-            return _client.GetNetwork();
+            return _client.GetPrice();
         }
 
         /// <summary>
@@ -249,7 +249,7 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public string GetStore()
         {
-            return _client.GetPlacement();
+            return _client.GetStore();
         }
 
         /// <summary>
@@ -258,7 +258,7 @@ namespace GoogleMobileAds.Api
         /// <returns>The medation adapter class name.</returns>
         public string MedationAdapterClassName()
         {
-            return _client.GetLabel();
+            return _client.GetMediationAdapterClassName();
         }
 
         /// <summary>
@@ -362,30 +362,30 @@ namespace GoogleMobileAds.Api
 
             // Attach a new tracker to the GameObject and track it locally.
             gameObject.AddComponent<ImpressionTracker>();
-            ImpressionTracker gameObjectMover = gameObject.GetComponent<ImpressionTracker>();
+            ImpressionTracker tracker = gameObject.GetComponent<ImpressionTracker>();
             // The tracker is listed and its handlers are attached before Initialize. It is
             // unlisted again only if Initialize throws InvalidOperationException, which is the
             // only failure that returns false.
-            _gameObjects.Add(gameObjectMover);
+            _trackers.Add(tracker);
 
             // Set unified native ad callbacks.
-            gameObjectMover.ImpressionRecorded += impressionRecorded;
-            gameObjectMover.PointerGestureDetected += pointerGestureDetected;
+            tracker.ImpressionRecorded += impressionRecorded;
+            tracker.PointerGestureDetected += pointerGestureDetected;
 
             // Send the GameObject to the native ad object.
             try
             {
-                gameObjectMover.Initialize(className);
+                tracker.Initialize(className);
                 return true;
             }
             catch (InvalidOperationException exception)
             {
                 Debug.Log("Registering a native ad asset failed: " + exception.Message);
-                _gameObjects.Remove(gameObjectMover);
+                _trackers.Remove(tracker);
                 // Destroy is deferred, so the failed tracker stays on the GameObject until the end
-                // of the frame. It is already out of _gameObjects, so summaries no longer include
+                // of the frame. It is already out of _trackers, so summaries no longer include
                 // it.
-                UnityEngine.Object.Destroy(gameObjectMover);
+                UnityEngine.Object.Destroy(tracker);
                 return false;
             }
         }
@@ -426,23 +426,23 @@ namespace GoogleMobileAds.Api
         {
             if (sender is ImpressionTracker)
             {
-                ImpressionTracker gameObjectMover = (ImpressionTracker)sender;
-                Dictionary<string, object> visibleAssets = ObjectExporter.BuildSummary(gameObjectMover, _gameObjects);
+                ImpressionTracker tracker = (ImpressionTracker)sender;
+                Dictionary<string, object> summary = ObjectExporter.BuildSummary(tracker, _trackers);
                 // If the client does not accept the impression, all trackers keep tracking, so a
                 // later impression can be reported again.
-                if (!_client.TryApplyConfig(visibleAssets))
+                if (!_client.TryRecordImpression(summary))
                 {
                     return;
                 }
 
                 // Stop tracking every registered asset that still exists.
-                foreach (ImpressionTracker gameObject in _gameObjects)
+                foreach (ImpressionTracker registeredTracker in _trackers)
                 {
                     // Trackers whose GameObjects were destroyed stay in the list, and Unity's ==
                     // reports them as null, so they are skipped.
-                    if (gameObject != null)
+                    if (registeredTracker != null)
                     {
-                        gameObject.StopTracking();
+                        registeredTracker.StopTracking();
                     }
                 }
             }
@@ -453,14 +453,14 @@ namespace GoogleMobileAds.Api
         {
             if (sender is ImpressionTracker)
             {
-                ImpressionTracker gameObjectMover = (ImpressionTracker)sender;
+                ImpressionTracker tracker = (ImpressionTracker)sender;
                 // The gesture position from the event is used both to build the report and to
                 // compute the position delta. Both results are passed to the client without
                 // checking the outcome.
-                Dictionary<string, object> visibleAssets = ObjectExporter.BuildObjectReport(gameObjectMover, _gameObjects, arg.X, arg.Y);
-                Dictionary<string, string> assetsMarkedHidden = ObjectExporter.GetPositionDelta(arg.X, arg.Y);
-                _client.ApplyConfig(visibleAssets);
-                _client.ApplyExtras(assetsMarkedHidden);
+                Dictionary<string, object> report = ObjectExporter.BuildObjectReport(tracker, _trackers, arg.Start, arg.End);
+                Dictionary<string, string> delta = ObjectExporter.GetPositionDelta(arg.Start, arg.End);
+                _client.RecordClick(report);
+                _client.RecordClickDelta(delta);
             }
         }
     }
