@@ -367,7 +367,7 @@ public class MiniBoss1Z11Controller : BattleShip
             tmpAttackActions = new List<int>();
             tmpAttackActions.AddRange(listAttackActions);
         }
-        int randomIndex = UnityEngine.Random.Range(0, (int)tmpAttackActions.Count);
+        int randomIndex = UnityEngine.Random.Range(0, tmpAttackActions.Count);
         int randomAction = tmpAttackActions[randomIndex];
         tmpAttackActions.RemoveAt(randomIndex);
         return randomAction;
