@@ -46,7 +46,15 @@ public class MiniBoss2Zone10Controller : BattleShip {
     /// Ids 1 to 7 are EAttackState values from RocketAction to ArrowAttack, and they are also used
     /// as FSM state ids. MoveStart (0) is left out, so it is never picked as an attack.
     /// </summary>
-    List<int> listAttackActions = new List<int> { 1, 2, 3, 4, 5, 6, 7 };
+    List<int> listAttackActions = new List<int> {
+        (int)EAttackState.RocketAction,
+        (int)EAttackState.CurveBulletAction,
+        (int)EAttackState.LaserParallel,
+        (int)EAttackState.LaserCluster,
+        (int)EAttackState.HandAttack,
+        (int)EAttackState.HandSlash,
+        (int)EAttackState.ArrowAttack
+    };
     /// <summary>
     /// Attacks are drawn without replacement. When the pool is empty it is refilled, so all seven
     /// run once before any repeats.
@@ -62,7 +70,7 @@ public class MiniBoss2Zone10Controller : BattleShip {
 
         base.InitInfor(infoWave);
         _fsm.Init(this);
-        _fsm.StartState(0);
+        _fsm.StartState((int)EAttackState.MoveStart);
         PlayAnimationAction(EAttackState.MoveStart);
         _multiBulletController.InitBullet(this, false);
         _explosion.Init();
