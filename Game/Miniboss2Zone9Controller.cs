@@ -402,23 +402,24 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
     }
 
     /// <summary>
-    /// a is the area of the triangle made by the ship and the two points, so 2a/|p1p2| is the
-    /// ship's distance from the line through them. a*a*4/|p1p2|² is that distance squared. Only a
+    /// triangleArea is the area of the triangle made by the ship and the two points, so
+    /// 2*triangleArea/|p1p2| is the ship's distance from the line through them.
+    /// triangleArea*triangleArea*4/|p1p2|² is that distance squared. Only a
     /// ship beside the segment itself, between p1 and p2, is in the laser; p1 must differ from p2.
     /// </summary>
     public void CheckColliderWithPlayer(Vector2 point1, Vector2 point2)
     {
-        float a = Mathf.Abs((point1.y - point2.y) * (Singleton<GameController>.Instance.shipController.shipData.transformShip.position.x - point2.x) -
+        float triangleArea = Mathf.Abs((point1.y - point2.y) * (Singleton<GameController>.Instance.shipController.shipData.transformShip.position.x - point2.x) -
                             (point1.x - point2.x) *
                             (Singleton<GameController>.Instance.shipController.shipData.transformShip.position.y - point2.y)) / 2;
         
-        Vector3 b = point1 - point2;
-        float distanceP1P2Sqr = Vector3.SqrMagnitude(b);
+        Vector3 segment = point1 - point2;
+        float distanceP1P2Sqr = Vector3.SqrMagnitude(segment);
         
-        float distancePsqrMultiply4 = a * a * 4 / distanceP1P2Sqr;
-        float along = Vector3.Dot(Singleton<GameController>.Instance.shipController.shipData.transformShip.position - (Vector3)point2, b);
+        float distancePSqr = triangleArea * triangleArea * 4 / distanceP1P2Sqr;
+        float along = Vector3.Dot(Singleton<GameController>.Instance.shipController.shipData.transformShip.position - (Vector3)point2, segment);
 
-        if (distancePsqrMultiply4 < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL && along >= 0 && along <= distanceP1P2Sqr)
+        if (distancePSqr < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL && along >= 0 && along <= distanceP1P2Sqr)
         {
             SetDamPersecond();
         }
