@@ -328,10 +328,10 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
     }
     
     /// <summary>
-    /// angleGunLeft is negative, so tan(-90-agree) can come out negative. Abs keeps the hit point
+    /// angleGunLeft is negative, so tan(-90-angle) can come out negative. Abs keeps the hit point
     /// below the gun either way.
     /// </summary>
-    public Vector3 GetPoint1GunLazeLeft(float agree)
+    public Vector3 GetPoint1GunLazeLeft(float angle)
     {
         Vector3 p1 = Vector3.zero;
         p1.x = Singleton<GameManager>.Instance.tranSideLeft.position.x;
@@ -339,7 +339,7 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
         
         float distanceP1P2 = Vector3.Distance(transGunLeft.position,p1);
         
-        float distanceP2P3 = distanceP1P2 * Mathf.Tan((-90 - agree) * Mathf.Deg2Rad);
+        float distanceP2P3 = distanceP1P2 * Mathf.Tan((-90 - angle) * Mathf.Deg2Rad);
         
         Vector3 p3 = Vector3.zero;
         p3.x = Singleton<GameManager>.Instance.tranSideLeft.position.x;
@@ -352,14 +352,14 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
     /// Left-edge counterpart of GetPoint2GunLazeRight; the landing point moves right from the
     /// bottom-left corner.
     /// </summary>
-    public Vector3 GetPoint2GunLazeLeft(Vector3 p2, float agree)
+    public Vector3 GetPoint2GunLazeLeft(Vector3 p2, float angle)
     {
         Vector3 p1 = Vector3.zero;
         p1.x = Singleton<GameManager>.Instance.tranSideLeft.position.x;
         p1.y = Singleton<GameManager>.Instance.tranSideBottom.position.y;
 
         float distanceP1P2 = Vector3.Distance(p2, p1);
-        float distanceP2P3 = distanceP1P2 * Mathf.Tan(agree * Mathf.Deg2Rad);
+        float distanceP2P3 = distanceP1P2 * Mathf.Tan(angle * Mathf.Deg2Rad);
 
         Vector3 p3 = Vector3.zero;
         p3.x = p1.x + Mathf.Abs(distanceP2P3);
