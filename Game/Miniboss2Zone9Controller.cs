@@ -376,10 +376,10 @@ public class Miniboss2Zone9Controller : EnemyMoveStraight
     {
         for (int i = 0; i < listPartEnemy.Count; i++)
         {
-            var ai = Instantiate(listPartEnemy[i], transform.position, Quaternion.identity) as PartMiniboss2Zone9;
-            ai.InitInfor(info);
-            ai.Init(this);
-            listPartEnemyBoss.Add(ai);
+            var part = Instantiate(listPartEnemy[i], transform.position, Quaternion.identity) as PartMiniboss2Zone9;
+            part.InitInfor(info);
+            part.Init(this);
+            listPartEnemyBoss.Add(part);
         }
     }
 
