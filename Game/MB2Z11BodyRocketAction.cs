@@ -29,10 +29,10 @@ public class MB2Z11BodyRocketAction : FSMActionBoss
         // 0.3 s plus timeBetweenDelay.
         for (int i = 0; i < 3; i++)      
         {
-            for(int y = 1; y < 7; y++)
+            for(int wave = 1; wave < 7; wave++)
             {
-                _controller._bulletController.listWave[y].Shot();
-                if(y % 2 == 0)
+                _controller._bulletController.listWave[wave].Shot();
+                if(wave % 2 == 0)
                 {
                     yield return new WaitForSeconds(0.1f);
                 }
