@@ -125,8 +125,7 @@ public class MovingSplitLaserBullet : BBZ11CustomStopHomingAfterTime
             if (bullet != null)
             {
                 bullet.Init(_controller);
-                var rdos = GetRandomPositionAround(spawnRange);
-                bullet.MoveToPosition(rdos);
+                bullet.MoveToPosition(GetRandomPositionAround(spawnRange));
             }
             yield return new WaitForSeconds(0.05f);
         }
