@@ -25,11 +25,11 @@ public class OctopusHeadHomingMissileAction : FSMActionBoss
     {
         // The delay is picked once per volley, so all six missiles are evenly spaced between 0.1
         // and 0.2 seconds apart.
-        var rd = Random.Range(0.1f, 0.2f);
+        var delay = Random.Range(0.1f, 0.2f);
         for (int i = 0; i < 6; i++)
         {
             _controller._multiBulletController.listWave[i].Shot();
-            yield return new WaitForSeconds(rd);
+            yield return new WaitForSeconds(delay);
         }
         // A half second pause after the last missile before the next attack state.
         yield return new WaitForSeconds(0.5f);
