@@ -65,8 +65,7 @@ public class OctopusTentcleAimingAttackAction : FSMActionBoss
                 isFollowPlayer = false;
                 animator.SetTrigger("TentacleStart");
                 // The int overload excludes the maximum, so the strike variant is 0, 1 or 2.
-                int rd = Random.Range(0, 3);
-                animator.SetInteger("TentacleParam", rd);
+                animator.SetInteger("TentacleParam", Random.Range(0, 3));
                 part.ActiveBoxCollider(true);
                 part.ReSetPositionFxWater();
                 part.ActiveFxWater(true);
