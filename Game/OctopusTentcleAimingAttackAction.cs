@@ -46,7 +46,7 @@ public class OctopusTentcleAimingAttackAction : FSMActionBoss
                 Animator animator = part.GetAnimator();
                 // Animation layer 2 drives the strike. It is weighted to 1 here and back to 0 at
                 // the end.
-                animator.SetLayerWeight(2, 1);
+                animator.SetLayerWeight((int)OctopusTentacleManager.ETentacleLayer.AttackTentacle, 1);
                 animator.SetTrigger("TentacleHide");
                 // The collider and water effect stay off while the tentacle is hidden, so it
                 // cannot deal contact damage.
@@ -81,7 +81,7 @@ public class OctopusTentcleAimingAttackAction : FSMActionBoss
                 part.ReSetPositionFxWater();
                 part.ActiveFxWater(true);
                 animator.SetTrigger("TentacleFinish");
-                animator.SetLayerWeight(2, 0);
+                animator.SetLayerWeight((int)OctopusTentacleManager.ETentacleLayer.AttackTentacle, 0);
             }
             lastPartRandom = part;
             yield return new WaitForSeconds(TIME_BETWEEN_ATTACK);

@@ -34,7 +34,7 @@ public class OctopusTentcleAllRangeAction : FSMActionBoss
                 Animator animator = part.GetAnimator();
                 // Zeroing layer 1 lets the pincer triggers below play without that layer's
                 // influence.
-                animator.SetLayerWeight(1, 0);
+                animator.SetLayerWeight((int)OctopusTentacleManager.ETentacleLayer.MainLayer, 0);
                 animator.SetTrigger("AttackPincerStart");
                 MultiBulletController bulletController = (MultiBulletController)part.bulletController;
                 WaveBulletCustomOrbit waveCustom = bulletController.listWave[0].GetComponent<WaveBulletCustomOrbit>();
