@@ -129,8 +129,7 @@ public class OctopusTentacleManager : MonoBehaviour
 
                 if (lstActiveTentacle.Contains(lastPartRandom)) lstActiveTentacle.Remove(lastPartRandom);
 
-                var len = lstActiveTentacle.Count;
-                int idx = UnityEngine.Random.Range(0, len);
+                int idx = UnityEngine.Random.Range(0, lstActiveTentacle.Count);
                 lastPartRandom = lstActiveTentacle[idx];
                 return lstActiveTentacle[idx];
             }
