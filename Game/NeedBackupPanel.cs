@@ -14,7 +14,7 @@ public class NeedBackupPanel : UICanvas {
     [SerializeField] private GameObject objDisableVideo;
 
     private float timeShow;
-    private bool isClosed;
+    private bool isCountTimeStopped;
 
     private void Start() {
         btnClose.onClick.AddListener(OnClosePanel);
@@ -154,11 +154,11 @@ public class NeedBackupPanel : UICanvas {
     }
 
     public void SetStopCountTime(bool isStop) {
-        isClosed = isStop;
+        isCountTimeStopped = isStop;
     }
 
     protected bool IsStopCountTime() {
-        return isClosed;
+        return isCountTimeStopped;
     }
 
     private void OnClosePopupNoEnternet(EventCloseNoEnternet data) {
