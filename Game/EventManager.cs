@@ -44,10 +44,10 @@ public class EventManager {
         EventDelegate internalDelegate = (e) => del ((T)e);
         delegateLookup [del] = internalDelegate;
 
-        EventDelegate tempDel;
+        EventDelegate listeners;
 
-        if (delegates.TryGetValue(typeof(T), out tempDel)) {
-            delegates [typeof(T)] = tempDel += internalDelegate;
+        if (delegates.TryGetValue(typeof(T), out listeners)) {
+            delegates [typeof(T)] = listeners += internalDelegate;
         }
         else {
             delegates [typeof(T)] = internalDelegate;
@@ -60,17 +60,17 @@ public class EventManager {
 
         if (delegateLookup.TryGetValue(del, out internalDelegate)) {
 
-            EventDelegate tempDel;
+            EventDelegate listeners;
 
-            if (delegates.TryGetValue(typeof(T), out tempDel)) {
+            if (delegates.TryGetValue(typeof(T), out listeners)) {
 
-                tempDel -= internalDelegate;
+                listeners -= internalDelegate;
                 // The type entry is dropped once its last listener goes, so Raise finds nothing
                 // for that type.
-                if (tempDel == null) {
+                if (listeners == null) {
                     delegates.Remove(typeof(T));
                 } else {
-                    delegates [typeof(T)] = tempDel;
+                    delegates [typeof(T)] = listeners;
                 }
             }
 
