@@ -10,7 +10,7 @@ public class FireRing : ElementDesSkillSatellite
         txtIndexCurrent.text = string.Format("{0}", GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
         // The bonus is atkSkill[curLvl] − atkSkill[curLvl−1], cast to int. Unless isUpgradeMax is
         // set, the array needs a next entry.
-        int t = isUpgradeMax ? 0 : (int)(GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
-        txtIndexBonus.text = string.Format("{0}", t);
+        int bonus = isUpgradeMax ? 0 : (int)(GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
+        txtIndexBonus.text = string.Format("{0}", bonus);
     }
 }
