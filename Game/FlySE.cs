@@ -5,7 +5,7 @@ public class FlySE : SEController
 {
     public List<Transform> listPosShot;
 
-    private float tmpTime;
+    private float timeInPhase;
     private bool isShot;
     private float timeWaitShot = 2;
     private float timeShot = 3f;
@@ -22,25 +22,25 @@ public class FlySE : SEController
     /// </summary>
     public override void Shoot()
     {
-        tmpTime += Time.deltaTime;
+        timeInPhase += Time.deltaTime;
 
         if (isShot)
         {
             base.Shoot();
 
             // Resetting to zero drops any overshoot, so each phase lasts at least its full length.
-            if (tmpTime > timeShot)
+            if (timeInPhase > timeShot)
             {
                 isShot = false;
-                tmpTime = 0f;
+                timeInPhase = 0f;
             }
         }
         else
         {
-            if (tmpTime > timeWaitShot)
+            if (timeInPhase > timeWaitShot)
             {
                 isShot = true;
-                tmpTime = 0f;
+                timeInPhase = 0f;
             }
         }
     }
