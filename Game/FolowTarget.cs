@@ -17,11 +17,11 @@ public class FolowTarget : MonoBehaviour
     {
         // Reparenting keeps the local position, so the world position is saved and restored to
         // avoid a jump.
-        Vector3 posfolow = transform.position;
+        Vector3 worldPos = transform.position;
         if (newParent != null)
         {
             transform.parent = newParent;
-            transform.position = posfolow;
+            transform.position = worldPos;
         }
         if (target != null)
         {
