@@ -11,7 +11,7 @@ public class HealthItem : BaseItem
         // then reused even if maxHp changes.
         if (this.bonusHp == 0f)
         {
-            this.bonusHp = 0.3f * (float)ship.maxHp;
+            this.bonusHp = 0.3f * ship.maxHp;
         }
         Singleton<GameController>.Instance.itemController.ActiveHealthItem(ship, this.bonusHp);
     }
