@@ -9,8 +9,8 @@ public class GoEquipAE : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // True only while step 9 is in progress and step 10 is not done.
-        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial(9) == TutorialState.IN_PROGRESS && Singleton<PlayerDataManager>.Instance.GetStateTutorial(10) != TutorialState.DONE)
+        // True only while step TutGoMainAE is in progress and step TutEquipAE is not done.
+        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAE) == TutorialState.IN_PROGRESS && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutEquipAE) != TutorialState.DONE)
         {
 
             return true;

@@ -9,8 +9,9 @@ public class GoLevel2 : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Only at exactly level 2 reached, until step 3 is done. Higher levels never show it.
-        if (Singleton<PlayerDataManager>.Instance.GetLevelReached() == 2 && Singleton<PlayerDataManager>.Instance.GetStateTutorial(3) != TutorialState.DONE)
+        // Only at exactly level 2 reached, until step TutGoLevel2 is done. Higher levels never show
+        // it.
+        if (Singleton<PlayerDataManager>.Instance.GetLevelReached() == 2 && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoLevel2) != TutorialState.DONE)
         {
 
             return true;

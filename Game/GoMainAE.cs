@@ -9,10 +9,11 @@ public class GoMainAE : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Needs numAE above zero, then step 7 done and step 9 not done. Zero always hides it.
+        // Needs numAE above zero, then step TutGoMainAircraft done and step TutGoMainAE not done.
+        // Zero always hides it.
         if (Singleton<GameManager>.Instance.profileUser.numAE > 0)
         {
-            if (Singleton<PlayerDataManager>.Instance.GetStateTutorial(9) != TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial(7) == TutorialState.DONE)
+            if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAE) != TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAircraft) == TutorialState.DONE)
             {
 
                 return true;

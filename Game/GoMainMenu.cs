@@ -9,8 +9,8 @@ public class GoMainMenu : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Shows in the window between step 5 done and step 6 done.
-        if ( Singleton<PlayerDataManager>.Instance.GetStateTutorial(5) == TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial(6) != TutorialState.DONE  )
+        // Shows in the window between step TutGoMapLoaderLvl2 done and step TutGoMainMenu done.
+        if ( Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMapLoaderLvl2) == TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainMenu) != TutorialState.DONE  )
         {
 
             return true;

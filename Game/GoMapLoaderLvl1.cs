@@ -8,8 +8,8 @@ public class GoMapLoaderLvl1 : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Only while level 1 is selected and step 2 is not done.
-        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial(2) != TutorialState.DONE)
+        // Only while level 1 is selected and step TutGoMapLoaderLvl1 is not done.
+        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMapLoaderLvl1) != TutorialState.DONE)
         {
 
             return true;

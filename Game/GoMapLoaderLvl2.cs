@@ -9,8 +9,9 @@ public class GoMapLoaderLvl2 : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Follows on from step 2: shows once it is done, until step 5 is done.
-        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial(2) == TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial(5) != TutorialState.DONE)
+        // Follows on from step TutGoMapLoaderLvl1: shows once it is done, until step
+        // TutGoMapLoaderLvl2 is done.
+        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMapLoaderLvl1) == TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMapLoaderLvl2) != TutorialState.DONE)
         {
 
             return true;

@@ -9,8 +9,8 @@ public class GoUpgradeAE : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Runs after step 10 is done, until step 11 is done.
-        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial(11) != TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial(10) == TutorialState.DONE)
+        // Runs after step TutEquipAE is done, until step TutUpgradeAE is done.
+        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutUpgradeAE) != TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutEquipAE) == TutorialState.DONE)
         {
 
             return true;
