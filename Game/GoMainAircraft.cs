@@ -9,9 +9,9 @@ public class GoMainAircraft : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Only for player select 0, after step TutClickPlay is done and before step
+        // Only while the Eagle is selected, after step TutClickPlay is done and before step
         // TutGoMainAircraft is done.
-        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAircraft) != TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutClickPlay)== TutorialState.DONE && Singleton<GameManager>.Instance.profileUser.GetCurrentPlayerSelect() == 0 )
+        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAircraft) != TutorialState.DONE && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutClickPlay)== TutorialState.DONE && Singleton<GameManager>.Instance.profileUser.GetCurrentPlayerSelect() == (int)SkyForce.TypeAircraft.Eagle )
         {
 
             return true;

@@ -10,8 +10,8 @@ public class GoUpgradeShip : BaseActionTut
     public override bool IsRunActionTut()
     {
         // Only while step TutGoMainAircraft is in progress, step TutUpgradeShip is not done and
-        // player select is 0.
-        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAircraft) == TutorialState.IN_PROGRESS && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutUpgradeShip) != TutorialState.DONE && Singleton<GameManager>.Instance.profileUser.GetCurrentPlayerSelect() == 0)
+        // the Eagle is selected.
+        if (Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoMainAircraft) == TutorialState.IN_PROGRESS && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutUpgradeShip) != TutorialState.DONE && Singleton<GameManager>.Instance.profileUser.GetCurrentPlayerSelect() == (int)SkyForce.TypeAircraft.Eagle)
         {
 
             return true;
