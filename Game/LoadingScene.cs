@@ -16,11 +16,11 @@ public class LoadingScene : MonoBehaviour
         StartCoroutine(Load(SceneManager.LoadSceneAsync(Singleton<GameManager>.Instance.GetCurrentScene())));
     }
 
-    IEnumerator Load(AsyncOperation ass)
+    IEnumerator Load(AsyncOperation operation)
     {
-        while (!ass.isDone)
+        while (!operation.isDone)
         {
-            image.fillAmount = ass.progress;
+            image.fillAmount = operation.progress;
             yield return null;
         }
     }

@@ -37,18 +37,18 @@ public class LoadingStartScreen : MonoBehaviour
             StartCoroutine(Load(asyncOperation));
         }
     }
-    IEnumerator Load(AsyncOperation ass)
+    IEnumerator Load(AsyncOperation operation)
     {
         Fill();
         // With activation off, progress stops at 0.9, so 0.9 means loading is done. It is polled
         // every 1.5 s to match the tween length.
-        while (ass.progress < 0.9f)
+        while (operation.progress < 0.9f)
         {
             yield return new WaitForSeconds(1.5f);
         }
         image.fillAmount = 1;
         animLoadding.Kill();
-        ass.allowSceneActivation = true;
+        operation.allowSceneActivation = true;
     }
     void OnClickPlayNow()
     {
