@@ -23,7 +23,7 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
     private bool isAttacking;
     private float timeCounter;
     private float damage;
-    private Vector3 tmp;
+    private Vector3 sidePoint;
     private float rotation;
     private float time = 0f;
 
@@ -109,15 +109,15 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
             // right.
             if (i < 1)
             {
-                tmp = GetPoint1GunLazeLeft(startPoints[i].transform, rotation);
-                sidePoints[i] = tmp;
-                bottomPoints[i] = GetPoint2GunLazeLeft(tmp, rotation);
+                sidePoint = GetPoint1GunLazeLeft(startPoints[i].transform, rotation);
+                sidePoints[i] = sidePoint;
+                bottomPoints[i] = GetPoint2GunLazeLeft(sidePoint, rotation);
             }
             else
             {
-                tmp = GetPoint1GunLazeRight(startPoints[i].transform, rotation);
-                sidePoints[i] = tmp;
-                bottomPoints[i] = GetPoint2GunLazeRight(tmp, rotation);
+                sidePoint = GetPoint1GunLazeRight(startPoints[i].transform, rotation);
+                sidePoints[i] = sidePoint;
+                bottomPoints[i] = GetPoint2GunLazeRight(sidePoint, rotation);
             }
         }
     }
