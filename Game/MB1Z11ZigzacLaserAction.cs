@@ -226,14 +226,14 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
         startPoint2.y = pointBotton.y;
         return startPoint2;
     }
-    public Vector3 GetPoint1GunLazeLeft(Transform gunLeft, float agree)
+    public Vector3 GetPoint1GunLazeLeft(Transform gunLeft, float angle)
     {
         Vector3 pointSideLeft = Vector3.zero;
         pointSideLeft.x = Singleton<GameManager>.Instance.tranSideLeft.position.x;
         pointSideLeft.y = gunLeft.position.y;
 
         float dist = Vector3.Distance(gunLeft.position, pointSideLeft);
-        float dist1 = dist * Mathf.Tan(agree);
+        float dist1 = dist * Mathf.Tan(angle);
 
         Vector3 startPoint1 = Vector3.zero;
         startPoint1.x = Singleton<GameManager>.Instance.tranSideLeft.position.x;
@@ -242,14 +242,14 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
         startPoint1.y = pointSideLeft.y - Mathf.Abs(dist1);
         return startPoint1;
     }
-    public Vector3 GetPoint2GunLazeLeft(Vector3 p2, float agree)
+    public Vector3 GetPoint2GunLazeLeft(Vector3 p2, float angle)
     {
         Vector3 pointBotton = Vector3.zero;
         pointBotton.x = Singleton<GameManager>.Instance.tranSideLeft.position.x;
         pointBotton.y = Singleton<GameManager>.Instance.tranSideBottom.position.y;
 
         float dist = Vector3.Distance(p2, pointBotton);
-        float dist1 = dist * Mathf.Tan(agree);
+        float dist1 = dist * Mathf.Tan(angle);
 
         Vector2 startPoint2 = Vector3.zero;
         startPoint2.x = pointBotton.x + Mathf.Abs(dist1);
