@@ -168,12 +168,12 @@ public class MB1Z11ZigzacLaserAction : FSMActionBoss
     {
         // Half the cross product, which is the area of the triangle formed by the ship and the two
         // points.
-        float distan = Mathf.Abs((point1.y - point2.y) * (Singleton<GameController>.Instance.shipController.shipData.transformShip.position.x - point2.x)
+        float triangleArea = Mathf.Abs((point1.y - point2.y) * (Singleton<GameController>.Instance.shipController.shipData.transformShip.position.x - point2.x)
                 - (point1.x - point2.x) * (Singleton<GameController>.Instance.shipController.shipData.transformShip.position.y - point2.y)) / 2;
         Vector3 subTractPoint = point1 - point2;
         float distanceLine = subTractPoint.sqrMagnitude;
         //Khoảng cách giữa điểm đến đường thng
-        float disPlayerTotarget = distan * distan * 4f / distanceLine;
+        float disPlayerTotarget = triangleArea * triangleArea * 4f / distanceLine;
         // Only a ship beside the segment itself, between its two points, is in the laser.
         float along = Vector3.Dot(Singleton<GameController>.Instance.shipController.shipData.transformShip.position - (Vector3)point2, subTractPoint);
         if (disPlayerTotarget < Singleton<GameManager>.Instance.enemyConfig.distanceDamLazeL && along >= 0 && along <= distanceLine)
