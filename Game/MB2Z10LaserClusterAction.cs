@@ -17,9 +17,9 @@ public class MB2Z10LaserClusterAction : FSMActionBoss
     public float timeRotate;
     public float speedRotateLaze;
     int index = 0;
-    float randomRange1;
-    float randomRange2;
-    float randomRange3;
+    float anglePair1;
+    float anglePair2;
+    float anglePair3;
     float rad;
     public override void Init(EnemyController enemy)
     {
@@ -47,9 +47,9 @@ public class MB2Z10LaserClusterAction : FSMActionBoss
                 index++;
                 // Odd index aims at 0/-6/-12 and even index aims at -15/2/10, so the fan swings
                 // back and forth.
-                randomRange1 = index % 2 == 0 ? -15 : 0;
-                randomRange2 = index % 2 == 0 ? 2 : -6;
-                randomRange3 = index % 2 == 0 ? 10 : -12;
+                anglePair1 = index % 2 == 0 ? -15 : 0;
+                anglePair2 = index % 2 == 0 ? 2 : -6;
+                anglePair3 = index % 2 == 0 ? 10 : -12;
             }
             RotateLasers();
         }
@@ -93,15 +93,15 @@ public class MB2Z10LaserClusterAction : FSMActionBoss
             {
                 case 0:
                 case 1:
-                    rad = i % 2 == 0 ? randomRange1 : -randomRange1;
+                    rad = i % 2 == 0 ? anglePair1 : -anglePair1;
                     break;
                 case 2:
                 case 3:
-                    rad = i % 2 == 0 ? randomRange2 : -randomRange2;
+                    rad = i % 2 == 0 ? anglePair2 : -anglePair2;
                     break;
                 case 4:
                 case 5:
-                    rad = i % 2 == 0 ? randomRange3 : -randomRange3;
+                    rad = i % 2 == 0 ? anglePair3 : -anglePair3;
                     break;
             }
             RotateSingleLaser(rad, laserGuns[i]);
