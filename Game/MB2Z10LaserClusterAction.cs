@@ -20,7 +20,7 @@ public class MB2Z10LaserClusterAction : FSMActionBoss
     float anglePair1;
     float anglePair2;
     float anglePair3;
-    float rad;
+    float angle;
     public override void Init(EnemyController enemy)
     {
         base.Init(enemy);
@@ -93,24 +93,24 @@ public class MB2Z10LaserClusterAction : FSMActionBoss
             {
                 case 0:
                 case 1:
-                    rad = i % 2 == 0 ? anglePair1 : -anglePair1;
+                    angle = i % 2 == 0 ? anglePair1 : -anglePair1;
                     break;
                 case 2:
                 case 3:
-                    rad = i % 2 == 0 ? anglePair2 : -anglePair2;
+                    angle = i % 2 == 0 ? anglePair2 : -anglePair2;
                     break;
                 case 4:
                 case 5:
-                    rad = i % 2 == 0 ? anglePair3 : -anglePair3;
+                    angle = i % 2 == 0 ? anglePair3 : -anglePair3;
                     break;
             }
-            RotateSingleLaser(rad, laserGuns[i]);
+            RotateSingleLaser(angle, laserGuns[i]);
         }
     }
-    public void RotateSingleLaser(float rad, Transform transRotate)
+    public void RotateSingleLaser(float angle, Transform transRotate)
     {
         // t = speed * deltaTime eases toward the target. Lerp clamps t, so values of 1 or more
         // snap straight to the target.
-        transRotate.rotation = Quaternion.Lerp(transRotate.rotation, Quaternion.Euler(0, 0, rad), speedRotateLaze * Time.deltaTime);
+        transRotate.rotation = Quaternion.Lerp(transRotate.rotation, Quaternion.Euler(0, 0, angle), speedRotateLaze * Time.deltaTime);
     }
 }
