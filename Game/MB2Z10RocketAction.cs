@@ -58,8 +58,7 @@ public class MB2Z10RocketAction : FSMActionBoss
     {
         // The int overload excludes the upper bound, giving 0..5. listWave must hold at least six
         // waves.
-        int random = Random.Range(0, 6);
-        return random;
+        return Random.Range(0, 6);
     }
 
     private IEnumerator IEChangeState()
