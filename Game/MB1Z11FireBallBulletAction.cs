@@ -20,12 +20,12 @@ public class MB1Z11FireBallBulletAction : FSMActionBoss
 
     IEnumerator IEAttack()
     {
-        // The int overload excludes 16, so rd is 13–15 and waves rd, rd+3 and rd+6 reach index 21.
-        // listWave needs at least 22 entries.
-        int rd = Random.Range(13, 16);
-        WaveBulletEnemyBase8 wave = _controller._multiBulletController.listWave[rd].GetComponent<WaveBulletEnemyBase8>();
-        WaveBulletEnemyBase8 wave2 = _controller._multiBulletController.listWave[rd + 3].GetComponent<WaveBulletEnemyBase8>();
-        WaveBulletEnemyBase8 wave3 = _controller._multiBulletController.listWave[rd + 6].GetComponent<WaveBulletEnemyBase8>();
+        // The int overload excludes 16, so indexWave is 13–15 and waves indexWave, indexWave+3 and
+        // indexWave+6 reach index 21. listWave needs at least 22 entries.
+        int indexWave = Random.Range(13, 16);
+        WaveBulletEnemyBase8 wave = _controller._multiBulletController.listWave[indexWave].GetComponent<WaveBulletEnemyBase8>();
+        WaveBulletEnemyBase8 wave2 = _controller._multiBulletController.listWave[indexWave + 3].GetComponent<WaveBulletEnemyBase8>();
+        WaveBulletEnemyBase8 wave3 = _controller._multiBulletController.listWave[indexWave + 6].GetComponent<WaveBulletEnemyBase8>();
         wave.Shot();
         yield return new WaitForSeconds(0.08f);
         wave2.Shot();
