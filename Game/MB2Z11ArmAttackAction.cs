@@ -64,15 +64,15 @@ public class MB2Z11ArmAttackAction : FSMActionBoss
 
         // The int overload excludes the max, so this yields 0 or 1. hands must be ordered left,
         // then right.
-        int rd = Random.Range(0, 2);
-        bool isLeftHand = rd == 0;
+        int indexHand = Random.Range(0, 2);
+        bool isLeftHand = indexHand == 0;
         _controller._animator.SetInteger("Layer1_Param", isLeftHand ? 30 : 31);
         // Override lets this transform drive the Spine bone. It is set back to Follow after the
         // return.
-        hands[rd].GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Override;
-        AimingPlayer(hands[rd].gameObject, isLeftHand);
+        hands[indexHand].GetComponent<SkeletonUtilityBone>().mode = SkeletonUtilityBone.Mode.Override;
+        AimingPlayer(hands[indexHand].gameObject, isLeftHand);
 
-        StartCoroutine(IEAttackHand(hands[rd].gameObject));
+        StartCoroutine(IEAttackHand(hands[indexHand].gameObject));
     }
 
     private void AimingPlayer(GameObject hand, bool isLeft)
