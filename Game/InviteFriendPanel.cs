@@ -133,14 +133,14 @@ public class InviteFriendPanel : MonoBehaviour
     /// <summary>
     /// Set event listener on value change of toggle select all.
     /// </summary>
-    /// <param name="change">Change.</param>
-    void ToggleValueChanged(Toggle change)
+    /// <param name="toggle">Toggle.</param>
+    void ToggleValueChanged(Toggle toggle)
     {
         //loop for handle quantity all elements have to change same as select all.
         for (int i = 0; i < listElementFriendInvite.Count; i++)
         {
             //Set select status for each element same status for select all.
-            listElementFriendInvite[i].SetSelectInvite(change.isOn);
+            listElementFriendInvite[i].SetSelectInvite(toggle.isOn);
         }
     }
 }
