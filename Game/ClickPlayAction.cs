@@ -9,8 +9,8 @@ public class ClickPlayAction : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Either condition alone shows the hint: step 3 equal to 1, or step 4 not done.
-        if ( Singleton<PlayerDataManager>.Instance.GetStateTutorial(3) == 1 || Singleton<PlayerDataManager>.Instance.GetStateTutorial(4) != TutorialState.DONE)
+        // Either condition alone shows the hint: step 3 in progress, or step 4 not done.
+        if ( Singleton<PlayerDataManager>.Instance.GetStateTutorial(3) == TutorialState.IN_PROGRESS || Singleton<PlayerDataManager>.Instance.GetStateTutorial(4) != TutorialState.DONE)
         {
            
             return true;
