@@ -126,14 +126,14 @@ public class CrabAttackPincers : FSMActionBoss
         var target = GameController.Instance.shipController.transform.position;
         // This is a tween duration. The distance is measured from the boss, not the hand, and
         // divided by speedAttack: 5 units / 10 gives 0.5 s.
-        var speed = Vector2.Distance(target, transform.position) / speedAttack;
+        var duration = Vector2.Distance(target, transform.position) / speedAttack;
         Vector3 rememberPosition = hand.transform.position;
         Vector3 rememberLocalPosition = hand.transform.localPosition;
-        hand.transform.DOMove(target, speed).OnComplete(() =>
+        hand.transform.DOMove(target, duration).OnComplete(() =>
         {
             //=== MOVE BACK ================
-            var speedBack = Vector2.Distance(rememberPosition, this.transform.position) / speedAttack;
-            hand.transform.DOMove(rememberPosition, speedBack).OnComplete(() =>
+            var durationBack = Vector2.Distance(rememberPosition, this.transform.position) / speedAttack;
+            hand.transform.DOMove(rememberPosition, durationBack).OnComplete(() =>
             {
                 //== FININSH MOVE BACK =============
                 hand.transform.localPosition = rememberLocalPosition;
