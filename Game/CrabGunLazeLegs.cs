@@ -35,7 +35,7 @@ public class CrabGunLazeLegs : FSMActionBoss
     public float timeRotate;
     public float speedRotateLaze;
     private int index;
-    private float randomRange1, randomRange2, randomRange3, rad;
+    private float angleLegs01, angleLegs23, angleLegs45, angle;
 
     public override void Init(EnemyController enemy)
     {
@@ -82,9 +82,9 @@ public class CrabGunLazeLegs : FSMActionBoss
             if (timeCounter > timeRotate * index)
             {
                 index++;
-                randomRange1 = index % 2 == 0 ? 45 : -10;
-                randomRange2 = index % 2 == 0 ? 10 : -30;
-                randomRange3 = index % 2 == 0 ? 25 : -25;
+                angleLegs01 = index % 2 == 0 ? 45 : -10;
+                angleLegs23 = index % 2 == 0 ? 10 : -30;
+                angleLegs45 = index % 2 == 0 ? 25 : -25;
             }
             RotateLasers();
         }
@@ -143,28 +143,28 @@ public class CrabGunLazeLegs : FSMActionBoss
             {
                 case 0:
                 case 1:
-                    // Legs 0/1 use range1, 2/3 use range2 and 4/5 use range3. The even leg gets
+                    // Legs 0/1 use angleLegs01, 2/3 angleLegs23 and 4/5 angleLegs45. The even leg gets
                     // the angle and the odd leg its negative, so each pair mirrors. The int cast
                     // truncates the angle.
-                    rad = (int)(i % 2 == 0 ? randomRange1 : -randomRange1);
+                    angle = (int)(i % 2 == 0 ? angleLegs01 : -angleLegs01);
                     break;
                 case 2:
                 case 3:
-                    rad = (int)(i % 2 == 0 ? randomRange2 : -randomRange2);
+                    angle = (int)(i % 2 == 0 ? angleLegs23 : -angleLegs23);
                     break;
                 case 4:
                 case 5:
-                    rad = (int)(i % 2 == 0 ? randomRange3 : -randomRange3);
+                    angle = (int)(i % 2 == 0 ? angleLegs45 : -angleLegs45);
                     break;
             }
-            RotateSingleLaser(rad, tranLegs[i]);
+            RotateSingleLaser(angle, tranLegs[i]);
         }
     }
 
-    public void RotateSingleLaser(float rad, Transform transRotate)
+    public void RotateSingleLaser(float angle, Transform transRotate)
     {
         // Eases toward the target each frame. Speed 5 at 60 fps covers 1/12 of the remaining angle
         // per frame.
-        transRotate.rotation = Quaternion.Lerp(transRotate.rotation, Quaternion.Euler(0, 0, rad), speedRotateLaze * Time.deltaTime);
+        transRotate.rotation = Quaternion.Lerp(transRotate.rotation, Quaternion.Euler(0, 0, angle), speedRotateLaze * Time.deltaTime);
     }
 }
