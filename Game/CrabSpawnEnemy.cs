@@ -52,7 +52,7 @@ public class CrabSpawnEnemy : FSMActionBoss
             if (timer > timeCached + timeDeltaSpawn)
             {
                 timeCached = Time.time;
-                SpawnMiniSpider();
+                SpawnMiniCrab();
             }
         }
     }
@@ -73,7 +73,7 @@ public class CrabSpawnEnemy : FSMActionBoss
         isSpawning = false;
     }
 
-    void SpawnMiniSpider()
+    void SpawnMiniCrab()
     {
         Vector3 randomPos = GetRandomStartPosition();
         // The cast needs the pool's MiniCrab entry to be a MiniCrabController. The crab starts at
