@@ -57,7 +57,7 @@ public class BulletSkillShipDragonfly : ShipBullet
         this.speedReal = _speedReal;
     }
 
-    private void GetTarget_()
+    private void FindTarget()
     {
         if (target == null)
         {
@@ -89,7 +89,7 @@ public class BulletSkillShipDragonfly : ShipBullet
         if (tmpTime > timeFindEnemy)
         {
             tmpTime = 0;
-            GetTarget_();
+            FindTarget();
         }
     }
     public void InitDamage (int percent)
