@@ -11,7 +11,7 @@ public class DoranDefence : ElementDesSkillSatellite
         txtIndexCurrent.text = string.Format("{0} hits", GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
         // The bonus is the next level's value minus the current one, for example 5 − 3 = 2 hits.
         // At max level no next entry is read.
-        int t = isUpgradeMax ? 0 : (int)(GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
-        txtIndexBonus.text = string.Format("{0} hits", t);
+        int bonusHits = isUpgradeMax ? 0 : (int)(GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
+        txtIndexBonus.text = string.Format("{0} hits", bonusHits);
     }
 }
