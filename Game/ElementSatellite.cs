@@ -8,8 +8,8 @@ public class ElementSatellite : ElementShip
         {
             id = idShip;
             // Unlocked means the satellite's level is above zero.
-            var levelAEData = Singleton<PlayerDataManager>.Instance.GetCurrentLevelSatellite(idShip);
-            isUnlock = levelAEData > 0 ? true : false;
+            var levelSatellite = Singleton<PlayerDataManager>.Instance.GetCurrentLevelSatellite(idShip);
+            isUnlock = levelSatellite > 0 ? true : false;
             SetStateImageShip(isUnlock, id);
         }
 
