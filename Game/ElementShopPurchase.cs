@@ -37,9 +37,8 @@ public class ElementShopPurchase : MonoBehaviour
 	public virtual void SetInfo(int _id)
 	{
 		id = _id;
-		string text = Localization.Get(Singleton<GameManager>.Instance.iapConfig.dictInfoPackage[type].name);
-		string text2 = "<color=#4AAAFFFF>" + text + "</color>";
-		txtNamePack.text = text2;
+		string namePack = Localization.Get(Singleton<GameManager>.Instance.iapConfig.dictInfoPackage[type].name);
+		txtNamePack.text = "<color=#4AAAFFFF>" + namePack + "</color>";
 		// Only the first reward of the pack is shown as the gem amount.
 		txtNumberDiamond.text = Singleton<GameManager>.Instance.iapConfig.dictInfoPackage[type].listRewardPack[0].amount.ToString();
 		txtPrice.text = Singleton<GameManager>.Instance.iapController.dictInfoPricePack[type].localizedPrice;
