@@ -29,45 +29,45 @@ public class ElementVip : MonoBehaviour
 		profilePlayer = Singleton<GameManager>.Instance.profileUser;
 		objVip.SetActive(value: true);
 		objNoVip.SetActive(value: false);
-		int num = (int)profilePlayer.GetTypeVip();
-		txtVip.text = $"VIP {num}";
-		float num2;
-		// Level 8 is the top level; below it, listDiamondsVip[num] is the threshold for the next
+		int vipLevel = (int)profilePlayer.GetTypeVip();
+		txtVip.text = $"VIP {vipLevel}";
+		float progress;
+		// Level 8 is the top level; below it, listDiamondsVip[vipLevel] is the threshold for the next
 		// level.
-		if (num < 8)
+		if (vipLevel < 8)
 		{
-			txtSuggestVip.text = string.Format(Localization.Get("lb_vip"), Singleton<GameManager>.Instance.dataVip.listDiamondsVip[num] - profilePlayer.GetNumberDiamondsBought(), num + 1);
-			txtCountDiamonds.text = $"{profilePlayer.GetNumberDiamondsBought()}/{Singleton<GameManager>.Instance.dataVip.listDiamondsVip[num]}";
-			num2 = (float)decimal.Divide(profilePlayer.GetNumberDiamondsBought(), Singleton<GameManager>.Instance.dataVip.listDiamondsVip[num]);
+			txtSuggestVip.text = string.Format(Localization.Get("lb_vip"), Singleton<GameManager>.Instance.dataVip.listDiamondsVip[vipLevel] - profilePlayer.GetNumberDiamondsBought(), vipLevel + 1);
+			txtCountDiamonds.text = $"{profilePlayer.GetNumberDiamondsBought()}/{Singleton<GameManager>.Instance.dataVip.listDiamondsVip[vipLevel]}";
+			progress = (float)decimal.Divide(profilePlayer.GetNumberDiamondsBought(), Singleton<GameManager>.Instance.dataVip.listDiamondsVip[vipLevel]);
 		}
 		else
 		{
 			txtSuggestVip.text = Localization.Get("lb_max_vip");
 			// At the top level the last threshold is used, so progress reads as full once it is
 			// reached.
-			txtCountDiamonds.text = $"{profilePlayer.GetNumberDiamondsBought()}/{Singleton<GameManager>.Instance.dataVip.listDiamondsVip[num - 1]}";
-			num2 = (float)decimal.Divide(profilePlayer.GetNumberDiamondsBought(), Singleton<GameManager>.Instance.dataVip.listDiamondsVip[num - 1]);
+			txtCountDiamonds.text = $"{profilePlayer.GetNumberDiamondsBought()}/{Singleton<GameManager>.Instance.dataVip.listDiamondsVip[vipLevel - 1]}";
+			progress = (float)decimal.Divide(profilePlayer.GetNumberDiamondsBought(), Singleton<GameManager>.Instance.dataVip.listDiamondsVip[vipLevel - 1]);
 		}
 		// Clamped to 1 because gems bought can exceed the threshold.
-		num2 = ((num2 <= 1f) ? num2 : 1f);
-		imgProgressVip.fillAmount = num2;
+		progress = ((progress <= 1f) ? progress : 1f);
+		imgProgressVip.fillAmount = progress;
 	}
 
 	public void SetupVip()
 	{
-		int num = 8;
+		int indexLastReached = 8;
 		for (int i = 0; i < Singleton<GameManager>.Instance.dataVip.listDiamondsVip.Count; i++)
 		{
 			if (profilePlayer.GetNumberDiamondsBought() < Singleton<GameManager>.Instance.dataVip.listDiamondsVip[i])
 			{
 				// One below the first threshold not yet reached; the +1 below restores it, so
 				// level equals that index.
-				num = i - 1;
+				indexLastReached = i - 1;
 				break;
 			}
 		}
 		// If every threshold is reached the level stays 8.
-		int num2 = (num != 8) ? (num + 1) : num;
-		profilePlayer.SetTypeVip(num2);
+		int vipLevel = (indexLastReached != 8) ? (indexLastReached + 1) : indexLastReached;
+		profilePlayer.SetTypeVip(vipLevel);
 	}
 }
