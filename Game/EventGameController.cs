@@ -22,13 +22,13 @@ public class CanvasEventGameMainMenu : Singleton<CanvasEventGameMainMenu>
     public GameObject textNoEvent;
 
     /// <summary>
-    /// Each call with isShopExchangeLife true adds one banner and keeps the no-event text hidden. A
+    /// Each call with isShowBanner true adds one banner and keeps the no-event text hidden. A
     /// false value adds nothing.
     /// </summary>
     public void Inits(EventActiving eventAct, EventGameData dataConfig, UnityAction actionShowEvent,
-        bool isShopExchangeLife = true)
+        bool isShowBanner = true)
     {
-        if (isShopExchangeLife)
+        if (isShowBanner)
         {
             var elementBanner = Instantiate(elementBannerPrefab, contentElementBanner.transform);
             elementBanner.GetComponent<ElementBannerEvent>()
