@@ -19,12 +19,12 @@ public class ElementEventSale : MonoBehaviour
         txtNoti.text = -discount + "%";
     }
 
-    public void ActiveEvent(bool isBool)
+    public void ActiveEvent(bool isShow)
     {
         // isActive mirrors the GameObject's active state only when it is changed through this
         // method.
-        gameObject.SetActive(isBool);
-        isActive = isBool;
+        gameObject.SetActive(isShow);
+        isActive = isShow;
     }
 
     public void SetInfo(InfoElementEvent info)
