@@ -59,7 +59,7 @@ public class ElementSatellitePvP : ElementAEPVP
         {
             // The rarity enum value indexes sprRareEnableShip, so that array needs an entry for
             // every rarity.
-            int rare = (int)Singleton<GameManager>.Instance.profileUser.GetCurrentRareSatellite(id);
+            int rare = Singleton<GameManager>.Instance.profileUser.GetCurrentRareSatellite(id);
             imgRare.sprite = Singleton<GameManager>.Instance.dataUI.sprRareEnableShip[rare];
         }
 
