@@ -10,7 +10,7 @@ public class SunShines : ElementDesSkillSatellite
         txtIndexCurrent.text = string.Format("{0}", GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
         // The bonus is the next value minus the current one, truncated to int. At max it is 0 and
         // no next index is read.
-        int t = isUpgradeMax ? 0 : (int)(GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
-        txtIndexBonus.text = string.Format("{0}", t);
+        int bonus = isUpgradeMax ? 0 : (int)(GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
+        txtIndexBonus.text = string.Format("{0}", bonus);
     }
 }
