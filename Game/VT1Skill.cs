@@ -10,7 +10,7 @@ public class VT1Skill : ElementDesSkillSatellite
         txtIndexCurrent.text = string.Format("{0}%", GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1]);
         // Unlike the other skills, there is no int cast, so a fractional percentage difference is
         // kept, for example 12.5 − 10 = 2.5%.
-        var t = isUpgradeMax ? 0 : GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1];
-        txtIndexBonus.text = string.Format("{0}%", t);
+        var bonus = isUpgradeMax ? 0 : GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl] - GameManager.Instance.satelliteData.listDataSatellite[(byte)(type)].atkSkill[curLvl - 1];
+        txtIndexBonus.text = string.Format("{0}%", bonus);
     }
 }
