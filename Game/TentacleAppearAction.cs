@@ -7,7 +7,7 @@ public class TentacleAppearAction : FSMActionBoss
     private BossOctopusController _controller;
     private List<Animator> animators = new List<Animator>();
     List<int> listAppear = new List<int>() { 0, 1, 2 };
-    List<int> tmp = new List<int>();
+    List<int> listAppearLeft = new List<int>();
 
     public override void Init(EnemyController enemy)
     {
@@ -22,7 +22,7 @@ public class TentacleAppearAction : FSMActionBoss
         base.OnEnter();
         // A fresh bag on each entry means every appearance starts with all three variants
         // available.
-        tmp = new List<int>();
+        listAppearLeft = new List<int>();
         StartCoroutine(IEApprear());
     }
 
@@ -52,16 +52,16 @@ public class TentacleAppearAction : FSMActionBoss
     /// </summary>
     int GetRandomAppearAction()
     {
-        if(tmp == null || tmp.Count == 0)
+        if(listAppearLeft == null || listAppearLeft.Count == 0)
         {
-            tmp = new List<int>();
-            tmp.AddRange(listAppear);
+            listAppearLeft = new List<int>();
+            listAppearLeft.AddRange(listAppear);
         }
 
-        int rd = 0;
-        rd = Random.Range(0, tmp.Count);
-        int a = tmp[rd];
-        tmp.Remove(a);
-        return a;
+        int index = 0;
+        index = Random.Range(0, listAppearLeft.Count);
+        int appear = listAppearLeft[index];
+        listAppearLeft.Remove(appear);
+        return appear;
     }
 }
