@@ -31,8 +31,8 @@ public class TutorialController : MonoBehaviour
 
         posTut = Vector3.zero;
         tutorialView.Init();
-        // Step 0 is the ship-move tutorial; it is skipped when its state is already saved as done.
-        isDoneTutMoveShip = Singleton<PlayerDataManager>.Instance.GetStateTutorial(0) == (int)StageTut.Done ? true : false;
+        // The ship-move step is skipped when its state is already saved as done.
+        isDoneTutMoveShip = Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutMoveShip) == (int)StageTut.Done ? true : false;
         isCheckBackMenu = false;
     }
     private void ShowTutorial(Vector3 posTut, bool isActiveHand)
