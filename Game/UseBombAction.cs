@@ -9,8 +9,8 @@ public class UseBombAction : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Level 1 only, until step 1 is done. Shares the level check with MoveShipAction.
-        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial(1) != TutorialState.DONE)
+        // Level 1 only, until its step is done. Shares the level check with MoveShipAction.
+        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutUseBomb) != TutorialState.DONE)
         {
 
             return true;
