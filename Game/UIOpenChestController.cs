@@ -48,7 +48,7 @@ public class UIOpenChestController : UIPopup
 		public bool isRotaion = false;
 		public bool isStart = false;
 		[SerializeField] float tmpSpeed = 2850;
-		float tmp;
+		float timeElapsed;
 		public Image imgBtnOneChest;
 		public Image imgDiamondOneChest;
 		public Image imgBtnTenChest;
@@ -309,12 +309,12 @@ public class UIOpenChestController : UIPopup
 		{
 				if (isStart)
 				{
-						tmp += Time.deltaTime;
-						if (tmp >= timeStart)
+						timeElapsed += Time.deltaTime;
+						if (timeElapsed >= timeStart)
 						{
 								isStart = false;
 								isRotaion = true;
-								tmp = 0;
+								timeElapsed = 0;
 						}
 
 						// Startup phase: for timeStart seconds the content moves opposite to dir
@@ -347,25 +347,25 @@ public class UIOpenChestController : UIPopup
 
 						// Speed drops by 10 per frame, not per second. From 2850 to 250 takes 260
 						// frames, about 4.3 s at 60 fps. It never goes far below speedHold.
-						if (tmp > 0.5f && tmpSpeed > speedHold)
+						if (timeElapsed > 0.5f && tmpSpeed > speedHold)
 						{
 								tmpSpeed -= 10;
 						}
 						scrolRect.content.AddLocalPositionX(Time.deltaTime * tmpSpeed * dir);
-						if (tmp < timeHold)
+						if (timeElapsed < timeHold)
 						{
-								tmp += Time.deltaTime;
+								timeElapsed += Time.deltaTime;
 						}
 						else
 						{
 								// After timeHold the reel keeps running until indexBeforeTarget is
 								// the last visible cell, then tweens onto indexTarget over
-								// timeTween. tmp and tmpSpeed are reset here so the next spin
+								// timeTween. timeElapsed and tmpSpeed are reset here so the next spin
 								// starts from full speed.
 								if (indexLast == indexBeforeTarget)
 								{
 										isRotaion = false;
-										tmp = 0;
+										timeElapsed = 0;
 										tmpSpeed = speed;
 										scroller.JumpToDataIndex(indexTarget, 0.5f, 0.5f, false, tweenType, timeTween, RewardOne);
 								}
@@ -381,12 +381,12 @@ public class UIOpenChestController : UIPopup
 
 						if (tmpSpin < numSpin)
 						{
-								tmp += Time.deltaTime;
+								timeElapsed += Time.deltaTime;
 								// Every 2 s, once cell 26 is the last visible one, one reward is
 								// revealed while the reel keeps moving at full speed. Only the
 								// last reward stops the reel. It tweens onto indexTarget and then
 								// reveals and unlocks.
-								if (tmp > 2.0f)
+								if (timeElapsed > 2.0f)
 								{
 										if (tmpSpin == numSpin - 1)
 										{
@@ -397,7 +397,7 @@ public class UIOpenChestController : UIPopup
 														isRotaion = false;
 														scroller.JumpToDataIndex(indexTarget, 0.5f, 0.5f, false, tweenType, 0.3f, () =>
 														{
-																tmp = 0;
+																timeElapsed = 0;
 																RewardTen(tmpSpin);
 																// Incremented after RewardTen so that call reads the
 																// current slot index.
@@ -408,7 +408,7 @@ public class UIOpenChestController : UIPopup
 										}
 										else if (indexLast == 26)
 										{
-												tmp = 0;
+												timeElapsed = 0;
 												RewardTen(tmpSpin);
 												tmpSpin++;
 										}
@@ -426,14 +426,14 @@ public class UIOpenChestController : UIPopup
 				if ((scrolRect.content) && isRotaion)
 				{
 
-						if (tmp > 0.5f && tmpSpeed > speedHold)
+						if (timeElapsed > 0.5f && tmpSpeed > speedHold)
 						{
 								tmpSpeed -= 10;
 						}
 						scrolRect.content.AddLocalPositionX(Time.deltaTime * tmpSpeed * dir);
-						if (tmp < timeHold)
+						if (timeElapsed < timeHold)
 						{
-								tmp += Time.deltaTime;
+								timeElapsed += Time.deltaTime;
 						}
 						else
 						{
@@ -442,7 +442,7 @@ public class UIOpenChestController : UIPopup
 								if (indexLast == 20)
 								{
 										isRotaion = false;
-										tmp = 0;
+										timeElapsed = 0;
 										tmpSpeed = speed;
 										scroller.JumpToDataIndex(indexTarget, 0.5f, 0.5f, false, tweenType, timeTween, RewardSpecial);
 								}
@@ -554,7 +554,7 @@ public class UIOpenChestController : UIPopup
 				cellView.gameObject.SetActive(false);
 				uiChestX10.itemMove.gameObject.SetActive(false);
 				isRotaion = false;
-				tmp = 0;
+				timeElapsed = 0;
 				tmpSpeed = speed;
 				switch (typeSpin)
 				{
