@@ -129,7 +129,7 @@ public class UIOpenChestController : UIPopup
 				}
 
 				// Counts rewards already revealed in a ten-chest spin.
-				tmpSpin = 0;
+				numRevealed = 0;
 				if (!isInit)
 				{
 						typeSpin = type;
@@ -379,7 +379,7 @@ public class UIOpenChestController : UIPopup
 				{
 						scrolRect.content.AddLocalPositionX(Time.deltaTime * speed * dir);
 
-						if (tmpSpin < numSpin)
+						if (numRevealed < numSpin)
 						{
 								timeElapsed += Time.deltaTime;
 								// Every 2 s, once cell 26 is the last visible one, one reward is
@@ -388,7 +388,7 @@ public class UIOpenChestController : UIPopup
 								// reveals and unlocks.
 								if (timeElapsed > 2.0f)
 								{
-										if (tmpSpin == numSpin - 1)
+										if (numRevealed == numSpin - 1)
 										{
 												if (indexLast == 26)
 												{
@@ -398,10 +398,10 @@ public class UIOpenChestController : UIPopup
 														scroller.JumpToDataIndex(indexTarget, 0.5f, 0.5f, false, tweenType, 0.3f, () =>
 														{
 																timeElapsed = 0;
-																RewardTen(tmpSpin);
+																RewardTen(numRevealed);
 																// Incremented after RewardTen so that call reads the
 																// current slot index.
-																tmpSpin++;
+																numRevealed++;
 																StartCoroutine(IERewardCompleteTen());
 														});
 												}
@@ -409,8 +409,8 @@ public class UIOpenChestController : UIPopup
 										else if (indexLast == 26)
 										{
 												timeElapsed = 0;
-												RewardTen(tmpSpin);
-												tmpSpin++;
+												RewardTen(numRevealed);
+												numRevealed++;
 										}
 								}
 
@@ -937,7 +937,7 @@ public class UIOpenChestController : UIPopup
 
 
 		int numSpin;
-		int tmpSpin;
+		int numRevealed;
 		[SerializeField] float indexLast;
 		InfoElementChest[] dataReward;
 		#endregion
