@@ -860,19 +860,19 @@ public class UIOpenChestController : UIPopup
 						listPosItem.Clear();
 				}
 				listPosItem = Helper.GenerateRandom(28, 0, 28);
-				int numCompare = 0;
+				int slotWon = 0;
 				for (int i = 0; i < listPosItem.Count; i++)
 				{
 						if (listPosItem[i] == ran)
 						{
-								numCompare = i;
+								slotWon = i;
 								break;
 						}
 				}
 				// The drawn index is swapped into slot 0 so data cell 0 matches the won reward
-				// while every other shuffled entry is kept. If ran is not found, numCompare stays
+				// while every other shuffled entry is kept. If ran is not found, slotWon stays
 				// 0 and slot 0 is simply overwritten.
-				listPosItem[numCompare] = listPosItem[0];
+				listPosItem[slotWon] = listPosItem[0];
 				listPosItem[0] = ran;
 		}
 
@@ -894,18 +894,18 @@ public class UIOpenChestController : UIPopup
 				}
 
 				listPosItem = Helper.GenerateRandom(28, 0, 28);
-				int numCompare = 0;
+				int slotWon = 0;
 				for (int i = 0; i < listPosItem.Count; i++)
 				{
 						// The reel stops on the last reward, so its item goes in slot 0, swapped
 						// the same way as in ProcessOneChest.
 						if (listPosItem[i] == listIndexReward[numSpin - 1])
 						{
-								numCompare = i;
+								slotWon = i;
 								break;
 						}
 				}
-				listPosItem[numCompare] = listPosItem[0];
+				listPosItem[slotWon] = listPosItem[0];
 				listPosItem[0] = listIndexReward[numSpin - 1];
 		}
 
@@ -920,16 +920,16 @@ public class UIOpenChestController : UIPopup
 						listPosItemSpecials.Clear();
 				}
 				listPosItemSpecials = GetListItemSpecials();
-				int numCompare = 0;
+				int slotWon = 0;
 				for (int i = 0; i < listPosItemSpecials.Count; i++)
 				{
 						if (listPosItemSpecials[i] == ran)
 						{
-								numCompare = i;
+								slotWon = i;
 								break;
 						}
 				}
-				listPosItemSpecials[numCompare] = listPosItemSpecials[0];
+				listPosItemSpecials[slotWon] = listPosItemSpecials[0];
 				listPosItemSpecials[0] = ran;
 		}
 		#endregion
