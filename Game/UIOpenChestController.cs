@@ -668,14 +668,14 @@ public class UIOpenChestController : UIPopup
 		bool isFreeOneChest;
 		bool ChechFreeOneChest()
 		{
-				int num = GameManager.Instance.profileUser.GetQuantityFreeOpenChest(0);
-				if (num > 0)
+				int numFreeChest = GameManager.Instance.profileUser.GetQuantityFreeOpenChest(0);
+				if (numFreeChest > 0)
 				{
 						// Also sets the field directly and shows the free badge with its count. On
 						// false nothing is shown.
 						isFreeOneChest = true;
 						gFree_OneChest.SetActive(true);
-						txtFreeOneChest.text = string.Format(Localization.Get("lb_free") + " (x{0})", num);
+						txtFreeOneChest.text = string.Format(Localization.Get("lb_free") + " (x{0})", numFreeChest);
 						return true;
 				}
 				return false;
