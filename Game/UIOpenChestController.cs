@@ -587,9 +587,9 @@ public class UIOpenChestController : UIPopup
 				Singleton<SoundManager>.Instance.PlayFxSound("button-click 1");
 				if (isFreeOneChest)
 				{
-						// Consumes one free open (type 0) before showing. CheckStatusOneChest then
+						// Consumes one free open (ShopChest) before showing. CheckStatusOneChest then
 						// updates the free count or switches to the diamond price.
-						GameManager.Instance.profileUser.SetQuantityFreeOpenChest(0, -1);
+						GameManager.Instance.profileUser.SetQuantityFreeOpenChest((int)ChestType.ShopChest, -1);
 						CheckStatusOneChest();
 						SetType(1, TypeSpin.ONE_CHEST);
 						Show(true);
@@ -668,7 +668,7 @@ public class UIOpenChestController : UIPopup
 		bool isFreeOneChest;
 		bool ChechFreeOneChest()
 		{
-				int numFreeChest = GameManager.Instance.profileUser.GetQuantityFreeOpenChest(0);
+				int numFreeChest = GameManager.Instance.profileUser.GetQuantityFreeOpenChest((int)ChestType.ShopChest);
 				if (numFreeChest > 0)
 				{
 						// Also sets the field directly and shows the free badge with its count. On
