@@ -27,7 +27,7 @@ public class War_VictoryPanel : MonoBehaviour
     private int ratio = 15;
 
     private int bestScore;
-    private float tmpTime;
+    private float timeNoBackHome;
 
     private void Start ()
     {
@@ -42,7 +42,7 @@ public class War_VictoryPanel : MonoBehaviour
     {
         if (_isShown)
         {
-            tmpTime = 0;
+            timeNoBackHome = 0;
             // noBackHome stays set for about 5 seconds, until Update clears it.
             Singleton<GameController>.Instance.noBackHome = true;
             SetInfo();
@@ -102,10 +102,10 @@ public class War_VictoryPanel : MonoBehaviour
     {
         if (Singleton<GameController>.Instance.noBackHome)
         {
-            tmpTime += Time.deltaTime;
-            if (tmpTime > 5)
+            timeNoBackHome += Time.deltaTime;
+            if (timeNoBackHome > 5)
             {
-                tmpTime = 0;
+                timeNoBackHome = 0;
                 Singleton<GameController>.Instance.noBackHome = false;
             }
         }
