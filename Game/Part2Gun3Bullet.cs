@@ -23,16 +23,16 @@ public class Part2Gun3Bullet : Boss2Z9Gun3Bullet
 	/// </summary>
 	public override Vector3 GetDestination()
 	{
-		Vector3 zero = Vector3.zero;
+		Vector3 destination = Vector3.zero;
 		if (this._partController.isPartLeft)
 		{
-			zero.x = UnityEngine.Random.Range(Singleton<GameManager>.Instance.tranSideLeft.position.x + 1f, 0f);
+			destination.x = UnityEngine.Random.Range(Singleton<GameManager>.Instance.tranSideLeft.position.x + 1f, 0f);
 		}
 		else
 		{
-			zero.x = UnityEngine.Random.Range(1f, Singleton<GameManager>.Instance.tranSideRight.position.x - 1f);
+			destination.x = UnityEngine.Random.Range(1f, Singleton<GameManager>.Instance.tranSideRight.position.x - 1f);
 		}
-		zero.y = UnityEngine.Random.Range(3f, Singleton<GameManager>.Instance.tranSideTop.position.y - 1.5f);
-		return zero;
+		destination.y = UnityEngine.Random.Range(3f, Singleton<GameManager>.Instance.tranSideTop.position.y - 1.5f);
+		return destination;
 	}
 }
