@@ -79,10 +79,10 @@ public class PartMiniboss2Zone9 : Miniboss2Zone9Controller
 				this.listTmpState.Add(this.listState[i]);
 			}
 		}
-		int num = UnityEngine.Random.Range(0, this.listTmpState.Count);
-		int num2 = this.listTmpState[num];
-		this.listTmpState.Remove(num2);
-		this.fsmController.ChangeToStateId(num2);
+		int index = UnityEngine.Random.Range(0, this.listTmpState.Count);
+		int state = this.listTmpState[index];
+		this.listTmpState.Remove(state);
+		this.fsmController.ChangeToStateId(state);
 	}
 
 	public override void HP(float atk, bool _isDamagePerSecond = false, object obj = null)
