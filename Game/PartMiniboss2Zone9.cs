@@ -92,7 +92,7 @@ public class PartMiniboss2Zone9 : Miniboss2Zone9Controller
 		{
 			return;
 		}
-		bool flag = false;
+		bool isDpsRegistered = false;
 		if (_isDamagePerSecond)
 		{
 			if (obj == null)
@@ -112,7 +112,7 @@ public class PartMiniboss2Zone9 : Miniboss2Zone9Controller
 				{
 					this.listOjbDPS[j] = obj;
 					this.isDamagePerSecond[j] = true;
-					flag = true;
+					isDpsRegistered = true;
 					break;
 				}
 			}
