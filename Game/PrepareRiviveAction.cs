@@ -44,7 +44,7 @@ public class PrepareRiviveAction : FSMAction
             {
                 // Health fraction depends on how the revive was paid for, diamonds or video, and
                 // is read from dataUI each time.
-                float percent = gameController.isReviveByDiamond ? (float)Singleton<GameManager>.Instance.dataUI.percentBackupDiamon : (float)Singleton<GameManager>.Instance.dataUI.percentBackupVideo;
+                float percent = gameController.isReviveByDiamond ? Singleton<GameManager>.Instance.dataUI.percentBackupDiamon : Singleton<GameManager>.Instance.dataUI.percentBackupVideo;
                 gameController.shipController.Reset(percent);
                 EventManager.Instance.Raise(new EventUpdateHp(percent));
             }
@@ -52,7 +52,7 @@ public class PrepareRiviveAction : FSMAction
         }
         else
         {
-            float percent = gameController.isReviveByDiamond ? (float)Singleton<GameManager>.Instance.dataUI.percentBackupDiamon : (float)Singleton<GameManager>.Instance.dataUI.percentBackupVideo;
+            float percent = gameController.isReviveByDiamond ? Singleton<GameManager>.Instance.dataUI.percentBackupDiamon : Singleton<GameManager>.Instance.dataUI.percentBackupVideo;
             gameController.shipController.Reset(percent);
             EventManager.Instance.Raise(new EventUpdateHp(percent));
         }
