@@ -76,10 +76,8 @@ public class ShopIAP : UICanvas
     {
         for (int i = 0; i < listElementShopPurchase.Count; i++)
         {       
-            // Copies the loop index into a local; each element gets its position in the list as
-            // its id.
-            int id = i;
-            listElementShopPurchase[i].SetInfo(id);
+            // Each element gets its position in the list as its id.
+            listElementShopPurchase[i].SetInfo(i);
         }
         if (elementPremium != null)
         {
@@ -89,10 +87,9 @@ public class ShopIAP : UICanvas
 
     void OnClickBtnDetailVip()
     {
-        var isActiveDetailVip = objDetailVip.activeSelf;
         // Toggles: opening the detail hides the shop list, and a second click brings the list
         // back.
-        ActiveDetailVip(isActiveDetailVip != true);
+        ActiveDetailVip(objDetailVip.activeSelf != true);
     }
     public bool IsShowDetailVip()
     {
