@@ -90,8 +90,7 @@ public class PVP_CanvasIngame1vs1 : SingletonUICanvas<PVP_CanvasIngame1vs1>
 			{
 				// In war mode the local ship comes from the war lobby choice, not the profile's
 				// selected player. Slot 0 is always the local pilot and slot 1 the opponent.
-				var currentShipTypeWar = (TypeAircraft)(byte)War_Lobby.currentShipType;
-				playerInfos[0].shipType = currentShipTypeWar;
+				playerInfos[0].shipType = (TypeAircraft)(byte)War_Lobby.currentShipType;
 			}
 			else
 			{
