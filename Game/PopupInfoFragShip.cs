@@ -61,8 +61,7 @@ public class PopupInfoFragShip : UIPopup
     /// </summary>
     public void SetLayout(int level, int type)
     {
-        var txt = Localization.Get("lb_des_tip_frag_ship");
-        txtTip.text = string.Format(txt, level);
+        txtTip.text = string.Format(Localization.Get("lb_des_tip_frag_ship"), level);
         txtLevel.text = string.Format(Localization.Get("tit_level_"), level);
         imgFragShip.sprite = Singleton<GameManager>.Instance.objectPooler.listSpriteGift[type];
     }
