@@ -18,9 +18,9 @@ public class PartHand2 : PartHand1
     /// part and stops if the part is disabled.
     /// </summary>
     IEnumerator GunRocekt(){
-        MultiBulletController bullet = (MultiBulletController) bulletController;
-        for(int i = 0; i < bullet.listWave.Count; i++){
-            bullet.listWave[i].Shot();
+        MultiBulletController multiBulletController = (MultiBulletController) bulletController;
+        for(int i = 0; i < multiBulletController.listWave.Count; i++){
+            multiBulletController.listWave[i].Shot();
             yield return new WaitForSeconds(0.3f);
         }
     }
