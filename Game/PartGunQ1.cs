@@ -34,8 +34,8 @@ public class PartGunQ1 : PartEnemy
     private void RotationWithAngle(float angle){
         if (isRotation)
         {
-            var quaternion = Quaternion.AngleAxis(angle, Vector3.forward);
-            rotationEnemy.rotation = Quaternion.Slerp(rotationEnemy.rotation, quaternion, Time.deltaTime * 5);
+            var targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
+            rotationEnemy.rotation = Quaternion.Slerp(rotationEnemy.rotation, targetRotation, Time.deltaTime * 5);
         }
     }
 
