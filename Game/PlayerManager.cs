@@ -11,8 +11,8 @@ public class PlayerManager
     }
 
     /// <summary>How far the first slot's score is ahead of the second's.</summary>
-    public int GetDeltaScore(byte a, byte b)
+    public int GetDeltaScore(byte slot, byte otherSlot)
     {
-        return playerInfos[a].score - playerInfos[b].score;
+        return playerInfos[slot].score - playerInfos[otherSlot].score;
     }
 }
