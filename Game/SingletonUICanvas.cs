@@ -83,13 +83,13 @@ public class SingletonUICanvas<T> : UICanvas where T : UICanvas
                     return null;
                 }
 
-                var obj = Resources.Load(sa.Name) as GameObject;
-                if (obj == null)
+                var prefab = Resources.Load(sa.Name) as GameObject;
+                if (prefab == null)
                 {
                     return null;
                 }
 
-                var clone = Instantiate(obj);
+                var clone = Instantiate(prefab);
                 _instance = clone.GetComponent<T>();
                 clone.name = tempType.ToString();
                 if (sa.IsDontDestroy == true)
