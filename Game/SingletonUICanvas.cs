@@ -46,9 +46,9 @@ public class SingletonUICanvas<T> : UICanvas where T : UICanvas
             }
             else
             {
-                var tempType = typeof(T);
+                var type = typeof(T);
                 var sa =
-                    Attribute.GetCustomAttribute(tempType, typeof(SingletonAttribute))
+                    Attribute.GetCustomAttribute(type, typeof(SingletonAttribute))
                     as SingletonAttribute;
                 T[] objs = FindObjectsOfType<T>();
                 if (objs.Length > 0)
@@ -91,7 +91,7 @@ public class SingletonUICanvas<T> : UICanvas where T : UICanvas
 
                 var clone = Instantiate(prefab);
                 _instance = clone.GetComponent<T>();
-                clone.name = tempType.ToString();
+                clone.name = type.ToString();
                 if (sa.IsDontDestroy == true)
                     DontDestroyOnLoad(_instance.gameObject);
 
