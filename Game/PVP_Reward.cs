@@ -58,7 +58,7 @@ public class PVP_Reward : MonoBehaviour
     {
         // Fixed bound of fifteen tiers, so RewardItems must hold at least fifteen entries or
         // indexing fails.
-        for (int i = 0; i <= 14; i++)
+        for (int i = 0; i <= (int)PVPRank.DIAMOND_3; i++)
         {
             // Every tier up to and including the received rank counts as claimed.
             if( i <= (int)rank) RewardItems[i].setReceivedGift(true);
@@ -68,7 +68,7 @@ public class PVP_Reward : MonoBehaviour
 
     public void updateCurrentRank(PVPRank rank)
     {
-        for (int i = 0; i <= 14; i++)
+        for (int i = 0; i <= (int)PVPRank.DIAMOND_3; i++)
         {
             if (i == (int)rank) RewardItems[i].setIsCurrentRank(true);
             else RewardItems[i].setIsCurrentRank(false);
