@@ -60,7 +60,7 @@ public class Profile
 
     public SkyForce.GameMode GetCurrentGameModeSelect()
     {
-        return (SkyForce.GameMode)PlayerPrefs.GetInt("game_mode_select", 0);
+        return (SkyForce.GameMode)PlayerPrefs.GetInt("game_mode_select", (int)SkyForce.GameMode.Campaign);
     }
 
     public int GetEnergy()
@@ -195,7 +195,7 @@ public class Profile
     // Shop, VIP and sales
     public TypeVip GetTypeVip()
     {
-        return (TypeVip)PlayerPrefs.GetInt("type_vip", 0);
+        return (TypeVip)PlayerPrefs.GetInt("type_vip", (int)TypeVip.None);
     }
 
     public void SetTypeVip(int typeVip)
