@@ -113,7 +113,6 @@ public class PlayerDataManager : Singleton<PlayerDataManager>
         PlayerPrefs.SetInt("best_score_" + gameMode, score);
     }
 
-    // Gifts, online reward, game events:
     /// <summary>
     /// Whether the online reward row (a SkyForce.TypeItemOnlineReward) has been claimed.
     /// </summary>

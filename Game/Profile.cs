@@ -104,7 +104,6 @@ public class Profile
         PlayerPrefs.SetString(KEY_SALE_EVOLVE, Newtonsoft.Json.JsonConvert.SerializeObject(infoSaleEvolve));
     }
 
-    // Tutorial
     /// <summary>
     /// The ship chosen to fly (a SkyForce.TypeAircraft); 0 until another is chosen.
     /// </summary>
@@ -129,7 +128,7 @@ public class Profile
         PlayerPrefs.SetInt("war_medal", PlayerPrefs.GetInt("war_medal", 0) + number);
     }
 
-    // Gifts, online reward, game events:
+    // Coins and the gifts received
     public int GetCoin()
     {
         return PlayerPrefs.GetInt("coin", 0);
@@ -282,7 +281,6 @@ public class Profile
         return PlayerPrefs.GetString("country_code", "unknown");
     }
 
-    // Thunder's lightning:
     /// <summary>Whether sound effects play; on until the player turns them off.</summary>
     public bool GetOnSoundFX()
     {

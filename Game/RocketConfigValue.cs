@@ -15,13 +15,11 @@ public struct RocketConfigValue
         get { return value == "true"; }
     }
 
-    // Chests
     public long LongValue
     {
         get { long number; long.TryParse(value, out number); return number; }
     }
 
-    // Shop, VIP and sales
     public string StringValue
     {
         get { return value; }
