@@ -14,10 +14,10 @@ public class AnimIdleShipLobby : MonoBehaviour
 
     private void Start()
     {
-        Attack();
+        PlayIdleLoops();
     }
 
-    private void Attack()
+    private void PlayIdleLoops()
     {
         SetAnimation(ANI_IDLE, 0, true);
 
