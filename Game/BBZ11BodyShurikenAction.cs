@@ -169,8 +169,7 @@ public class BBZ11BodyShurikenAction : FSMActionBoss
             return _straightBody;
         if (partType == BigBossZone11Part.DragonPartType.FakeStraightTail && _straightTail != null)
             return _straightTail;
-        var partPrefab = prfFakeDragon;
-        var grObjPart = Instantiate(partPrefab);
+        var grObjPart = Instantiate(prfFakeDragon);
         grObjPart.transform.parent = null;
         grObjPart.transform.eulerAngles = new Vector3(0, 0,
             partType == BigBossZone11Part.DragonPartType.FakeStraightBody ? 0 : 180);
