@@ -21,7 +21,7 @@ public class BBZ11LaserEyesAction : FSMActionBoss
     [SerializeField] BossEnemyLaserDamage[] lasers;
     [SerializeField] GameObject prfFakeBodyPart;
     List<BigBossZone11Part> listFakeBodyParts;
-    int cloneLeftSideLeft;
+    int sideSign;
     bool isAttacking;
 
     public override void Init(EnemyController enemy)
@@ -104,12 +104,12 @@ public class BBZ11LaserEyesAction : FSMActionBoss
     {
         var rd = UnityEngine.Random.Range(0, 2);
         // Always +1 or -1; it mirrors every x position below.
-        cloneLeftSideLeft = rd==0?1:-1;
+        sideSign = rd==0?1:-1;
         
         bodyPartPositions = new List<Vector3>();
         // The first three entries sit on one side and the last two on the other. The i < 3 checks
         // rely on this order, and each list needs one entry per part (five).
-        if (cloneLeftSideLeft > 0)
+        if (sideSign > 0)
         {
             bodyPartPositions.Add(new Vector3(-4.42f, 7.21f, 0));
             bodyPartPositions.Add(new Vector3(-5.26f, -0.36f, 0));
@@ -127,7 +127,7 @@ public class BBZ11LaserEyesAction : FSMActionBoss
         }
 
         listExplosionPositions = new List<Vector3>();
-        if (cloneLeftSideLeft > 0)
+        if (sideSign > 0)
         {
             listExplosionPositions.Add(new Vector3(5.2f, -2.5f, 0));
             listExplosionPositions.Add(new Vector3(6.3f, 0f, 0));
@@ -196,11 +196,11 @@ public class BBZ11LaserEyesAction : FSMActionBoss
             {
                 // Start positions are pushed 6 units outward, e.g. with side +1 part 0 goes from
                 // -4.42 to -10.42 and part 3 from 4.36 to 10.36.
-                pos.x += -deltaStartPos * cloneLeftSideLeft;
+                pos.x += -deltaStartPos * sideSign;
             }
             else
             {
-                pos.x += deltaStartPos * cloneLeftSideLeft;
+                pos.x += deltaStartPos * sideSign;
             }
             var explosion = listFakeBodyParts[i].explosion.objExploDie;
             explosion.transform.localPosition = listExplosionPositions[i];
@@ -233,11 +233,11 @@ public class BBZ11LaserEyesAction : FSMActionBoss
 
                 if (i < 3)
                 {
-                    pos.x += -deltaStartPos * cloneLeftSideLeft;
+                    pos.x += -deltaStartPos * sideSign;
                 }
                 else
                 {
-                    pos.x += deltaStartPos * cloneLeftSideLeft;
+                    pos.x += deltaStartPos * sideSign;
                 }
                 // Slides back to the same offset start before the part is deactivated.
                 partScript.rotationEnemy.DOMove(pos, 0.5f).SetEase(Ease.Linear).OnComplete(() =>
