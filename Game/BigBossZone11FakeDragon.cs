@@ -50,7 +50,7 @@ public class BigBossZone11FakeDragon : BigBossZone11Part
         {
             // Each later part gets a lower sorting order, so the head draws on top and the tail
             // underneath.
-            int layer = -i;
+            int sortingOrder = -i;
             if (i == 1)
             {
                 prefab = prfArm;
@@ -88,7 +88,7 @@ public class BigBossZone11FakeDragon : BigBossZone11Part
             partScript.InitInfor(_controller.infoWave);
             // Parts start with zero hp of their own.
             partScript.hp = 0;
-            partScript.GetAnimator().GetComponent<MeshRenderer>().sortingOrder = layer;
+            partScript.GetAnimator().GetComponent<MeshRenderer>().sortingOrder = sortingOrder;
 
             if (partScript.partType == DragonPartType.Arm)
             {
