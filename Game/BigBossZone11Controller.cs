@@ -174,7 +174,7 @@ public class BigBossZone11Controller : BattleShip
         Singleton<GameController>.Instance.RemoveEnemy(this);
 
         // The base death runs 2.5 seconds later, after the explosion has started.
-        StartCoroutine(Helper.StartAction(bik, 2.5f));
+        StartCoroutine(Helper.StartAction(BaseDie, 2.5f));
     }
 
     public override void CheckEnemyOutScreen() { }
@@ -643,7 +643,7 @@ public class BigBossZone11Controller : BattleShip
     private bool isProcessEyeLaser = false;
     //==========End EyeLaser skill
     #endregion
-    void bik()
+    void BaseDie()
     {
         base.Die();
     }
