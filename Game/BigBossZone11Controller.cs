@@ -433,15 +433,15 @@ public class BigBossZone11Controller : BattleShip
         float time = path.Length / moveSpeed;
         // This path tween stays paused and only serves as a curve to sample. ForceInit builds its
         // path data so PathGetPoint works without playing it. It goes with the tween that samples it.
-        Tween t = transform.DOPath(nodePoints.ToArray(), time, PathType.CatmullRom, PathMode.TopDown2D, 10)
+        Tween pathTween = transform.DOPath(nodePoints.ToArray(), time, PathType.CatmullRom, PathMode.TopDown2D, 10)
         .SetLoops(-1);
-        t.Pause();
-        t.ForceInit();
+        pathTween.Pause();
+        pathTween.ForceInit();
         // The head is really moved by this 0..1 tween, which takes the ease. Its duration is path
         // length over moveSpeed, so a length of 12 at speed 3 gives 4 seconds.
         tweener = DOVirtual.Float(0, 1, time, (f) =>
             {
-                Vector3 point = t.PathGetPoint(f);
+                Vector3 point = pathTween.PathGetPoint(f);
                 OnUpdateMoveOnPath(f, point);
             })
             .SetEase(easeMoving)
@@ -449,7 +449,7 @@ public class BigBossZone11Controller : BattleShip
             {
                 OnStartPath();
             })
-            .OnKill(() => t.Kill())
+            .OnKill(() => pathTween.Kill())
             .OnComplete(() =>
             {
                 // One last trailing step runs before the skill starts, since Move stops trailing
