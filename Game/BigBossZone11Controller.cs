@@ -104,13 +104,13 @@ public class BigBossZone11Controller : BattleShip
         // Keys must match the EAttackAction values, because action ids index this map directly.
         dicMappingPathSkill = new Dictionary<int, LevelController>()
         {
-            {0, pathSkill_MoveStart},
-            {1, pathSkill_BodyHomingRocket},
-            {2, pathSkill_BodyRandomBullet},
-            {3, pathSkill_BodyShurikenBullet},
-            {4, pathSkill_EyeLaser},
-            {5, pathSkill_HeadSliceWave},
-            {6, pathSkill_MoveNoAttack},
+            {(int)EAttackAction.MoveStart, pathSkill_MoveStart},
+            {(int)EAttackAction.BodyHomingRocket, pathSkill_BodyHomingRocket},
+            {(int)EAttackAction.BodyRandomBullet, pathSkill_BodyRandomBullet},
+            {(int)EAttackAction.BodyShurikenBullet, pathSkill_BodyShurikenBullet},
+            {(int)EAttackAction.EyeLaser, pathSkill_EyeLaser},
+            {(int)EAttackAction.HeadSliceWave, pathSkill_HeadSliceWave},
+            {(int)EAttackAction.MoveNoAttack, pathSkill_MoveNoAttack},
         };
     }
 
@@ -247,7 +247,7 @@ public class BigBossZone11Controller : BattleShip
     }
 
     private List<int> tmpAttackActions = new List<int>();
-    private List<int> listAttackActions = new List<int>() {1,2,3,4,5,6};
+    private List<int> listAttackActions = new List<int>() {(int)EAttackAction.BodyHomingRocket, (int)EAttackAction.BodyRandomBullet, (int)EAttackAction.BodyShurikenBullet, (int)EAttackAction.EyeLaser, (int)EAttackAction.HeadSliceWave, (int)EAttackAction.MoveNoAttack};
     private int GetRandomAction()
     {
         // Draws without repeats: each action from 1 to 6 comes once before the list refills.
@@ -387,13 +387,13 @@ public class BigBossZone11Controller : BattleShip
     /// <returns></returns>
     private List<Vector3> GetRandomMovePathSet(bool isMoveStart = false)
     {
-        int actionId = isMoveStart ? 0 : GetRandomAction();
+        int actionId = isMoveStart ? (int)EAttackAction.MoveStart : GetRandomAction();
         List<PathData> listPath = dicMappingPathSkill[actionId].listPath;
         int randomPath = Random.Range(0, listPath.Count);
         PathData pathData = listPath[randomPath];
         if (pathData != null)
         {
-            if (actionId == 3)
+            if (actionId == (int)EAttackAction.BodyShurikenBullet)
             {
                 // The side comes from the second-to-last node of the path, and a negative x means
                 // left. The path needs at least two points.
@@ -552,7 +552,7 @@ public class BigBossZone11Controller : BattleShip
 
         // Each skill fires at most once per path: shuriken at 70% progress and eye laser at 65%.
         // OnStartPath clears the flags.
-        if (currentActionId == 3 && !isProcessShuriken && pathProcessPercent >= 0.7f)
+        if (currentActionId == (int)EAttackAction.BodyShurikenBullet && !isProcessShuriken && pathProcessPercent >= 0.7f)
         {
             isProcessShuriken = true;
             if (OnShurikenAction != null)
@@ -561,7 +561,7 @@ public class BigBossZone11Controller : BattleShip
             }
         }
 
-        if (currentActionId == 4 && !isProcessEyeLaser && pathProcessPercent >= 0.65f)
+        if (currentActionId == (int)EAttackAction.EyeLaser && !isProcessEyeLaser && pathProcessPercent >= 0.65f)
         {
             isProcessEyeLaser = true;
             if (OnEyeLaserAction != null)
