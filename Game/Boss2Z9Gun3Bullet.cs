@@ -70,16 +70,16 @@ public class Boss2Z9Gun3Bullet : FSMActionBoss
 
     public virtual Vector3 GetDestination()
     {
-        Vector3 zero = Vector3.zero;
+        Vector3 des = Vector3.zero;
         // The next point is always on the opposite half of the screen, kept 1 unit from the side
         // edges and 1.5 units below the top.
         if ((double) _controller.transform.position.x >= 0.0)
-            zero.x = Random.Range(Singleton<GameManager>.Instance.tranSideLeft.position.x + 1f, 0.0f);
+            des.x = Random.Range(Singleton<GameManager>.Instance.tranSideLeft.position.x + 1f, 0.0f);
         else
-            zero.x = Random.Range(1f, Singleton<GameManager>.Instance.tranSideRight.position.x - 1f);
+            des.x = Random.Range(1f, Singleton<GameManager>.Instance.tranSideRight.position.x - 1f);
         // Height is at least 3, keeping the boss in the upper part of the arena.
-        zero.y = Random.Range(3f, Singleton<GameManager>.Instance.tranSideTop.position.y - 1.5f);
-        return zero;
+        des.y = Random.Range(3f, Singleton<GameManager>.Instance.tranSideTop.position.y - 1.5f);
+        return des;
     }
 
     private IEnumerator ChangeState()
