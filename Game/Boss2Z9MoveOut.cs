@@ -21,8 +21,7 @@ public class Boss2Z9MoveOut : FSMActionBoss
           base.OnEnter();
           
           // Snaps the boss to a fixed position before leaving.
-          Vector3 pos = new Vector3(3, 5, 0);
-          _controller.transform.position = pos;
+          _controller.transform.position = new Vector3(3, 5, 0);
           
           _controller.moveLineBody.SetupBeforMove();
           targetOut = new Vector3(0, Singleton<GameManager>.Instance.tranSideTop.position.y + 3f, 0);
