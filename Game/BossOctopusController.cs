@@ -27,7 +27,7 @@ public class BossOctopusController : BattleShip
 
     /// <summary>
     /// Values are FSM state ids and the animator "AttackAction" integer; the attack lists below
-    /// hard-code these numbers.
+    /// hold them as ints.
     /// </summary>
     public enum EAttackAction
     {
@@ -74,10 +74,10 @@ public class BossOctopusController : BattleShip
     /// Ids 2 and 3 are the tentacle attacks, 4 and 5 the body attacks, 6 to 8 the default head
     /// attacks; 9 and 10 are added only when the body and all tentacles are dead.
     /// </summary>
-    private List<int> listTentacleAttack = new List<int>() { 2, 3 };
-    private List<int> listBodyAttack = new List<int>() { 4, 5 };
-    private List<int> listHeadAttackDefault = new List<int>() { 6, 7, 8 };
-    private List<int> listHeadAttackBonus = new List<int>() { 9, 10 };
+    private List<int> listTentacleAttack = new List<int>() { (int)EAttackAction.TentacleAllRangeBullet, (int)EAttackAction.TentacleAimingAttack };
+    private List<int> listBodyAttack = new List<int>() { (int)EAttackAction.BodyFireBall, (int)EAttackAction.BodyElectricBall };
+    private List<int> listHeadAttackDefault = new List<int>() { (int)EAttackAction.HeadLaserCulster, (int)EAttackAction.HeadSpreadBullet, (int)EAttackAction.HeadPoisionAttack };
+    private List<int> listHeadAttackBonus = new List<int>() { (int)EAttackAction.HeadHomingMissile, (int)EAttackAction.HeadSingleLaser };
     /// <summary>
     /// Shuffle bag: each attack is drawn once before the pool is refilled.
     /// </summary>
