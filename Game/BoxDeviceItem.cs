@@ -11,17 +11,17 @@ public class BoxDeviceItem : BaseItem
     {
         DestroyTextItem objBox = Singleton<GameController>.Instance.itemController.SqawnBoxDevice(this.type, this.transform.position);
         Singleton<GameController>.Instance.itemController.SetBoxDevice(1);
-        Vector3 b = objBox.transform.position;
+        Vector3 posUp = objBox.transform.position;
         objBox.transform.localScale = new Vector3(0.5f, 0.5f, 0f);
-        b.y += 1.5f;
-        Sequence sequence = DOTween.Sequence();
-        sequence.Append(objBox.gameObject.transform.DOMove(b, 0.7f, false)).Append(objBox.gameObject.transform.DOMove(Singleton<GameController>.Instance.uiController.topUIPanel.objBoxDevice.transform.position, 0.8f, false)).OnComplete(delegate
+        posUp.y += 1.5f;
+        Sequence sequenceMove = DOTween.Sequence();
+        sequenceMove.Append(objBox.gameObject.transform.DOMove(posUp, 0.7f, false)).Append(objBox.gameObject.transform.DOMove(Singleton<GameController>.Instance.uiController.topUIPanel.objBoxDevice.transform.position, 0.8f, false)).OnComplete(delegate
         {
             Singleton<GameController>.Instance.uiController.topUIPanel.ActiveBoxDevice(true);
             Singleton<GameController>.Instance.itemController.DestroyTextItem(objBox);
         });
-        Sequence sequence2 = DOTween.Sequence();
-        sequence2.Append(objBox.gameObject.transform.DOScale(Vector3.one, 0.7f)).Append(objBox.gameObject.transform.DOScale(new Vector3(0.3f, 0.3f, 0f), 0.8f));
+        Sequence sequenceScale = DOTween.Sequence();
+        sequenceScale.Append(objBox.gameObject.transform.DOScale(Vector3.one, 0.7f)).Append(objBox.gameObject.transform.DOScale(new Vector3(0.3f, 0.3f, 0f), 0.8f));
         // The pickup is removed immediately. The animation runs on the separate objBox.
         Singleton<GameController>.Instance.itemController.DestroyItem(this);
     }
