@@ -31,10 +31,10 @@ public class BulletLighting : MonoBehaviour
             InitLine();
         }
     }
-    public void SetTarget(Vector3 a)
+    public void SetTarget(Vector3 target)
     {
-        posTarget.x = a.x;
-        posTarget.y = a.y;
+        posTarget.x = target.x;
+        posTarget.y = target.y;
 
     }
     public void NoTarget()
