@@ -28,9 +28,9 @@ public class BossSmallController : PartEnemy
     }
 
     /// <summary>
-    /// Despite the name, this is a strict alternation between 1 and 2 and is not random.
+    /// A strict alternation between states 1 and 2.
     /// </summary>
-    public void ChangeRandomState(){
+    public void AlternateState(){
         if(isChangeState){
             fsm.ChangeToStateId(1);
             isChangeState = false;

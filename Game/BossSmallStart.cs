@@ -26,7 +26,7 @@ public class BossSmallStart : FSMActionBoss
     }
 
     private void OnMoveCompleted(){
-        _controller.ChangeRandomState();
+        _controller.AlternateState();
     }
 
     public override void OnExit()

@@ -40,6 +40,6 @@ public class GunCluster : FSMActionBoss
     /// </summary>
     IEnumerator ChangeState(){
         yield return new WaitForSeconds(2f);
-        _controller.ChangeRandomState();
+        _controller.AlternateState();
     }
 }

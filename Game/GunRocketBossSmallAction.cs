@@ -35,6 +35,6 @@ public class GunRocketBossSmallAction : FSMActionBoss
 
     IEnumerator ChangeState(){
         yield return new WaitForSeconds(4f);
-        _controller.ChangeRandomState();
+        _controller.AlternateState();
     }
 }
