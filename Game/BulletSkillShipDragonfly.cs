@@ -52,7 +52,7 @@ public class BulletSkillShipDragonfly : ShipBullet
         tmpTime = 0;
     }
 
-    public void GetSpeedReal(float _speedReal)
+    public void SetSpeedReal(float _speedReal)
     {
         this.speedReal = _speedReal;
     }
