@@ -9,8 +9,9 @@ public class ClickPlayAction : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Either condition alone shows the hint: step 3 in progress, or step 4 not done.
-        if ( Singleton<PlayerDataManager>.Instance.GetStateTutorial(3) == TutorialState.IN_PROGRESS || Singleton<PlayerDataManager>.Instance.GetStateTutorial(4) != TutorialState.DONE)
+        // Either condition alone shows the hint: step TutGoLevel2 in progress, or step TutClickPlay not
+        // done.
+        if ( Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutGoLevel2) == TutorialState.IN_PROGRESS || Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutClickPlay) != TutorialState.DONE)
         {
            
             return true;

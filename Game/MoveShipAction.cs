@@ -9,8 +9,8 @@ public class MoveShipAction : BaseActionTut
 
     public override bool IsRunActionTut()
     {
-        // Level 1 only, until step 0 is done.
-        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial(0) != TutorialState.DONE)
+        // Level 1 only, until step TutMoveShip is done.
+        if (Singleton<GameManager>.Instance.profileUser.GetCurrentLevelSelect() == 1 && Singleton<PlayerDataManager>.Instance.GetStateTutorial((int)StepTut.TutMoveShip) != TutorialState.DONE)
         {
 
             return true;
